@@ -127,7 +127,8 @@ namespace ClassLib_Utilities
         private static void PopulateSQLDataSources()
         {
             _SQLDataSources = new List<string>();
-            DataTable table = SqlDataSourceEnumerator.Instance.GetDataSources();
+            DataTable table = new DataTable();
+            try { table = SqlDataSourceEnumerator.Instance.GetDataSources(); } catch { } // not implemented under Mono
             for (int i = 0; i < table.Rows.Count; i++)
             {
                 _SQLDataSources.Add(table.Rows[i]["ServerName"].ToString());

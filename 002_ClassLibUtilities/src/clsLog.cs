@@ -19,11 +19,9 @@ namespace ClassLib_Utilities {
   public static class clsLog {
     public static string FilePath = "";
     /// <summary>
-    /// Runs once, on first use of clsLog. The database reference is captured here, so later
-    /// reassignment of CurrentUser.dbDatabase does not reach this field.
+    /// Runs once, on first use of clsLog.
     /// </summary>
     static clsLog() {
-      dbDatabase = CurrentUser.dbDatabase;
       sComputerName = SystemInformation.ComputerName;
       string sPath = Path.GetDirectoryName(Application.ExecutablePath);
       char ch = Path.DirectorySeparatorChar;
@@ -52,7 +50,7 @@ namespace ClassLib_Utilities {
 
     static object lockDBlog = new object();
 
-    static dbSQLServer dbDatabase;
+    static dbSQLServer dbDatabase { get { return CurrentUser.dbDatabase; } }
     static string sComputerName;
     static string fname = "Errors.txt";
 

@@ -15,7 +15,6 @@ using System.Linq;
 using System.Collections.Generic;
 
 using RALMENEX.Utility.Files;
-using RALMENEX.Utility.General;
 using System.Data;
 
 using ClassLib_Utilities.Filters;

@@ -135,7 +135,7 @@ namespace IxtaLin
             IPHostEntry host;
 
             // Get a list of all the interfaces
-            host = Dns.GetHostEntry(Dns.GetHostName());
+            try { host = Dns.GetHostEntry(Dns.GetHostName()); } catch (Exception) { host = new IPHostEntry { AddressList = new IPAddress[0] }; }
 
             comboIPAddress.Items.Add("127.0.0.1");
             foreach (IPAddress ip in host.AddressList)

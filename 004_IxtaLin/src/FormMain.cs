@@ -1355,7 +1355,7 @@ namespace IxtaLin
         /// </summary>
         private void FormMain_Load(object sender, EventArgs e)
         {
-            clsScreenSaver.Disable();
+            try { clsScreenSaver.Disable(); } catch (Exception) { }
             SetAccessLevel();
             timerIdle.Enabled = true;
             timerUpdate.Enabled = true;
@@ -1430,7 +1430,7 @@ namespace IxtaLin
                 {
                     // This stops the thread the hard way
                     ctrlRunMethod1.AbortThread();
-                    clsScreenSaver.Enable();
+                    try { clsScreenSaver.Enable(); } catch (Exception) { }
                 }
             }
         }
@@ -2099,12 +2099,16 @@ namespace IxtaLin
                 int i = 0;
                 LastInputInfo.cbSize = (uint)Marshal.SizeOf(LastInputInfo);
                 LastInputInfo.dwTime = 0;
+                try
+                {
                 if (GetLastInputInfo(ref LastInputInfo))
                 {
                     i = (int)LastInputInfo.dwTime;
                     if ((t - i) / 1000 > n * 60)
                         LogMeOut();
                 };
+                }
+                catch (Exception) { }
             }
             if (loggedOut)
             {
@@ -2951,7 +2955,7 @@ namespace IxtaLin
         #endregion
 
         /// <summary>
-        /// Every 30 s while the queue is stopped: if the stage's last position is in the Out1..Out
+        /// Every 30 s while the queue is stopped: if the stage's last position is in the Out..Out5
         /// range for longer than TrayOutMaxMin minutes, the stage is stowed. Any check that finds
         /// the drawer in resets trayOutTime, so the timeout counts from the last check that saw it
         /// in. This relies on the drawer-out positions being consecutive enum values. At most one
@@ -2962,8 +2966,8 @@ namespace IxtaLin
             if (!runQueue)
             {
                 timerChecks.Stop();
-                if ((int)C_Config.lastPos >= (int)FS10K_StagePositions.Out1
-                    && (int)C_Config.lastPos <= (int)FS10K_StagePositions.Out)
+                if ((int)C_Config.lastPos >= (int)FS10K_StagePositions.Out
+                    && (int)C_Config.lastPos <= (int)FS10K_StagePositions.Out5)
                 {
                     if ((DateTime.Now - trayOutTime).TotalMinutes > C_Config.TrayOutMaxMin)
                     {

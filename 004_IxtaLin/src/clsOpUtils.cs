@@ -59,7 +59,7 @@ namespace IxtaLin
                     AppInfo.PressTrans.ReadPressure(out pressure);
                     Thread.Sleep(80);
                     sum += AppInfo.PressTrans.Raw_PSI;
-                    AppInfo.PressTrans.ReadLowPress(ref lpress);
+                    AppInfo.PressTrans.ReadLowPress(out lpress);
                     Thread.Sleep(80);
                 }
                 AppInfo.PressTrans.Pressure_Offset = -sum / 4;

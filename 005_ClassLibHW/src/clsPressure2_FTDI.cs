@@ -181,7 +181,7 @@ namespace ClassLib_HW
 
                             FTDXX_Usb.ClearErrors();
                             curPres = (int)FTDXX_Usb.GetInt(cmdReadPres);
-                            if (FTDXX_Usb.Error == FTDI.FT_STATUS.FT_OK)
+                            if (FTDXX_Usb.Error == UsbErrors.No_Error)
                             {
                                 pres[i++] = curPres;
                                 if (i >= 10)

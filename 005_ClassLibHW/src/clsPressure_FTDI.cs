@@ -42,13 +42,13 @@ namespace ClassLib_HW
             {
                 this.usePress_Offset = this.pressure_Offset;
 
-                // Allows up to four sends; the first one with an FT_OK status ends the loop, and
+                // Allows up to four sends; the first one with no USB error ends the loop, and
                 // if all four fail the error is logged and the link closed.
                 while ((tryCount > 0) && (!posted))
                 {
                     FTDXX_Usb.ClearErrors();
                     tempPres = (int)FTDXX_Usb.GetInt(cmdReadPres);
-                    if (FTDXX_Usb.Error == FTDI.FT_STATUS.FT_OK)
+                    if (FTDXX_Usb.Error == UsbErrors.No_Error)
                     {
                         this.pressure_mPSI = tempPres;
                         posted = true;
@@ -112,7 +112,7 @@ namespace ClassLib_HW
                     {
                         FTDXX_Usb.ClearErrors();
                         tempPres = (int)FTDXX_Usb.GetInt(cmdReadLowPres);
-                        if (FTDXX_Usb.Error == FTDI.FT_STATUS.FT_OK)
+                        if (FTDXX_Usb.Error == UsbErrors.No_Error)
                         {
                             this.presLow_mPSI = tempPres;
                             posted = true;

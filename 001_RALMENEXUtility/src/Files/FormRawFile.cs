@@ -35,15 +35,15 @@ namespace RALMENEX.Utility.Files
 
         /// <summary>
         /// The smoothed, baseline-processed summary curve, with one value per plot row. Peak
-        /// detection runs on this curve, and the detected indexes are compared directly with the
-        /// stored capillary locations.
+        /// detection runs on this curve, and the detected indexes plus one are compared with the
+        /// stored 1-based capillary locations.
         /// </summary>
         double[] _CapYData = null;
         double[] _CapXData = null;
 
         /// <summary>
-        /// Peak indexes from the last calculation. They are consumed in order by RecalculateCapLoc,
-        /// so their order decides which capillary each peak is given to.
+        /// Peak positions (index + 1) from the last calculation. They are consumed in order by
+        /// RecalculateCapLoc, so their order decides which capillary each peak is given to.
         /// </summary>
         double[] _CapillaryLocsDetected = null;
         /// <summary>
@@ -704,9 +704,8 @@ namespace RALMENEX.Utility.Files
                 double[] xloc = new double[_RawDataFile.CapillaryCount];
                 for (int i = 0; i < _RawDataFile.CapillaryCount; i++)
                 {
-                    // Each stored location is used as an index into Frame, so it must be below
-                    // Frame.Length.
-                    yloc[i] = _RawDataFile.Frame[_RawDataFile.CapillaryLocations[i]];
+                    // Locations are 1-based, so location L is Frame[L - 1], drawn at x = L.
+                    yloc[i] = _RawDataFile.Frame[_RawDataFile.CapillaryLocations[i] - 1];
                     xloc[i] = _RawDataFile.CapillaryLocations[i];
                 }
                 _PlotSumPk.PlotXY(xloc, yloc);
@@ -803,8 +802,10 @@ namespace RALMENEX.Utility.Files
                 double[] capypeak = new double[pks.Length];
                 for (int i = 0; i < pks.Length; i++)
                 {
-                    // Each marker is placed at its peak index, at the height of the curve there.
+                    // Each marker takes the curve's height at its peak index; the index then
+                    // becomes the 1-based x position that locations use.
                     capypeak[i] = _CapYData[(int)pks[i]];
+                    pks[i] = pks[i] + 1;
                 }
                 _PlotPeaks.PlotXY(pks, capypeak);
                 _NUDCapsDetected.Value = pks.Length;

@@ -13,7 +13,6 @@ using System.IO;
 
 using RALMENEX.Utility;
 using RALMENEX.Utility.Files;
-using RALMENEX.Utility.Texts;
 
 using ClassLib_Utilities.Filters;
 using ClassLib_Utilities.AutoDataProcessing;

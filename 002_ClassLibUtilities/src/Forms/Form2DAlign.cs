@@ -261,7 +261,7 @@ namespace ClassLib_Utilities.Forms
             Boolean ret = false;
             if (System.IO.File.Exists(fname))
             {
-                _connected = Data2D.From(fname, ref _file);
+                _connected = Data2D.From(fname, out _file);
                 if (_connected && _file != null && _file.FrameCount > 0)
                 {
                     frameCnt = (int)_file.FrameCount;
@@ -287,7 +287,7 @@ namespace ClassLib_Utilities.Forms
                         // bytes.
                         for (uint i = 0; i < frameCnt; i++)
                         {
-                            _file.Get2D(i, ref raw2D_data[i]);
+                            _file.Get2D(i, out raw2D_data[i]);
                         }
                     }
                     else
@@ -935,11 +935,13 @@ namespace ClassLib_Utilities.Forms
             if (newCount != dataGridCapPos.RowCount)
             {
                 dataGridCapPos.Rows.Clear();
+                dontUpdate = true;
                 for (int i = 0; i < _capPositions.Count; i++)
                 {
                     object[] row = new object[] { (i + 1).ToString(), _capPositions[i].ToString() };
                     dataGridCapPos.Rows.Add(row);
                 }
+                dontUpdate = false;
             }
         }
 

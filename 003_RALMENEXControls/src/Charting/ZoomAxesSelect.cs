@@ -9,8 +9,8 @@ namespace RALMENEX.Controls.Charting
 {
 	public enum ZoomAxesSelect
 	{
-		ZoomX,
-		ZoomY,
-		ZoomXY
+		X,
+		Y,
+		XY
 	}
 }

@@ -107,9 +107,9 @@ namespace ClassLib_HW.Camera
             _IsConnected = false;
             try
             {
-                // From reports whether the file could be opened and fills _File through the ref
+                // From reports whether the file could be opened and fills _File through the out
                 // argument.
-                _IsConnected = RALMENEX.Utility.Files.Data2D.From(FileName, ref _File);
+                _IsConnected = RALMENEX.Utility.Files.Data2D.From(FileName, out _File);
                 if (_IsConnected)
                 {
                     SetWindowMax(new Rectangle(0, 0, (int)_File.Width, (int)_File.Height));

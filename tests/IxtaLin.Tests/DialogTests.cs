@@ -1,0 +1,266 @@
+/*
+ * Tests of 004's dialogs: each form is built as its menu or link builds it, its controls are set
+ * and its save handler is called; the results are read back from C_Config, the INI files and the
+ * method files the forms write.
+ */
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ClassLib_AutoDataProcessing;
+using ClassLib_HW;
+using ClassLib_Utilities;
+using IxtaLin.MethodClasses;
+using RALMENEX.Utility.Files;
+using Xunit;
+
+namespace IxtaLin.Tests
+{
+    public class DialogTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "dlgtest" + Guid.NewGuid().ToString("N"));
+        private readonly string oldIni = CIniFile.DefaultPath;
+
+        public DialogTests()
+        {
+            Directory.CreateDirectory(dir);
+            CIniFile.DefaultPath = Path.Combine(dir, "test.ini");
+        }
+
+        public void Dispose()
+        {
+            CIniFile.DefaultPath = oldIni;
+        }
+
+        private static T Get<T>(object form, string field)
+        {
+            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static object Call(object form, string method, params object[] args)
+        {
+            return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
+        private static void Click(Form form, string handler)
+        {
+            Call(form, handler, form, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Sets the grid value of the task's parameter key.
+        /// </summary>
+        private static void SetParam(DataGridView grid, Type task, string key, string value)
+        {
+            grid.Rows.Cast<DataGridViewRow>().First(r => r.Tag.GetType() == task && (string)r.Cells[1].Value == key).Cells[2].Value = value;
+        }
+
+        /// <summary>
+        /// A separation method file with a Gel1 fill step and a separation step.
+        /// </summary>
+        private string SepFile()
+        {
+            string file = Path.Combine(dir, "Sep.mthds");
+            clsMethod m = new clsMethod(methodTypes.SEPARATION) { Name = "Sep" };
+            ctrlTaskSyringePump fill = new ctrlTaskSyringePump();
+            fill.SetParams(100, 100, 100, 50, 1, 3, false, false);
+            fill.methodStep = 1;
+            m.Tasks.Add(fill);
+            m.Tasks.Add(new ctrlTaskSeparation { TimeSec = 600, methodStep = 7 });
+            Assert.True(m.Write(file));
+            return file;
+        }
+
+        [Fact]
+        public void EditSep_SavesSeparationTimeAndGel()
+        {
+            string file = SepFile();
+            FormEditSep frm = new FormEditSep(file);
+            SetParam(Get<DataGridView>(frm, "gridSteps"), typeof(ctrlTaskSeparation), "TimeSec", "1234");
+            Get<ComboBox>(frm, "comboGel").SelectedIndex = 1;
+            Click(frm, "btnSave_Click");
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+
+            clsMethodSep m = new clsMethodSep(file);
+            Assert.Equal(1234, m.Tasks.OfType<ctrlTaskSeparation>().Single().TimeSec);
+            Assert.Equal(2, m.gelSelect);
+            Assert.Equal(4, m.Tasks.OfType<ctrlTaskSyringePump>().Single().Solution);
+        }
+
+        [Fact]
+        public void EditSep_BadValueWritesNothing()
+        {
+            string file = SepFile();
+            DateTime before = File.GetLastWriteTime(file);
+            FormEditSep frm = new FormEditSep(new clsMethodSep(file));
+            SetParam(Get<DataGridView>(frm, "gridSteps"), typeof(ctrlTaskSeparation), "TimeSec", "soon");
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                t.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != frm) f.Close(); };
+                t.Start();
+                Click(frm, "btnSave_Click");
+            }
+            Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+            Assert.Equal(before, File.GetLastWriteTime(file));
+        }
+
+        [Fact]
+        public void EditCond_LoadsQuietlyAndSaves()
+        {
+            Assert.Null(new FormEditCond(Path.Combine(dir, "missing.mthdc")).CondMethod);
+
+            string file = Path.Combine(dir, "Cond.mthdc");
+            clsMethod m = new clsMethod(methodTypes.CONDITIONING) { Name = "Cond" };
+            ctrlTaskSyringePump fill = new ctrlTaskSyringePump();
+            fill.SetParams(100, 100, 100, 50, 1, 2, false, false);
+            m.Tasks.Add(fill);
+            Assert.True(m.Write(file));
+
+            FormEditCond frm = new FormEditCond(file);
+            Assert.Equal("Cond", frm.CondMethod.Name);
+            Call(frm, "FormEditCond_Load", frm, EventArgs.Empty);
+            SetParam(Get<DataGridView>(frm, "gridSteps"), typeof(ctrlTaskSyringePump), "FillCapTime", "7");
+            Get<TextBox>(frm, "textName").Text = "Cond 7";
+            Click(frm, "btnSave_Click");
+            Assert.Equal(file, frm.CondMethod.MethodFile);
+            clsMethodCond saved = new clsMethodCond(file);
+            Assert.Equal("Cond 7", saved.Name);
+            Assert.Equal(7, ((ctrlTaskSyringePump)saved.Tasks[0]).FillCapTime);
+        }
+
+        [Fact]
+        public void ViewMethod_ShowsTasksReadOnly()
+        {
+            FormViewMethod frm = new FormViewMethod(SepFile());
+            Assert.Equal("SEPARATION", Get<TextBox>(frm, "textType").Text);
+            DataGridView grid = Get<DataGridView>(frm, "gridSteps");
+            Assert.True(grid.ReadOnly);
+            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[1].Value == "TimeSec" && (string)r.Cells[2].Value == "600");
+            Assert.Equal("No method loaded", Get<TextBox>(new FormViewMethod((clsMethod)null), "textName").Text);
+        }
+
+        [Fact]
+        public void MethodEditor_BuildsStageThenPrime()
+        {
+            FormMethodEditor frm = new FormMethodEditor(string.Empty);
+            ComboBox tasks = Get<ComboBox>(frm, "comboTask");
+            Get<TextBox>(frm, "textName").Text = "Move and prime";
+            tasks.SelectedItem = "ctrlTaskPrime";
+            Click(frm, "btnAdd_Click");
+            tasks.SelectedItem = "ctrlTaskStage";
+            Click(frm, "btnAdd_Click");
+            SetParam(Get<DataGridView>(frm, "gridParams"), typeof(ctrlTaskStage), "Position", FS10K_StagePositions.Tray2A.ToString());
+            Click(frm, "btnUp_Click");
+            string file = Path.Combine(dir, "Two.mthd");
+            Assert.True((bool)Call(frm, "Save", file));
+            Click(frm, "btnOK_Click");
+
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.IsType<ctrlTaskStage>(frm.Method.Tasks[0]);
+            Assert.IsType<ctrlTaskPrime>(frm.Method.Tasks[1]);
+            clsMethod loaded = clsMethod.Load(file);
+            Assert.Equal("Move and prime", loaded.Name);
+            Assert.Equal(methodTypes.TALVEVIOD, loaded.MethodType);
+            Assert.Equal("Tray2A", new CIniFile(file).IniReadStr("Task1", "Position", ""));
+            Assert.IsType<ctrlTaskPrime>(loaded.Tasks[1]);
+        }
+
+        [Fact]
+        public void Prime_OneTaskPerTickedSolution()
+        {
+            Form frm = (Form)Activator.CreateInstance(typeof(FormPrime), true);
+            Get<CheckBox>(frm, "checkGel1").Checked = true;
+            Get<CheckBox>(frm, "checkCond").Checked = true;
+            Get<NumericUpDown>(frm, "numCycles").Value = 3;
+            List<ctrlTaskPrime> tasks = (List<ctrlTaskPrime>)Call(frm, "Tasks");
+            Assert.Equal(new[] { 2, 3 }, tasks.Select(t => t.Solution));
+            Assert.All(tasks, t => Assert.Equal(3, t.Cycles));
+        }
+
+        [Fact]
+        public void UserConfig_SavesTrayNameSetting()
+        {
+            bool old = C_Config.TrayNamePrefix;
+            FormUserConfig frm = new FormUserConfig();
+            Get<CheckBox>(frm, "checkTrayNamePrefix").Checked = !old;
+            Get<NumericUpDown>(frm, "numGel1Sz").Value = 50;
+            Click(frm, "btnSave_Click");
+            Assert.Equal(!old, C_Config.TrayNamePrefix);
+            Assert.True(C_Config.gel1Vol <= 50000);
+            Assert.Contains((!old).ToString(), File.ReadAllText(CIniFile.DefaultPath));
+            C_Config.TrayNamePrefix = old;
+        }
+
+        [Fact]
+        public void AdvConfig_SavesManualPathAndRejectsBadNumber()
+        {
+            string oldPath = C_Config.UserManualPath;
+            FormAdvConfig frm = new FormAdvConfig();
+            Get<TextBox>(frm, "textManualPath").Text = dir;
+            Get<TextBox>(frm, "textTrayOutMaxMin").Text = "x";
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                t.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != frm) f.Close(); };
+                t.Start();
+                Click(frm, "btnSave_Click");
+            }
+            Assert.False(frm.userManPathChanged);
+            Assert.Equal(oldPath, C_Config.UserManualPath);
+
+            Get<TextBox>(frm, "textTrayOutMaxMin").Text = "12";
+            Click(frm, "btnSave_Click");
+            Assert.True(frm.userManPathChanged);
+            Assert.Equal(dir, C_Config.UserManualPath);
+            Assert.Equal(12, C_Config.TrayOutMaxMin);
+            Assert.Contains(dir, File.ReadAllText(CIniFile.DefaultPath));
+            C_Config.UserManualPath = oldPath;
+        }
+
+        [Fact]
+        public void ReportSettings_SavesAutoReportAndFlags()
+        {
+            FormReportSettings frm = new FormReportSettings();
+            frm.DefaultDataPath = dir;
+            string ini = Path.Combine(dir, "Analysis.ini");
+            Get<TextBox>(frm, "textParamsFile").Text = ini;
+            Get<CheckBox>(frm, "checkEnableAutoReport").Checked = true;
+            Get<TextBox>(frm, "textReportApp").Text = "/bin/true";
+            Get<NumericUpDown>(frm, "numPeakWd").Value = 14;
+            Click(frm, "btnAddFlag_Click");
+            Click(frm, "btnSave_Click");
+
+            Assert.True(clsConfigReport.Instance.EnableAutoReport);
+            Assert.Equal("/bin/true", clsConfigReport.Instance.ReportApp);
+            Assert.Contains("EnableAutoReport=True", File.ReadAllText(CIniFile.DefaultPath));
+            ClassLib_Utilities.AutoDataProcessing.clsParams p = new ClassLib_Utilities.AutoDataProcessing.clsParams();
+            p.ReadINI(ini);
+            Assert.Equal(14, p.mPeakData.PeakWd);
+            Assert.Single(p.Flags);
+            clsConfigReport.Instance.EnableAutoReport = false;
+        }
+
+        [Fact]
+        public void ResultsDashboard_ListsRunsNewestFirst()
+        {
+            string oldData = AppInfo.DataPath;
+            AppInfo.DataPath = dir + Path.DirectorySeparatorChar;
+            string[] runs = { "Run 08-00-00", "Run 09-00-00" };
+            for (int i = 0; i < runs.Length; i++)
+            {
+                string run = Path.Combine(dir, "2026 01 01", runs[i]);
+                Directory.CreateDirectory(run);
+                File.WriteAllText(Path.Combine(run, "a.raw"), "");
+                File.SetLastWriteTime(Path.Combine(run, "a.raw"), new DateTime(2026, 1, 1, 8 + i, 0, 0));
+                new CIniFile(Path.Combine(run, "method.mthd")).IniWriteValue("Method Summary", "Name", "M" + i);
+            }
+            FormResultsDashboardSingleton.Instance.RefreshResults();
+            ListView list = Get<ListView>(FormResultsDashboardSingleton.Instance, "listRuns");
+            Assert.Equal(new[] { runs[1], runs[0] }, list.Items.Cast<ListViewItem>().Select(it => it.Text));
+            Assert.Equal("M1", list.Items[0].SubItems[2].Text);
+            AppInfo.DataPath = oldData;
+        }
+    }
+}

@@ -1,0 +1,216 @@
+/*
+ * Tests of 004's methods and run engine: method files, the copy the engine runs, the volume rules
+ * of CheckSolutions, and queue jobs run through ctrlRunMethod on simulated modules.
+ */
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using ClassLib_HW;
+using IxtaLin.FS10K_Controls;
+using IxtaLin.MethodClasses;
+using Xunit;
+
+namespace IxtaLin.Tests
+{
+    public class MethodTests
+    {
+        private static readonly string SepFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Methods", "33cm", "Default Separation.mthds");
+        private static readonly BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+
+        static MethodTests()
+        {
+            clsMotorsBase stage = new clsMotorsBase() { SimTime = 1 };
+            stage.SetupStageCommands(AppInfo.StageNames, (string[])typeof(AppInfo).GetField("stageCommands", Any).GetValue(null));
+            Set("stage", stage);
+            Set("hvSupply", new clsHVBase());
+            Set("syringPump", new clsKloehnBase() { SyringeVol = 5000, ReservoirPos = 1 });
+            Set("valveResVent", new clsValveBase());
+            Set("pressTrans", new clsPressureBase());
+            C_Config._SimCam = true;
+            C_Config.simCameraPath = Path.Combine(Path.GetTempPath(), "MethodTests.raw2d");
+        }
+
+        private static void Set(string field, object v)
+        {
+            typeof(AppInfo).GetField(field, Any).SetValue(null, v);
+        }
+
+        private static TRunStatus RunToEnd(ctrlRunMethod r, clsMethod m)
+        {
+            r.Status = TRunStatus.Ready;
+            r.StartMethod(m);
+            MethodInfo tick = typeof(ctrlRunMethod).GetMethod("timerStatUpdate_Tick", Any);
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (r.Status == TRunStatus.Running && DateTime.Now < end)
+            {
+                tick.Invoke(r, new object[] { null, EventArgs.Empty });
+                Thread.Sleep(50);
+            }
+            return r.Status;
+        }
+
+        private static clsMethod Method(methodTypes t, params ctrlTaskBase[] tasks)
+        {
+            clsMethod m = t == methodTypes.SEPARATION ? new clsMethodSep(SepFile) : new clsMethod(t);
+            m.Tasks.Clear();
+            m.Tasks.AddRange(tasks);
+            return m;
+        }
+
+        [Fact]
+        public void DefaultSeparation_WriteReadKeepsEverything()
+        {
+            clsMethod m = clsMethod.Load(SepFile);
+            Assert.IsType<clsMethodSep>(m);
+            Assert.Equal(8, m.Tasks.Count);
+            Assert.Equal(1, ((clsMethodSep)m).gelSelect);
+            string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mthds");
+            m.RunNotes = "notes";
+            Assert.True(m.Write(f));
+            clsMethodSep r = (clsMethodSep)clsMethod.Load(f);
+            Assert.Equal("Default Separation", r.Name);
+            Assert.Equal("notes", r.RunNotes);
+            Assert.Equal(8.0, r.separationKV);
+            for (int i = 0; i < m.Tasks.Count; i++)
+            {
+                Assert.Equal(m.Tasks[i].GetType(), r.Tasks[i].GetType());
+                Assert.Equal(m.Tasks[i].ToString(), r.Tasks[i].ToString());
+            }
+            Assert.False(m.Write(Path.Combine(f, "x", "y.mthd")));
+        }
+
+        [Fact]
+        public void Copy_ClonesTasksThatOutliveTheOriginal()
+        {
+            clsMethodSep m = new clsMethodSep(SepFile);
+            clsMethodSep c = new clsMethodSep(m);
+            m.Tasks.ForEach(t => t.Dispose());
+            Assert.NotSame(m.Tasks[1], c.Tasks[1]);
+            Assert.False(c.Tasks[1].IsDisposed);
+            Assert.Equal(3, ((ctrlTaskSyringePump)c.Tasks[1]).Solution);
+            Assert.Equal(m.Tasks[7].ToString(), c.Tasks[7].ToString());
+        }
+
+        [Fact]
+        public void CheckSolutions_CountsPumpPrimeAndQueue()
+        {
+            FormMain f = (FormMain)FormatterServices.GetUninitializedObject(typeof(FormMain));
+            GC.SuppressFinalize(f);
+            FlowLayoutPanel q = new FlowLayoutPanel();
+            typeof(FormMain).GetField("flowLayoutPanel1", Any).SetValue(f, q);
+            typeof(FormMain).GetField("NoUserPrompt", Any).SetValue(f, true);
+            MethodInfo check = typeof(FormMain).GetMethod("CheckSolutions", Any);
+            MethodInfo vols = typeof(FormMain).GetMethod("GetMethodVolumes", Any);
+            C_Config.numberOfCaps = 96;
+            C_Config.dumpToWaste = false;
+            ctrlTaskSyringePump pump = new ctrlTaskSyringePump();
+            pump.SetParams(100, 100, 100, 100, 1, 4, false, false);
+            ctrlTaskPrime prime = new ctrlTaskPrime();
+            prime.SetParams(100, 100, 2, 4);
+            clsMethod m = Method(methodTypes.CONDITIONING, pump, prime);
+            object[] a = { m, 0, 0, 0, 0 };
+            vols.Invoke(f, a);
+            Assert.Equal(C_Config._RsvVolume + 6000 + 2 * C_Config.srngVolume, (int)a[2]);
+            Assert.Equal(C_Config._RsvVolume + 2 * C_Config.srngVolume, (int)a[4]);
+            pump.SkipEmpty = true;
+            C_Config.dumpToWaste = true;
+            vols.Invoke(f, a);
+            Assert.Equal(6000 + 2000 + 2 * C_Config.srngVolume, (int)a[2]);
+            C_Config.dumpToWaste = false;
+
+            int use = 6000 + 2 * C_Config.srngVolume;
+            C_Config.gel2Vol = C_Config.minGel2Vol + 2 * use;
+            C_Config.wasteVol = 0;
+            Assert.True((bool)check.Invoke(f, new object[] { m, 2 }));
+            Assert.False((bool)check.Invoke(f, new object[] { m, 3 }));
+            q.Controls.Add(new ctrlMethod(m));
+            Assert.False((bool)check.Invoke(f, new object[] { m, 2 }));
+        }
+
+        [Fact]
+        public void StageMethod_RunsTwiceAndSavesLastPosition()
+        {
+            ctrlRunMethod r = new ctrlRunMethod();
+            ctrlTaskStage t = new ctrlTaskStage();
+            t.SetParams(FS10K_StagePositions.Tray1A);
+            clsMethod m = Method(methodTypes.CONDITIONING, t);
+            Assert.Equal(TRunStatus.Pending, RunToEnd(r, m));
+            Assert.Equal(FS10K_StagePositions.Tray1A, C_Config.lastPos);
+            Assert.Equal(TRunStatus.Pending, RunToEnd(r, m));
+            Assert.False(t.IsDisposed);
+        }
+
+        [Fact]
+        public void StageError_StopsTheRunWithError()
+        {
+            ctrlRunMethod r = new ctrlRunMethod();
+            ctrlTaskStage t = new ctrlTaskStage();
+            t.SetParams(FS10K_StagePositions.Last);
+            Assert.Equal(TRunStatus.Error, RunToEnd(r, Method(methodTypes.UTILITY, t)));
+            Assert.Contains("Stage", r.ErrorMsg);
+        }
+
+        [Fact]
+        public void Separation_WritesRawSampleSheetAndMethod()
+        {
+            ctrlTaskPrerun pre = new ctrlTaskPrerun() { SepKV = 6, TimeSec = 1, methodStep = 2 };
+            ctrlTaskInj inj = new ctrlTaskInj() { InjKV = 4, TimeSec = 1, methodStep = 6 };
+            ctrlTaskSeparation sep = new ctrlTaskSeparation() { SepKV = 7, TimeSec = 3, methodStep = 7 };
+            clsMethod m = Method(methodTypes.SEPARATION, pre, inj, sep);
+            m.RunPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            m.SetSampInfo(new[] { new SampRec() { CapNum = 1, Well = "A1", sampID = "S-1" } });
+            Assert.Equal(TRunStatus.Pending, RunToEnd(new ctrlRunMethod(), m));
+            Assert.True(new FileInfo(RunInfo.DataName + "raw").Length > 2000);
+            Assert.Contains("Sample ID: S-1", File.ReadAllText(RunInfo.DataName + "txt"));
+            clsMethodSep saved = (clsMethodSep)clsMethod.Load(Path.Combine(RunInfo.Datapath, "method.mthd"));
+            Assert.Equal(6.0, saved.preRunKV);
+            Assert.Equal(4.0, saved.sampleKV);
+            Assert.Equal(7.0, saved.separationKV);
+            Assert.Equal(THVEnables.HV_OFF, AppInfo.HvSupply.HVEnable);
+        }
+
+        [Fact]
+        public void ConditioningPump_UsesVolumesAndResetsRunCount()
+        {
+            ctrlTaskSyringePump p = new ctrlTaskSyringePump();
+            p.SetParams(10000, 10000, 10000, 100, 0, 2, false, false);
+            C_Config.condVol = 50000;
+            C_Config.NumRunsSinceLastFullConditioning = 5;
+            Assert.Equal(TRunStatus.Pending, RunToEnd(new ctrlRunMethod(), Method(methodTypes.CONDITIONING, p)));
+            Assert.InRange(C_Config.condVol, 0, 50000 - C_Config._RsvVolume);
+            Assert.Equal(0, C_Config.NumRunsSinceLastFullConditioning);
+        }
+
+        [Fact]
+        public void AbortTask_EndsRunAndSwitchesHVOff()
+        {
+            ctrlTaskPrerun t = new ctrlTaskPrerun() { TimeSec = 60 };
+            Thread th = new Thread(t.Run);
+            th.Start();
+            Thread.Sleep(300);
+            Assert.Equal(THVEnables.HV_ON, AppInfo.HvSupply.HVEnable);
+            t.AbortTask();
+            Assert.True(th.Join(2000));
+            Assert.Equal(THVEnables.HV_OFF, AppInfo.HvSupply.HVEnable);
+            Assert.Equal(0, t.TimeSecRemaining);
+        }
+
+        [Fact]
+        public void Queue_DragReordersAndReminderNeedsNoConditioning()
+        {
+            FlowLayoutPanel q = new FlowLayoutPanel();
+            clsMethod sep = new clsMethodSep(SepFile);
+            ctrlMethod a = new ctrlMethod(sep), b = new ctrlMethod(sep), c = new ctrlMethod(sep);
+            q.Controls.AddRange(new Control[] { a, b, c });
+            typeof(ctrlMethod).GetMethod("ctrlMethod_DragDrop", Any).Invoke(a, new object[] { a, new DragEventArgs(new DataObject(c), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move) });
+            Assert.Equal(0, q.Controls.GetChildIndex(c));
+            Assert.True(clsConditioningReminder.ShouldDisplayReminder(sep, q, 4, 1));
+            Assert.False(clsConditioningReminder.ShouldDisplayReminder(sep, q, 5, 1));
+            q.Controls.Add(new ctrlMethod(new clsMethodCond(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Methods", "Default Conditioning.mthdc"))));
+            Assert.False(clsConditioningReminder.ShouldDisplayReminder(sep, q, 4, 1));
+        }
+    }
+}
