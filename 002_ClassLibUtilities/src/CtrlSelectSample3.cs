@@ -299,12 +299,10 @@ namespace ClassLib_Utilities
             this.labTrayName.TextAlign = ContentAlignment.MiddleLeft;
             this.labTrayName.SetBounds(2, 4, 72, 20);
             this.txtTrayName.SetBounds(76, 3, 170, 20);
-            this.txtTrayName.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
             this.txtTrayName.Leave += (s, e) => TrayNameExited?.Invoke(this, EventArgs.Empty);
             this.txtTrayName.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { e.SuppressKeyPress = true; TrayNameExited?.Invoke(this, EventArgs.Empty); } };
             this.btnTrayVial.Text = "Vial";
             this.btnTrayVial.SetBounds(250, 2, 56, 23);
-            this.btnTrayVial.Anchor = AnchorStyles.Right | AnchorStyles.Top;
             this.btnTrayVial.Click += (s, e) => { selRow = -1; selCol = 0; picPlate.Invalidate(); TrayVialSelected?.Invoke(this, EventArgs.Empty); };
             panelName.Controls.AddRange(new Control[] { this.labTrayName, this.txtTrayName, this.btnTrayVial });
 

@@ -33,7 +33,7 @@ namespace IxtaLin
             this.textRate = new System.Windows.Forms.TextBox { Text = "100", Width = 60 };
             this.comboBoard = new System.Windows.Forms.ComboBox { DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList, Width = 80 };
             this.textCmd = new System.Windows.Forms.TextBox { Width = 160 };
-            this.labReadings = new System.Windows.Forms.Label { AutoSize = true, MaximumSize = new System.Drawing.Size(520, 0) };
+            this.labReadings = new System.Windows.Forms.Label { AutoSize = true, MaximumSize = new System.Drawing.Size(420, 0) };
             this.SuspendLayout();
             System.Windows.Forms.TableLayoutPanel tbl = DialogRows.Table(this, btnClose);
             DialogRows.Add(tbl, "High voltage (V):", DialogRows.Flow(textVolts, Btn("Set", btnHVSet_Click), Btn("On", btnHVOn_Click), Btn("Off", btnHVOff_Click)));
@@ -46,7 +46,7 @@ namespace IxtaLin
             DialogRows.Add(tbl, "Board command:", DialogRows.Flow(comboBoard, textCmd, Btn("Send", btnSend_Click)));
             DialogRows.Add(tbl, "Readings:", DialogRows.Flow(labReadings, Btn("Read", btnRead_Click)));
             this.CancelButton = this.btnClose;
-            this.ClientSize = new System.Drawing.Size(560, 360);
+            this.ClientSize = new System.Drawing.Size(600, 400);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Name = "FormHardwareTest";
             this.Text = "Hardware I/O";

@@ -22,6 +22,7 @@ using Xunit;
 
 namespace IxtaLin.Tests
 {
+    [Collection("Database")]
     public class ClassLibUtilitiesTests
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "utiltest" + Guid.NewGuid().ToString("N"));

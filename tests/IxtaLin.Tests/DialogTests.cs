@@ -5,13 +5,11 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ClassLib_AutoDataProcessing;
-using ClassLib_HW;
 using ClassLib_Utilities;
 using IxtaLin.MethodClasses;
 using RALMENEX.Utility.Files;
@@ -33,6 +31,34 @@ namespace IxtaLin.Tests
         public void Dispose()
         {
             CIniFile.DefaultPath = oldIni;
+        }
+
+        /// <summary>
+        /// Saves log events, so a database is made once and becomes the current one.
+        /// </summary>
+        private static readonly Lazy<dbSQLServer> logDb = new Lazy<dbSQLServer>(() =>
+        {
+            dbSQLServer db = new dbSQLServer("Data Source=" + Path.Combine(Path.GetTempPath(), "dlgtest" + Guid.NewGuid().ToString("N") + ".sdf"));
+            db.CreateDatabase();
+            return db;
+        });
+
+        private static void UseLogDatabase()
+        {
+            CurrentUser.dbDatabase = logDb.Value;
+        }
+
+        /// <summary>
+        /// Runs the handler while a timer closes the message box it opens.
+        /// </summary>
+        private static void ClickClosingBox(Form form, string handler)
+        {
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                t.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(w => w.Modal).ToArray()) f.Close(); };
+                t.Start();
+                Click(form, handler);
+            }
         }
 
         private static T Get<T>(object form, string field)
@@ -97,12 +123,7 @@ namespace IxtaLin.Tests
             DateTime before = File.GetLastWriteTime(file);
             FormEditSep frm = new FormEditSep(new clsMethodSep(file));
             SetParam(Get<DataGridView>(frm, "gridSteps"), typeof(ctrlTaskSeparation), "TimeSec", "soon");
-            using (Timer t = new Timer { Interval = 300 })
-            {
-                t.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != frm) f.Close(); };
-                t.Start();
-                Click(frm, "btnSave_Click");
-            }
+            ClickClosingBox(frm, "btnSave_Click");
             Assert.NotEqual(DialogResult.OK, frm.DialogResult);
             Assert.Equal(before, File.GetLastWriteTime(file));
         }
@@ -183,6 +204,7 @@ namespace IxtaLin.Tests
         [Fact]
         public void UserConfig_SavesTrayNameSetting()
         {
+            UseLogDatabase();
             bool old = C_Config.TrayNamePrefix;
             FormUserConfig frm = new FormUserConfig();
             Get<CheckBox>(frm, "checkTrayNamePrefix").Checked = !old;
@@ -197,16 +219,12 @@ namespace IxtaLin.Tests
         [Fact]
         public void AdvConfig_SavesManualPathAndRejectsBadNumber()
         {
+            UseLogDatabase();
             string oldPath = C_Config.UserManualPath;
             FormAdvConfig frm = new FormAdvConfig();
             Get<TextBox>(frm, "textManualPath").Text = dir;
             Get<TextBox>(frm, "textTrayOutMaxMin").Text = "x";
-            using (Timer t = new Timer { Interval = 300 })
-            {
-                t.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != frm) f.Close(); };
-                t.Start();
-                Click(frm, "btnSave_Click");
-            }
+            ClickClosingBox(frm, "btnSave_Click");
             Assert.False(frm.userManPathChanged);
             Assert.Equal(oldPath, C_Config.UserManualPath);
 
@@ -222,6 +240,7 @@ namespace IxtaLin.Tests
         [Fact]
         public void ReportSettings_SavesAutoReportAndFlags()
         {
+            UseLogDatabase();
             FormReportSettings frm = new FormReportSettings();
             frm.DefaultDataPath = dir;
             string ini = Path.Combine(dir, "Analysis.ini");
@@ -262,5 +281,73 @@ namespace IxtaLin.Tests
             Assert.Equal("M1", list.Items[0].SubItems[2].Text);
             AppInfo.DataPath = oldData;
         }
-    }
+    
+        [Fact]
+        public void HardwareTest_MovesStageAndSwitchesHV()
+        {
+            C_Config._SimIO = true;
+            foreach (string init in new[] { "InitSimInfo", "initLED", "InitHV", "InitStage", "InitWasteValve", "InitVentValve", "InitPump", "InitPressureTransduce" })
+                typeof(AppInfo).GetMethod(init, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            FormHardwareTest frm = new FormHardwareTest();
+            Get<ComboBox>(frm, "comboStage").SelectedIndex = 3;
+            Click(frm, "btnStageGo_Click");
+            Assert.Equal(3, AppInfo.Stage.LastPos);
+            Get<TextBox>(frm, "textVolts").Text = "5000";
+            Click(frm, "btnHVSet_Click");
+            Click(frm, "btnHVOn_Click");
+            Assert.True(AppInfo.HvSupply.Enabled);
+            Assert.Equal(5000, AppInfo.HvSupply.LastVSet);
+            Assert.Contains(" uA on,", Get<Label>(frm, "labReadings").Text);
+            Click(frm, "btnHVOff_Click");
+            Assert.False(AppInfo.HvSupply.Enabled);
+            Click(frm, "btnSend_Click");
+            Assert.StartsWith("HV board not connected", Get<Label>(frm, "labReadings").Text);
+            AppInfo.Stage.SimDone();
+        }
+
+        [Fact]
+        public void CapillaryAlignment_WritesFileThatPassesCheck()
+        {
+            C_Config._SimCam = true;
+            C_Config.simCameraPath = Path.Combine(dir, "sim.raw2d");
+            File.Delete(AppInfo.FS_Alignment);
+            FormCapillaryAlignment frm = new FormCapillaryAlignment();
+            Call(frm, "FormCapillaryAlignment_Load", frm, EventArgs.Empty);
+            Assert.NotNull(Get<PictureBox>(frm, "picImage").Image);
+            NumericUpDown pitch = Get<NumericUpDown>(frm, "numPitch");
+            decimal spacing = pitch.Value;
+            pitch.Value = 0;
+            Click(frm, "btnSave_Click");
+            Assert.False(File.Exists(AppInfo.FS_Alignment));
+
+            pitch.Value = spacing;
+            Click(frm, "btnFind_Click");
+            Click(frm, "btnSave_Click");
+            Assert.True(new clsOpticalAlignData(AppInfo.FS_Alignment).SanityCheck());
+            Assert.True(AppInfo.AlignmentOK);
+            Call(frm, "FormCapillaryAlignment_FormClosed", frm, null);
+            File.Delete(AppInfo.FS_Alignment);
+        }
+
+        [Fact]
+        public void ViewRaw_ShowsFileInRawViewer()
+        {
+            string path = Path.Combine(dir, "run.raw");
+            clsRALMENEXRawFile raw = new clsRALMENEXRawFile();
+            RawFileInfo info = raw.RawInfo;
+            info.PixelsPerFrame = 16;
+            info.initCapPoss = new ushort[] { 4, 12 };
+            raw.RawInfo = info;
+            raw.WriteHeader(FileMode.Create, path);
+            for (int f = 0; f < 20; f++)
+                raw.WriteFrame(Enumerable.Range(0, 16).Select(p => (ushort)(100 + p)).ToArray());
+
+            new FormTalveVioViewRaw().ShowFile(path);
+            Form viewer = Application.OpenForms.Cast<Form>().Single(f => f is RALMENEX.Utility.Files.FormRawFile);
+            Assert.True(viewer.Visible);
+            Assert.EndsWith("run.raw", viewer.Text);
+            Assert.NotNull(((RALMENEX.Utility.Files.FormRawFile)viewer).RawDataFile);
+            viewer.Close();
+        }
+}
 }

@@ -175,6 +175,8 @@ namespace IxtaLin.Tests
                 CameraSimulate cam = new CameraSimulate(path);
                 Assert.True(cam.Connect());
                 Assert.Equal(new Rectangle(0, 0, file.Width, file.Height), cam.WindowMax);
+                cam.SetFrame(new Rectangle(0, file.Height - 50, file.Width, 100));
+                Assert.Equal(cam.WindowMax, cam.Window);
                 cam.ExposureSec = 0.01;
                 Assert.True(cam.StartExposure());
                 Assert.True(WaitFor(() => cam.IsImageReady, 2000));

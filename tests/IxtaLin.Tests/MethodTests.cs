@@ -4,19 +4,28 @@
  */
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using ClassLib_HW;
+using ClassLib_Utilities;
+using RALMENEX.Utility.Files;
 using IxtaLin.FS10K_Controls;
 using IxtaLin.MethodClasses;
 using Xunit;
 
 namespace IxtaLin.Tests
 {
-    public class MethodTests
+    [Collection("Database")]
+    public class MethodTests : IDisposable
     {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "mthdtest" + Guid.NewGuid().ToString("N"));
+        private readonly string oldIni = CIniFile.DefaultPath;
         private static readonly string SepFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Methods", "33cm", "Default Separation.mthds");
         private static readonly BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 
@@ -31,6 +40,28 @@ namespace IxtaLin.Tests
             Set("pressTrans", new clsPressureBase());
             C_Config._SimCam = true;
             C_Config.simCameraPath = Path.Combine(Path.GetTempPath(), "MethodTests.raw2d");
+        }
+
+        /// <summary>
+        /// A fresh database for the logs, made by the start-up login with its window closed.
+        /// </summary>
+        public MethodTests()
+        {
+            Directory.CreateDirectory(dir);
+            CIniFile.DefaultPath = Path.Combine(dir, "test.ini");
+            Login.SetConnectionIni("Data Source=" + Path.Combine(dir, "test.sdf"));
+            using (System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                t.Tick += delegate { foreach (Form w in Application.OpenForms.Cast<Form>().Where(w => w.Modal).ToList()) w.Close(); };
+                t.Start();
+                Login.GetLogin("Test", true);
+            }
+        }
+
+        public void Dispose()
+        {
+            CIniFile.DefaultPath = oldIni;
+            try { Directory.Delete(dir, true); } catch { }
         }
 
         private static void Set(string field, object v)
@@ -67,7 +98,7 @@ namespace IxtaLin.Tests
             Assert.IsType<clsMethodSep>(m);
             Assert.Equal(8, m.Tasks.Count);
             Assert.Equal(1, ((clsMethodSep)m).gelSelect);
-            string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mthds");
+            string f = Path.Combine(dir, "a.mthds");
             m.RunNotes = "notes";
             Assert.True(m.Write(f));
             clsMethodSep r = (clsMethodSep)clsMethod.Load(f);
@@ -153,23 +184,98 @@ namespace IxtaLin.Tests
             Assert.Contains("Stage", r.ErrorMsg);
         }
 
-        [Fact]
-        public void Separation_WritesRawSampleSheetAndMethod()
+        /// <summary>
+        /// A local SMTP server that takes conns connections and returns what it was sent.
+        /// </summary>
+        private static string SmtpSink(TcpListener l, int conns)
         {
+            string all = "";
+            for (int c = 0; c < conns; c++)
+                using (TcpClient t = l.AcceptTcpClient())
+                {
+                    StreamReader r = new StreamReader(t.GetStream());
+                    StreamWriter w = new StreamWriter(t.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                    w.WriteLine("220 sink");
+                    string line;
+                    bool data = false;
+                    while ((line = r.ReadLine()) != null)
+                    {
+                        all += line + "\n";
+                        if (data) { if (line == ".") { data = false; w.WriteLine("250 ok"); } }
+                        else if (line.StartsWith("DATA")) { data = true; w.WriteLine("354 go"); }
+                        else if (line.StartsWith("QUIT")) { w.WriteLine("221 bye"); break; }
+                        else w.WriteLine("250 ok");
+                    }
+                }
+            return all;
+        }
+
+        [Fact]
+        public void Separation_WritesRawSampleSheetAndMethodAndMails()
+        {
+            TcpListener l = new TcpListener(IPAddress.IPv6Any, 0);
+            l.Server.DualMode = true;
+            l.Start();
+            Task<string> mail = Task.Run(() => SmtpSink(l, 2));
+            clsEmail.Instance.setSettings("127.0.0.1", ((IPEndPoint)l.LocalEndpoint).Port, "ixtalin@localhost", "", "", false);
+            User u = CurrentUser.dbDatabase.Users.First(x => x.UserID == "User");
+            u.Email = "lab@localhost";
+            u.Flags = 4;
+            CurrentUser.dbDatabase.SubmitChanges();
             ctrlTaskPrerun pre = new ctrlTaskPrerun() { SepKV = 6, TimeSec = 1, methodStep = 2 };
             ctrlTaskInj inj = new ctrlTaskInj() { InjKV = 4, TimeSec = 1, methodStep = 6 };
             ctrlTaskSeparation sep = new ctrlTaskSeparation() { SepKV = 7, TimeSec = 3, methodStep = 7 };
             clsMethod m = Method(methodTypes.SEPARATION, pre, inj, sep);
-            m.RunPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            m.RunPath = dir;
             m.SetSampInfo(new[] { new SampRec() { CapNum = 1, Well = "A1", sampID = "S-1" } });
             Assert.Equal(TRunStatus.Pending, RunToEnd(new ctrlRunMethod(), m));
-            Assert.True(new FileInfo(RunInfo.DataName + "raw").Length > 2000);
+            clsRALMENEXRawFile raw = new clsRALMENEXRawFile();
+            Assert.True(raw.ReadRaw(RunInfo.DataName + "raw"));
+            Assert.Equal(C_Config.numberOfCaps, raw.RawInfo.ECData.GetLength(0));
+            Assert.True(raw.RawInfo.ECData.GetLength(1) > 0);
             Assert.Contains("Sample ID: S-1", File.ReadAllText(RunInfo.DataName + "txt"));
             clsMethodSep saved = (clsMethodSep)clsMethod.Load(Path.Combine(RunInfo.Datapath, "method.mthd"));
             Assert.Equal(6.0, saved.preRunKV);
             Assert.Equal(4.0, saved.sampleKV);
             Assert.Equal(7.0, saved.separationKV);
             Assert.Equal(THVEnables.HV_OFF, AppInfo.HvSupply.HVEnable);
+            Assert.True(mail.Wait(10000));
+            Assert.Contains("Subject: Run Completed", mail.Result);
+            l.Stop();
+        }
+
+        [Fact]
+        public void MergedRows_BecomeOneRawFileInIndexOrder()
+        {
+            C_Config.numberOfCaps = 48;
+            Set("capCount", 48);
+            try
+            {
+                ctrlRunMethod r = new ctrlRunMethod();
+                string[] names = new string[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    clsMethod m = Method(methodTypes.SEPARATION, new ctrlTaskSeparation() { TimeSec = 2 });
+                    m.RunPath = dir;
+                    m.TrayName = "T";
+                    m.MergeEnable = true;
+                    m.MergeID = 7;
+                    m.MergeIndex = 2 - i;
+                    m.SetSampInfo(new[] { new SampRec() { CapNum = 1, Well = "A1", sampID = "S" + i } });
+                    Assert.Equal(TRunStatus.Pending, RunToEnd(r, m));
+                    Thread.Sleep(1000);
+                }
+                Assert.True(r.CheckMergeGroups(true));
+                string merged = Directory.GetFiles(dir, "T.raw", SearchOption.AllDirectories).Single();
+                string txt = File.ReadAllText(Path.ChangeExtension(merged, "txt"));
+                Assert.True(txt.IndexOf("Sample ID: S1") < txt.IndexOf("Sample ID: S0"));
+                Assert.Empty(r.MergeGroupList);
+            }
+            finally
+            {
+                C_Config.numberOfCaps = 96;
+                Set("capCount", 96);
+            }
         }
 
         [Fact]
@@ -196,6 +302,15 @@ namespace IxtaLin.Tests
             Assert.True(th.Join(2000));
             Assert.Equal(THVEnables.HV_OFF, AppInfo.HvSupply.HVEnable);
             Assert.Equal(0, t.TimeSecRemaining);
+        }
+
+        [Fact]
+        public void VacuumInjection_ReachesPressureThenEmptiesSyringe()
+        {
+            ctrlVacInj t = new ctrlVacInj() { InjPressure = -2, InjTime = 1 };
+            t.Run();
+            Assert.Equal("", t.ErrorMsg);
+            Assert.Equal(0, AppInfo.SyringePump.SyringePos);
         }
 
         [Fact]

@@ -40,6 +40,16 @@ namespace IxtaLin.Tests
             CIniFile.DefaultPath = oldIni;
         }
 
+        /// <summary>
+        /// Logging needs a database: a fresh .sdf becomes the current one.
+        /// </summary>
+        private void UseNewDatabase()
+        {
+            dbSQLServer db = new dbSQLServer("Data Source=" + Path.Combine(dir, "t.sdf"));
+            db.CreateDatabase();
+            CurrentUser.dbDatabase = db;
+        }
+
         private static object Call(Type t, string name, params object[] args)
         {
             return t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).Invoke(null, args);
@@ -185,6 +195,7 @@ namespace IxtaLin.Tests
         [Fact]
         public void SolutionLevelsRefillAndEmptyAreSaved()
         {
+            UseNewDatabase();
             C_Config.gel1Sz = 50000;
             C_Config.wasteSz = 400000;
             C_Config.gel1Vol = 1000;
@@ -207,6 +218,7 @@ namespace IxtaLin.Tests
         [Fact]
         public void AutomationCommandsAreQueuedAndAnswered()
         {
+            UseNewDatabase();
             Assert.Null(Record.Exception(() => new clsAutomationInterface("/dev/none", 9600, Parity.None, 8, StopBits.One).Cleanup()));
             Assert.Null(Record.Exception(() => new clsAutomationInterface("999.1.1.1", 3001).Cleanup()));
 

@@ -138,12 +138,20 @@ namespace IxtaLin.MethodClasses
 
         protected void ShowStatus(string s)
         {
+            SetText(labStatus, s);
+        }
+
+        /// <summary>
+        /// Sets a label's text on the UI thread.
+        /// </summary>
+        private void SetText(Label l, string s)
+        {
             try
             {
                 if (IsHandleCreated && InvokeRequired)
-                    BeginInvoke(new Action(() => labStatus.Text = s));
+                    BeginInvoke(new Action(() => l.Text = s));
                 else if (!IsDisposed)
-                    labStatus.Text = s;
+                    l.Text = s;
             }
             catch { }
         }
@@ -266,7 +274,7 @@ namespace IxtaLin.MethodClasses
         protected void ShowParams()
         {
             if (labParams != null)
-                labParams.Text = ToString();
+                SetText(labParams, ToString());
         }
     }
 

@@ -16,7 +16,12 @@ namespace IxtaLin.MethodClasses
 
         public ctrlTaskStage()
         {
-            TimeSec = 20;
+            TimeSec = Simulated() ? AppInfo.Stage.SimTime : 20;
+        }
+
+        private static bool Simulated()
+        {
+            return AppInfo.Stage != null && AppInfo.Stage.GetType() == typeof(clsMotorsBase);
         }
 
         public void SetParams(FS10K_StagePositions position)
@@ -32,10 +37,10 @@ namespace IxtaLin.MethodClasses
             FS10K_StagePositions p = pos == FS10K_StagePositions.Last ? RunInfo.SelPos : pos;
             if (st == null)
                 throw new Exception("Stage not connected");
-            if (st.GetType() == typeof(clsMotorsBase))
+            if (Simulated())
                 TimeSec = st.SimTime;
             ShowStatus("Moving to " + p);
-            if (!st.SetPosition((int)p))
+            if (p >= FS10K_StagePositions.Last || !st.SetPosition((int)p))
                 throw new Exception("Stage position not valid: " + p);
             while (st.Status == TStageStatus.Moving && !abort)
                 Thread.Sleep(100);

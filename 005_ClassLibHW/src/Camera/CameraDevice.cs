@@ -288,16 +288,16 @@ namespace ClassLib_HW.Camera
         /// <remarks>Operates on unbinned pixels</remarks>
         public static bool IsSubframe(Rectangle CurFrame, Rectangle SubFrame)
         {
-            // Starts true and is cleared by the first failed test. Only origins and sizes are
-            // compared: SubFrame must not start left of or above CurFrame, and must not be wider
-            // or taller. Example: CurFrame (0,0,1024,1) and SubFrame (100,0,200,1) pass.
+            // Starts true and is cleared by the first failed test: SubFrame must not start left of
+            // or above CurFrame, nor end right of or below it. Example: CurFrame (0,0,1024,1) and
+            // SubFrame (100,0,200,1) pass.
             bool isSubframe = true;
             try
             {
                 if (CurFrame.X > SubFrame.X) isSubframe = false;
                 else if (CurFrame.Y > SubFrame.Y) isSubframe = false;
-                else if (CurFrame.Width < SubFrame.Width) isSubframe = false;
-                else if (CurFrame.Height < SubFrame.Height) isSubframe = false;
+                else if (CurFrame.Right < SubFrame.Right) isSubframe = false;
+                else if (CurFrame.Bottom < SubFrame.Bottom) isSubframe = false;
             }
             catch (Exception ex)
             {
