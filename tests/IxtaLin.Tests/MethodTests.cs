@@ -307,6 +307,7 @@ namespace IxtaLin.Tests
         [Fact]
         public void VacuumInjection_ReachesPressureThenEmptiesSyringe()
         {
+            clsSimData.WasteValve = false;
             ctrlVacInj t = new ctrlVacInj() { InjPressure = -2, InjTime = 1 };
             t.Run();
             Assert.Equal("", t.ErrorMsg);
