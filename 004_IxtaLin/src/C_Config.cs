@@ -32,7 +32,7 @@ namespace IxtaLin
         public static bool copyData, useCalFile, bRsltsFileTrayName, TrayNamePrefix, ResetTray, EnableShowDemo, dumpToWaste;
 
         // Last methods
-        public static string lastSepMethod = "", condMethod = "";
+        public static string lastSepMethod = "", condMethod = "Default Conditioning.mthdc";
 
         // Stage positions
         public static FS10K_StagePositions PosBuf12 = FS10K_StagePositions.Tray1A, PosBuf24 = FS10K_StagePositions.Tray1A,
