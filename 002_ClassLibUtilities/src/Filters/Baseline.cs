@@ -1,8 +1,8 @@
 /*
- * Estimates a trace's slowly varying baseline and removes it. The baseline is the morphological
- * opening of the trace (a rolling minimum, then a rolling maximum, each over resolution points on
- * either side), so peaks narrower than the window drop out of it; it is then smoothed by a moving
- * average skipPoints wide. The last baseline stays in BaselinePts.
+ * Estimates a trace's slowly varying baseline and removes it. The baseline is RALMENEX.Utility's
+ * morphological opening of the trace (a rolling minimum, then a rolling maximum, each over
+ * resolution points on either side), so peaks narrower than the window drop out of it; it is
+ * then smoothed by a moving average skipPoints wide. The last baseline stays in BaselinePts.
  */
 using System;
 
@@ -24,8 +24,8 @@ namespace ClassLib_Utilities.Filters
         {
             int n = data.Length;
             int r = Math.Max(resolution, 1);
-            double[] low = Rolling(data, r, true);
-            double[] bl = Rolling(low, r, false);
+            double[] bl;
+            RALMENEX.Utility.DataProcessing.Baseline.CalcBaseline(data, out bl, r, 0, false);
 
             if (skipPoints > 1 && n > 0)
             {
@@ -44,19 +44,6 @@ namespace ClassLib_Utilities.Filters
             result = new double[n];
             for (int i = 0; i < n; i++)
                 result[i] = subtract ? data[i] - bl[i] : bl[i];
-        }
-
-        private static double[] Rolling(double[] x, int r, bool min)
-        {
-            double[] y = new double[x.Length];
-            for (int i = 0; i < x.Length; i++)
-            {
-                double v = x[i];
-                for (int k = Math.Max(0, i - r); k <= Math.Min(x.Length - 1, i + r); k++)
-                    v = min ? Math.Min(v, x[k]) : Math.Max(v, x[k]);
-                y[i] = v;
-            }
-            return y;
         }
     }
 }
