@@ -10,8 +10,9 @@
  *   LADDER <path>    the next RUN uses the ladder file <path>
  *   STATUS           answers *Ready, *Running, *Pending or *Error
  *   ABORT            aborts the running method
- * Accepted commands are answered "*OK"; errors "!1, ..." (unknown command or missing argument)
- * and "!2, ..." (method not found). A run ends with "*Complete[, datapath]" or "!5".."!10, msg".
+ * Accepted commands are answered "*OK"; errors "!1, ..." (unknown command, or TRAY, OUT or LADDER
+ * without a valid argument) and "!2, ..." (RUN's method missing or unreadable). A RUN refused for
+ * low solution answers "!5, Low solution"; a run ends with "*Complete[, datapath]" or "!6".."!10, msg".
  */
 using System;
 using System.IO;

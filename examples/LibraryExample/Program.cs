@@ -5,8 +5,13 @@
  *   2dalign <file.raw2d>   ClassLib_Utilities Form2DAlign.GetFrom2D; a missing file is made first
  *                          by Data2D.CreateSim2DFile
  *   readcap <file.raw>     ClassLib_Utilities FormReadCapPositions on a raw file
- *   peaks <file.ini>       ClassLib_Utilities FormPeaksRptParams on a report settings file
+ *   peaks <file.ini> [<file.raw>]
+ *                          ClassLib_Utilities FormPeaksRptParams on a report settings file; with a
+ *                          raw file, clsPeaksReport.runPeaksReport then reports on it with those
+ *                          settings and the CSV's name is printed
  *   basic                  RALMENEX.Controls Layout.Basic and Layout.BasicControls in a flow panel
+ * The libraries log to CurrentUser.dbDatabase, which the program opens at login; here it is
+ * LibraryExample.sdf beside the executable, created as Login creates the program's database.
  */
 using System;
 using System.IO;
@@ -25,6 +30,10 @@ namespace LibraryExample
         {
             Application.EnableVisualStyles();
             string file = args.Length > 1 ? Path.GetFullPath(args[1]) : "";
+            string sdf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LibraryExample.sdf");
+            CurrentUser.dbDatabase = new dbSQLServer("Data Source=" + sdf);
+            if (!File.Exists(sdf))
+                Login.CreateDatabase(CurrentUser.dbDatabase);
             switch (args.Length > 0 ? args[0] : "")
             {
                 case "history":
@@ -39,10 +48,15 @@ namespace LibraryExample
                     Application.Run(new FormReadCapPositions(file));
                     return 0;
                 case "peaks":
-                    Application.Run(new FormPeaksRptParams { curFile = file });
-                    return 0;
+                    FormPeaksRptParams peaks = new FormPeaksRptParams { curFile = file };
+                    Application.Run(peaks);
+                    if (args.Length < 3)
+                        return 0;
+                    bool done = clsPeaksReport.runPeaksReport(Path.GetFullPath(args[2]), peaks.curFile);
+                    Console.WriteLine(clsPeaksReport.ReportName);
+                    return done ? 0 : 1;
                 case "basic":
-                    FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AllowDrop = true };
+                    FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill };
                     for (int i = 1; i <= 2; i++)
                         panel.Controls.Add(new RALMENEX.Controls.Layout.Basic { Header = "Basic " + i });
                     panel.Controls.Add(new RALMENEX.Controls.Layout.BasicControls());
@@ -51,7 +65,7 @@ namespace LibraryExample
                     Application.Run(form);
                     return 0;
             }
-            Console.WriteLine("LibraryExample history|2dalign|readcap|peaks|basic [file]");
+            Console.WriteLine("LibraryExample history|2dalign|readcap|peaks|basic [file] [raw file for peaks]");
             return 2;
         }
     }
