@@ -62,6 +62,7 @@ namespace ClassLib_Utilities
 
 		private void InitializeComponent()
 		{
+			this.ClientSize = new System.Drawing.Size(784, 462);
 			this.labelHeader = new Label { Location = new System.Drawing.Point(12, 9), Size = new System.Drawing.Size(760, 20), Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold) };
 			Label label1 = new Label { Text = "From:", Location = new System.Drawing.Point(12, 40), AutoSize = true };
 			this.dateFrom = new DateTimePicker { Location = new System.Drawing.Point(60, 36), Size = new System.Drawing.Size(200, 22) };
@@ -76,7 +77,6 @@ namespace ClassLib_Utilities
 				AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells };
 			this.Controls.AddRange(new Control[] { this.labelHeader, label1, this.dateFrom, label2, this.dateTo, buttonShow, buttonClose, this.gridLog });
 			this.CancelButton = buttonClose;
-			this.ClientSize = new System.Drawing.Size(784, 462);
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Name = GetType().Name;
 		}

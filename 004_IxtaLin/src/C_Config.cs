@@ -31,8 +31,8 @@ namespace IxtaLin
         // Run options
         public static bool copyData, useCalFile, bRsltsFileTrayName, TrayNamePrefix, ResetTray, EnableShowDemo, dumpToWaste;
 
-        // Last methods
-        public static string lastSepMethod = "", condMethod = "Default Conditioning.mthdc";
+        // Last methods; no separation method recorded is null
+        public static string lastSepMethod, condMethod = "Default Conditioning.mthdc";
 
         // Stage positions
         public static FS10K_StagePositions PosBuf12 = FS10K_StagePositions.Tray1A, PosBuf24 = FS10K_StagePositions.Tray1A,
@@ -115,7 +115,8 @@ namespace IxtaLin
                 TrayNamePrefix = ini.IniReadBool("Paths", "TrayNamePrefix", TrayNamePrefix);
                 ResetTray = ini.IniReadBool("Paths", "ResetTray", ResetTray);
 
-                lastSepMethod = ini.IniReadStr("Methods", "LastSeparation", lastSepMethod);
+                lastSepMethod = ini.IniReadStr("Methods", "LastSeparation", lastSepMethod ?? "");
+                if (lastSepMethod.Length == 0) lastSepMethod = null;
                 condMethod = ini.IniReadStr("Methods", "Conditioning", condMethod);
 
                 PosBuf12 = Pos(ini, "Buf12", PosBuf12); PosBuf24 = Pos(ini, "Buf24", PosBuf24);

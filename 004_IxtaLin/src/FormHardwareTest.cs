@@ -49,9 +49,10 @@ namespace IxtaLin
                 AppInfo.HvSupply.ReadVoltage(out v);
                 AppInfo.HvSupply.ReadCurrent(out uA);
                 AppInfo.PressTrans.ReadPressure(out psi);
-                return string.Format(CultureInfo.InvariantCulture, "HV {0:F0} V {1:F1} uA {2}, {3:F1} PSI, stage {4} ({5}), valves {6}/{7}",
+                return string.Format(CultureInfo.InvariantCulture, "HV {0:F0} V {1:F1} uA {2}, {3:F1} PSI, stage {4} ({5}), valves {6}/{7}, pump {8} at {9:F1}",
                     v, uA, AppInfo.HvSupply.Enabled ? "on" : "off", psi, AppInfo.StageNames[AppInfo.Stage.LastPos],
-                    AppInfo.Stage.Status, AppInfo.ValveResVent.ValveStat, AppInfo.ValveWaste.ValveStat);
+                    AppInfo.Stage.Status, AppInfo.ValveResVent.ValveStat, AppInfo.ValveWaste.ValveStat,
+                    AppInfo.SyringePump.GetStatus(), AppInfo.SyringePump.GetSyringePos());
             }
             catch (Exception ex)
             {

@@ -721,9 +721,10 @@ namespace IxtaLin
         }
 
         /// <summary>
-        /// Converts a 1-based row (1..8) and tray into a stage position. Positions are laid out as
-        /// 8 consecutive enum values per tray, starting at Tray1A; for example tray 2, row 3 gives
-        /// Tray1A + 8 + 2. Any other row returns Last, which callers treat as no valid position.
+        /// Converts a 1-based row (1..8) and sample tray into a stage position. Positions are laid
+        /// out as 8 consecutive enum values per tray; the sample trays follow Buffer, Waste, Marker
+        /// and Storage, so tray 1, row 3 gives Tray5A + 2 ("Samp. tray 1, C"). Any other row
+        /// returns Last, which callers treat as no valid position.
         /// </summary>
         private FS10K_StagePositions GetSampleStagePos(short row, short tray)
         {
@@ -738,7 +739,7 @@ namespace IxtaLin
                 case 6:
                 case 7:
                 case 8:
-                    stagePos = (FS10K_StagePositions)((int)FS10K_StagePositions.Tray1A + (tray - 1) * 8 + (row - 1));
+                    stagePos = (FS10K_StagePositions)((int)FS10K_StagePositions.Tray5A + (tray - 1) * 8 + (row - 1));
                     break;
                 default:
                     break;
@@ -1995,6 +1996,24 @@ namespace IxtaLin
             editRow = selRow;
             editTray = curTray;
             selCol = e.RowIndex + 1;
+        }
+
+        /// <summary>
+        /// Ctrl+V outside a cell edit pastes the clipboard from the current cell on; each row whose
+        /// Sample ID it changed (marked Tomato) is then stored as an edit of that cell would be.
+        /// </summary>
+        private void _dataGridView_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Control && e.KeyCode == Keys.V && !dataGridSamples.IsCurrentCellInEditMode && dataGridSamples.CurrentCell != null)
+            {
+                PasteClipboard();
+                editRow = selRow;
+                editTray = curTray;
+                for (int r = 0; r < dataGridSamples.RowCount; r++)
+                    if (dataGridSamples[2, r].Style.BackColor == Color.Tomato)
+                        _dataGridView_CellEndEdit(sender, new DataGridViewCellEventArgs(2, r));
+                e.Handled = true;
+            }
         }
 
         /// <summary>
@@ -4586,6 +4605,7 @@ namespace IxtaLin
             this.dataGridSamples.CellBeginEdit += new DataGridViewCellCancelEventHandler(this._dataGridView_CellBeginEdit);
             this.dataGridSamples.CellEndEdit += new DataGridViewCellEventHandler(this._dataGridView_CellEndEdit);
             this.dataGridSamples.CellMouseDown += new DataGridViewCellMouseEventHandler(this._dataGridView_CellMouseDown);
+            this.dataGridSamples.KeyDown += new KeyEventHandler(this._dataGridView_KeyDown);
             // 
             // _colCapillary
             // 

@@ -10,7 +10,8 @@ using Mono.Data.Sqlite;
 namespace System.Data.SqlServerCe
 {
     /// <summary>
-    /// Connection to a .sdf file. Opening a missing file throws instead of creating it.
+    /// Connection to a .sdf file. Opening a missing file throws instead of creating it; a password
+    /// is not supported.
     /// </summary>
     public sealed class SqlCeConnection : DbConnection
     {
@@ -40,8 +41,21 @@ namespace System.Data.SqlServerCe
             return v.ToString().Replace("|DataDirectory|", "").Trim();
         }
 
+        /// <summary>
+        /// The stand-in keeps no passwords: a connection string that asks for one throws.
+        /// </summary>
+        internal static void NoPassword(string conn)
+        {
+            DbConnectionStringBuilder b = new DbConnectionStringBuilder();
+            b.ConnectionString = conn ?? "";
+            object v;
+            if (b.TryGetValue("Password", out v) && v.ToString().Trim().Length > 0)
+                throw new NotSupportedException("Database passwords are not supported by the compact database stand-in.");
+        }
+
         public override void Open()
         {
+            NoPassword(connStr);
             string path = DataSource;
             if (!File.Exists(path))
                 throw new SqlCeException("The database file cannot be found. Check the path to the database. [ Data Source = " + path + " ]");
@@ -109,10 +123,11 @@ namespace System.Data.SqlServerCe
         }
 
         /// <summary>
-        /// Compacts the file in place; a password in destConnection is ignored.
+        /// Compacts the file in place; a password in destConnection throws.
         /// </summary>
         public void Compact(string destConnection)
         {
+            SqlCeConnection.NoPassword(destConnection);
             using (SqlCeConnection c = new SqlCeConnection(connStr))
             {
                 c.Open();

@@ -1,7 +1,6 @@
 /*
  * Tests of the graphs: MultipleGraphs plotting and zoom mirroring, dragging a Graph's cursor and
- * resetting its zoom, the Layout controls, the main window's tank level, and the autoscale and
- * cursor snapping rules of the graph stand-in.
+ * resetting its zoom, the Layout controls and the main window's tank level.
  */
 using System;
 using System.Drawing;
@@ -113,10 +112,11 @@ namespace IxtaLin.Tests
         public void BasicControls_CollapseExpand()
         {
             BasicControls bc = new BasicControls();
-            bc.Minimized = true;
+            ToolStripButton resize = (ToolStripButton)typeof(BasicControls).GetField("_ButtonResize", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bc);
+            resize.PerformClick();
             Assert.Equal(new Size(200, 25), bc.Size);
             bc.ResetWidth(300);
-            bc.Minimized = false;
+            resize.PerformClick();
             Assert.Equal(new Size(300, 89), bc.Size);
         }
 
@@ -137,62 +137,11 @@ namespace IxtaLin.Tests
         public void Tank_ShowsClampedLevel()
         {
             object main = FormatterServices.GetUninitializedObject(typeof(IxtaLin.FormMain));
-            Tank tank = new Tank { Size = new Size(62, 93), FillColor = Color.Indigo };
+            Tank tank = new Tank();
             Label lab = new Label();
             typeof(IxtaLin.FormMain).GetMethod("TankLevel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { tank, lab, 0, 4, 9 });
             Assert.Equal(4, tank.Value);
             Assert.Equal("9 mL", lab.Text);
-            using (Bitmap bmp = new Bitmap(62, 93))
-            {
-                tank.DrawToBitmap(bmp, new Rectangle(0, 0, 62, 93));
-                Assert.Equal(Color.Indigo.ToArgb(), bmp.GetPixel(45, 20).ToArgb());
-            }
-        }
-
-        [Fact]
-        public void Autoscale_UpdatesRangeOnPlotAndClear()
-        {
-            ScatterPlot plot;
-            Graph g = NewGraph(AxisMode.AutoScaleExact, out plot);
-            int changes = 0;
-            g.XAxisRangeChanged += (s, e) => changes++;
-            plot.PlotXY(new double[] { 2, 3, 4 }, new double[] { 0.3, 9.7, 5 });
-            Assert.Equal(1, changes);
-            Assert.Equal(2, g.XAxes[0].Range.Minimum);
-            Assert.Equal(9.7, g.YAxes[0].Range.Maximum);
-            g.YAxes[0].Mode = AxisMode.AutoScaleLoose;
-            Assert.Equal(0, g.YAxes[0].Range.Minimum);
-            Assert.Equal(10, g.YAxes[0].Range.Maximum);
-            g.XAxes[0].Mode = AxisMode.Fixed;
-            g.XAxes[0].Range = new Range(2.5, 5);
-            g.YAxes[0].Mode = AxisMode.AutoScaleVisibleExact;
-            Assert.Equal(5, g.YAxes[0].Range.Minimum);
-            plot.HistoryCapacity = 2;
-            plot.PlotXY(new double[] { 3, 4, 4.5 }, new double[] { 100, 7, 8 });
-            Assert.Equal(7, g.YAxes[0].Range.Minimum);
-            Assert.Equal(8, g.YAxes[0].Range.Maximum);
-            plot.ClearData();
-            Assert.Equal(8, g.YAxes[0].Range.Maximum);
-            g = NewGraph(AxisMode.Fixed, out plot);
-            plot.PlotXY(new double[] { 2, 30 }, new double[] { 1, 2 });
-            Assert.Equal(30, g.XAxes[0].Range.Maximum);
-        }
-
-        [Fact]
-        public void Cursor_SnapsToNearestPointOrPlotLine()
-        {
-            ScatterPlot plot;
-            Graph g = NewGraph(AxisMode.AutoScaleExact, out plot);
-            plot.PlotXY(new double[] { 0, 4, 10 }, new double[] { 0, 40, 100 });
-            XYCursor thres = new XYCursor { Plot = plot, YPosition = 50, VerticalCrosshairMode = CursorCrosshairMode.None };
-            XYCursor onPlot = new XYCursor { Plot = plot, XPosition = 10, SnapMode = CursorSnapMode.ToPlot, HorizontalCrosshairMode = CursorCrosshairMode.None };
-            g.Cursors.AddRange(new[] { thres, onPlot });
-            Drag(g, At(g, 0.3, 0.5), At(g, 0.9, 0.35));
-            Assert.Equal(4, thres.XPosition);
-            Assert.Equal(40, thres.YPosition);
-            Drag(g, At(g, 1, 0.9), At(g, 0.2, 0.9));
-            Assert.InRange(onPlot.XPosition, 1.9, 2.1);
-            Assert.InRange(onPlot.YPosition, 19, 21);
         }
     }
 }

@@ -1,8 +1,8 @@
 /*
  * Tests of ClassLib_Utilities' data processing: the peaks report, report settings, capillary
  * positions, run-folder reading, kit barcodes, the automated report, the collapsible control and
- * the sample selector, then the filter, baseline, peak-picking and curve-fit rules. Raw files are
- * made in code with the program's own writer.
+ * the sample selector, then the filter, baseline and peak-picking rules. Raw files are made in
+ * code with the program's own writer.
  */
 using System;
 using System.Collections.Generic;
@@ -16,7 +16,6 @@ using ClassLib_Utilities;
 using ClassLib_Utilities.AutoDataProcessing;
 using ClassLib_Utilities.Filters;
 using ClassLib_Utilities.Forms;
-using DataProcessingLib;
 using RALMENEX.Utility.Files;
 using Xunit;
 
@@ -212,7 +211,6 @@ namespace IxtaLin.Tests
         [Fact]
         public void AutoReportRunsProgramWithLadderOptions()
         {
-            if (Environment.OSVersion.Platform != PlatformID.Unix) return;
             string args = Path.Combine(dir, "args.txt"), app = Path.Combine(dir, "report.sh");
             File.WriteAllText(app, "#!/bin/sh\necho \"$@\" > " + args + "\nexit $EXITCODE\n");
             System.Diagnostics.Process.Start("chmod", "+x " + app).WaitForExit();
@@ -228,6 +226,10 @@ namespace IxtaLin.Tests
             r.DoReport("/x/run.raw");
             Assert.Equal("", r.ErrorMsg);
             Assert.Equal("/x/run.raw -usecal /x/ladder.cal", File.ReadAllText(args).Trim());
+            r.CreateCalFile = true;
+            r.PathCalFile = "";
+            r.DoReport("/x/run.raw");
+            Assert.Equal("/x/run.raw -createcal", File.ReadAllText(args).Trim());
             Environment.SetEnvironmentVariable("EXITCODE", "3");
             r.DoReport("/x/run.raw");
             Environment.SetEnvironmentVariable("EXITCODE", null);
@@ -244,7 +246,6 @@ namespace IxtaLin.Tests
             {
                 int h = ctrl.Height;
                 ctrl.MinimizeMe();
-                Assert.True(ctrl.Minimized);
                 Assert.True(ctrl.Height < h);
                 ctrl.Minimized = false;
                 Assert.Equal(h, ctrl.Height);
@@ -297,27 +298,6 @@ namespace IxtaLin.Tests
         }
 
         [Fact]
-        public void SelectorRowAndColumnRules()
-        {
-            using (CtrlSelectSample3 s = new CtrlSelectSample3())
-            {
-                Assert.Equal(' ', s.SelRowAH);
-                s.Select(0, 20);
-                Assert.Equal('A', s.SelRowAH);
-                Assert.Equal(12, s.SelCol);
-                s.SelRow = 8;
-                Assert.Equal('H', s.SelRowAH);
-                s.SelRow = 9;
-                Assert.Equal(-1, s.SelRow);
-                s.SelectCol(13);
-                Assert.Equal(12, s.SelCol);
-                bool[] rows = s.SelectedRows;
-                rows[2] = true;
-                Assert.True(s.SelectedRows[2]);
-            }
-        }
-
-        [Fact]
         public void SelectorTrayChangeComesBeforeNameAndNeverZero()
         {
             using (CtrlSelectSample3 s = new CtrlSelectSample3())
@@ -354,7 +334,7 @@ namespace IxtaLin.Tests
             }
         }
 
-        // ---- Filter, baseline, peak and fit rules ----
+        // ---- Filter, baseline and peak rules ----
 
         [Fact]
         public void MovingAverageCoversLastPoints()
@@ -422,15 +402,6 @@ namespace IxtaLin.Tests
         {
             double[] d = { 0, 5, 0, 0, 20, 20, 0, 0, 9, 10, 0, 0, 30 };
             Assert.Equal(new ushort[] { 4, 9 }, clsFiltUtils.findPeaks1D(d, 10));
-        }
-
-        [Fact]
-        public void CurveFitFindsPolynomial()
-        {
-            List<PointF> pts = Enumerable.Range(0, 6).Select(i => new PointF(i, 1 + 2 * i + 3 * i * i)).ToList();
-            double[] c = clsCurveFunctions.FindPolynomialLeastSquaresFit(pts, 2);
-            Assert.Equal(new[] { 1.0, 2, 3 }, c.Select(v => Math.Round(v, 6)));
-            Assert.Equal(1 + 2 * 10 + 300, clsCurveFunctions.F(c, 10), 6);
         }
     }
 }

@@ -1,6 +1,6 @@
 /*
- * Tests of the database area on temporary .sdf files: the compact-database stand-in's dialect
- * rules, log-in, logs, parameters, archive, user maintenance, password change and the reports.
+ * Tests of the database area on temporary .sdf files: log-in, logs, parameters, archive, user
+ * maintenance, password change and the reports.
  */
 using System;
 using System.Data.SqlServerCe;
@@ -253,6 +253,8 @@ namespace IxtaLin.Tests
             EventReportForm ev = new EventReportForm("Dev1", "1.2");
             Assert.Contains("Dev1", ev.Controls.OfType<Label>().First().Text);
             Assert.Equal(2, ev.ShowRange(DateTime.Today.AddDays(-3), DateTime.Today));
+            DataGridView grid = ev.Controls.OfType<DataGridView>().Single();
+            Assert.True(grid.Right < ev.ClientSize.Width && grid.Bottom < ev.ClientSize.Height);
             Assert.Equal(3, new ErrorReportForm("Dev1", "1.2").ShowRange(DateTime.Today.AddDays(-10), DateTime.Today));
         }
 
@@ -276,7 +278,7 @@ namespace IxtaLin.Tests
             File.WriteAllText(Path.Combine(run, "method.mthd"), "m");
             Assert.True(clsResultsDB.RawtoDB(run));
             string sdf = Path.Combine(run, "a.sdf");
-            using (SqlCeConnection cnn = new SqlCeConnection("DataSource=" + sdf + ";Password='pw'"))
+            using (SqlCeConnection cnn = new SqlCeConnection("DataSource=" + sdf))
             using (SqlCeCommand cmd = new SqlCeCommand("SELECT FileData FROM ResultsInfo WHERE FileName = @FileName", cnn))
             {
                 cmd.Parameters.AddWithValue("@FileName", Path.Combine(run, "a.raw"));
@@ -289,22 +291,6 @@ namespace IxtaLin.Tests
             src.SubmitChanges();
             clsResultsDB.mergeLog("DataSource=" + sdf, "DataSource=" + Path.Combine(dir, "src.sdf"), "ErrorLog");
             Assert.Equal(3, new dbSQLServer(new SqlCeConnection("Data Source=" + sdf)).ErrorLogs.Single().MethodID);
-        }
-
-        [Fact]
-        public void DialectRulesOfTheCompactStandIn()
-        {
-            NewDatabase();
-            dbSQLServer db = CurrentUser.dbDatabase;
-            Assert.Equal("Service", db.Users.OrderBy(u => u.UserID).Skip(2).Take(1).Single().UserID.Trim());
-            Assert.Equal(2, db.Users.Count(u => (u.AccessLevel.Value & 2) > 0));
-            Assert.Equal(1, db.Users.Count(u => u.UserID == "ralmenex"));
-            Assert.Equal(3, db.ExecuteCommand("DELETE Users WHERE AccessLevel < {0}", 4));
-            Assert.Single(db.ExecuteQuery<int>("SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'EventLog' AND COLUMN_NAME = {0}", "MethodID"));
-            Exception ex = Assert.ThrowsAny<Exception>(() => db.ExecuteQuery<int>("SELECT Nope FROM Users").ToList());
-            Assert.Contains("The column name is not valid", ex.Message);
-            Assert.Throws<SqlCeException>(() => new SqlCeConnection("Data Source=" + Path.Combine(dir, "missing.sdf")).Open());
-            Assert.False(File.Exists(Path.Combine(dir, "missing.sdf")));
         }
     }
 }

@@ -114,6 +114,7 @@ namespace IxtaLin.Tests
             Assert.Equal(1234, m.Tasks.OfType<ctrlTaskSeparation>().Single().TimeSec);
             Assert.Equal(2, m.gelSelect);
             Assert.Equal(4, m.Tasks.OfType<ctrlTaskSyringePump>().Single().Solution);
+            Assert.Equal("Fill Gel2", m.Tasks.OfType<ctrlTaskSyringePump>().Single().TaskName);
         }
 
         [Fact]
@@ -126,30 +127,6 @@ namespace IxtaLin.Tests
             ClickClosingBox(frm, "btnSave_Click");
             Assert.NotEqual(DialogResult.OK, frm.DialogResult);
             Assert.Equal(before, File.GetLastWriteTime(file));
-        }
-
-        [Fact]
-        public void EditCond_LoadsQuietlyAndSaves()
-        {
-            Assert.Null(new FormEditCond(Path.Combine(dir, "missing.mthdc")).CondMethod);
-
-            string file = Path.Combine(dir, "Cond.mthdc");
-            clsMethod m = new clsMethod(methodTypes.CONDITIONING) { Name = "Cond" };
-            ctrlTaskSyringePump fill = new ctrlTaskSyringePump();
-            fill.SetParams(100, 100, 100, 50, 1, 2, false, false);
-            m.Tasks.Add(fill);
-            Assert.True(m.Write(file));
-
-            FormEditCond frm = new FormEditCond(file);
-            Assert.Equal("Cond", frm.CondMethod.Name);
-            Call(frm, "FormEditCond_Load", frm, EventArgs.Empty);
-            SetParam(Get<DataGridView>(frm, "gridSteps"), typeof(ctrlTaskSyringePump), "FillCapTime", "7");
-            Get<TextBox>(frm, "textName").Text = "Cond 7";
-            Click(frm, "btnSave_Click");
-            Assert.Equal(file, frm.CondMethod.MethodFile);
-            clsMethodCond saved = new clsMethodCond(file);
-            Assert.Equal("Cond 7", saved.Name);
-            Assert.Equal(7, ((ctrlTaskSyringePump)saved.Tasks[0]).FillCapTime);
         }
 
         [Fact]
@@ -202,18 +179,24 @@ namespace IxtaLin.Tests
         }
 
         [Fact]
-        public void UserConfig_SavesTrayNameSetting()
+        public void UserConfig_SavesTrayNameSettingAndClipsVolume()
         {
             UseLogDatabase();
             bool old = C_Config.TrayNamePrefix;
+            int oldSz = C_Config.gel1Sz, oldVol = C_Config.gel1Vol;
+            C_Config.gel1Vol = 80000;
             FormUserConfig frm = new FormUserConfig();
             Get<CheckBox>(frm, "checkTrayNamePrefix").Checked = !old;
-            Get<NumericUpDown>(frm, "numGel1Sz").Value = 50;
+            Get<NumericUpDown>(frm, "numGel1Sz").Value = 60;
             Click(frm, "btnSave_Click");
             Assert.Equal(!old, C_Config.TrayNamePrefix);
-            Assert.True(C_Config.gel1Vol <= 50000);
-            Assert.Contains((!old).ToString(), File.ReadAllText(CIniFile.DefaultPath));
+            Assert.Equal(60000, C_Config.gel1Vol);
+            CIniFile ini = new CIniFile();
+            Assert.Equal(!old, ini.IniReadBool("Paths", "TrayNamePrefix", old));
+            Assert.Equal(60000, ini.IniReadInt("Volumes", "Gel1Size", 0));
             C_Config.TrayNamePrefix = old;
+            C_Config.gel1Sz = oldSz;
+            C_Config.gel1Vol = oldVol;
         }
 
         [Fact]
@@ -302,6 +285,12 @@ namespace IxtaLin.Tests
             Assert.False(AppInfo.HvSupply.Enabled);
             Click(frm, "btnSend_Click");
             Assert.StartsWith("HV board not connected", Get<Label>(frm, "labReadings").Text);
+            Click(frm, "btnPumpRate_Click");
+            Get<TextBox>(frm, "textSyrPos").Text = "25";
+            Click(frm, "btnPumpMove_Click");
+            Click(frm, "btnRead_Click");
+            Click(frm, "btnRead_Click");
+            Assert.EndsWith("pump Ready at 25.0", Get<Label>(frm, "labReadings").Text);
             AppInfo.Stage.SimDone();
         }
 

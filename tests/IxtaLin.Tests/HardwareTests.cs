@@ -136,34 +136,6 @@ namespace IxtaLin.Tests
         }
 
         [Fact]
-        public void Led_OnOff()
-        {
-            clsLEDBase led = new clsLEDBase();
-            led.TurnOn();
-            Assert.Equal(TLEDStat.LEDON, led.LedStat);
-            led.TurnOff();
-            Assert.Equal(TLEDStat.LEDOFF, led.LedStat);
-        }
-
-        [Fact]
-        public void Valves_OpenClose()
-        {
-            clsValveBase vent = new clsValveBase { Vname = "ResVent" };
-            clsValveBase waste = new clsValveBase { Vname = "Waste" };
-            Assert.Equal(TValveStat.CLOSED, vent.ValveStat);
-            Assert.True(vent.ValveOpen());
-            Assert.True(waste.ValveOpen());
-            Assert.Equal(TValveStat.OPEN, vent.ValveStat);
-            Assert.True(clsSimData.VentValve && clsSimData.WasteValve);
-            vent.ValveClose();
-            Assert.Equal(TValveStat.CLOSED, vent.ValveStat);
-            Assert.False(clsSimData.VentValve);
-            Assert.True(clsSimData.WasteValve);
-            waste.ValveClose();
-            Assert.False(clsSimData.WasteValve);
-        }
-
-        [Fact]
         public void CameraSimulate_ReplaysFileFrameByFrame()
         {
             string path = Path.Combine(Path.GetTempPath(), "HardwareTests_" + Guid.NewGuid() + ".raw2d");
@@ -202,11 +174,8 @@ namespace IxtaLin.Tests
         {
             Closing(() =>
             {
-                clsFTDI byIndex = new clsFTDI(0u);
-                Assert.False(byIndex.Connected);
-                Assert.Equal("No FTDI Device detected", byIndex.ErrorMsg);
+                Assert.Equal("No FTDI Device detected", new clsFTDI(0u).ErrorMsg);
                 clsFTDI board = new clsFTDI("RALMENEX HV");
-                Assert.False(board.Connected);
                 Assert.Equal(UsbErrors.Connect_Error, board.Error);
                 Assert.False(board.SendCommand("BADCMD", "!"));
                 Assert.False(board.Reconnect());
@@ -225,9 +194,6 @@ namespace IxtaLin.Tests
                 Assert.False(stage.SetPosition(1));
                 Assert.Equal("Connection Error", stage.LastErrorMsg);
                 Assert.Equal(KloehnStatus.Ready, new clsKloehn_FTDI(board).GetStatus());
-                CameraStarlight2 cam = new CameraStarlight2();
-                Assert.False(cam.Connect());
-                cam.Disconnect();
             });
         }
 

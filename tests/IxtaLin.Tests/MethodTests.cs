@@ -1,8 +1,10 @@
 /*
  * Tests of 004's methods and run engine: method files, the copy the engine runs, the volume rules
- * of CheckSolutions, and queue jobs run through ctrlRunMethod on simulated modules.
+ * of CheckSolutions, and queue jobs (stage moves, separations, the copy of results, conditioning
+ * and prime) run through ctrlRunMethod on simulated modules.
  */
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -228,7 +230,11 @@ namespace IxtaLin.Tests
             clsMethod m = Method(methodTypes.SEPARATION, pre, inj, sep);
             m.RunPath = dir;
             m.SetSampInfo(new[] { new SampRec() { CapNum = 1, Well = "A1", sampID = "S-1" } });
+            C_Config.CapSN = "TEST-CAPS";
+            int runs = clsCapTracker.GetRunCount(C_Config.CapSN);
             Assert.Equal(TRunStatus.Pending, RunToEnd(new ctrlRunMethod(), m));
+            Assert.Equal(runs + 1, clsCapTracker.GetRunCount(C_Config.CapSN));
+            C_Config.CapSN = "";
             clsRALMENEXRawFile raw = new clsRALMENEXRawFile();
             Assert.True(raw.ReadRaw(RunInfo.DataName + "raw"));
             Assert.Equal(C_Config.numberOfCaps, raw.RawInfo.ECData.GetLength(0));
@@ -242,6 +248,19 @@ namespace IxtaLin.Tests
             Assert.True(mail.Wait(10000));
             Assert.Contains("Subject: Run Completed", mail.Result);
             l.Stop();
+        }
+
+        [Fact]
+        public void Separation_CopiesItsFolderUnderTheCopyPath()
+        {
+            clsMethod m = Method(methodTypes.SEPARATION, new ctrlTaskSeparation() { TimeSec = 1 });
+            m.RunPath = Path.Combine(dir, "run");
+            m.CopyPath = Path.Combine(dir, "copy");
+            m.CopyData = true;
+            Assert.Equal(TRunStatus.Pending, RunToEnd(new ctrlRunMethod(), m));
+            string copy = RunInfo.Datapath.Replace(m.RunPath, m.CopyPath);
+            Assert.True(File.Exists(Path.Combine(copy, "method.mthd")));
+            Assert.True(File.Exists(RunInfo.DataName.Replace(m.RunPath, m.CopyPath) + "raw"));
         }
 
         [Fact]
@@ -291,6 +310,19 @@ namespace IxtaLin.Tests
         }
 
         [Fact]
+        public void Prime_BooksEachStrokeFromBottleToWaste()
+        {
+            ctrlTaskPrime p = new ctrlTaskPrime();
+            p.SetParams(50000, 50000, 2, 3);
+            C_Config.gel1Vol = 40000;
+            C_Config.wasteVol = 0;
+            Assert.Equal(TRunStatus.Pending, RunToEnd(new ctrlRunMethod(), Method(methodTypes.CONDITIONING, p)));
+            Assert.Equal(30000, C_Config.gel1Vol);
+            Assert.Equal(10000, C_Config.wasteVol);
+            Assert.Equal(30000, new CIniFile().IniReadInt("Volumes", "Gel1", 0));
+        }
+
+        [Fact]
         public void AbortTask_EndsRunAndSwitchesHVOff()
         {
             ctrlTaskPrerun t = new ctrlTaskPrerun() { TimeSec = 60 };
@@ -312,6 +344,45 @@ namespace IxtaLin.Tests
             t.Run();
             Assert.Equal("", t.ErrorMsg);
             Assert.Equal(0, AppInfo.SyringePump.SyringePos);
+        }
+
+        [Fact]
+        public void SampleRow_IsOnTheSampleTrayInItsTabColour()
+        {
+            FormMain f = (FormMain)FormatterServices.GetUninitializedObject(typeof(FormMain));
+            clsMethod sep = new clsMethodSep(SepFile);
+            sep.SetSelectedRow((FS10K_StagePositions)typeof(FormMain).GetMethod("GetSampleStagePos", Any).Invoke(f, new object[] { (short)2, (short)1 }));
+            Assert.Equal("Samp. tray 1, B", AppInfo.StageNames[(int)sep.SelRow]);
+            ctrlMethod cm = new ctrlMethod(sep);
+            TrayVisualPreferences old = C_Config.TrayVisualPrefs;
+            C_Config.TrayVisualPrefs = new TrayVisualPreferences { TabPreference = TabPreferences.INIColorsB };
+            cm.TraySchemeUpdate(Color.Red, Color.Green, Color.Blue);
+            C_Config.TrayVisualPrefs = old;
+            Assert.Equal(Color.Green, cm.HeaderBackColor);
+        }
+
+        [Fact]
+        public void SampleSheet_CtrlVStoresEachPastedRow()
+        {
+            FormMain f = (FormMain)FormatterServices.GetUninitializedObject(typeof(FormMain));
+            clsSampleInfo info = new clsSampleInfo();
+            DataGridView g = new DataGridView { ColumnCount = 3, AllowUserToAddRows = false };
+            using (Form host = new Form())
+            {
+                host.Controls.Add(g);
+                host.Show();
+                for (int r = 0; r < 12; r++)
+                    g.Rows.Add(r + 1, "A" + (r + 1), "");
+                typeof(FormMain).GetField("dataGridSamples", Any).SetValue(f, g);
+                typeof(FormMain).GetField("sampInfo", Any).SetValue(f, info);
+                typeof(FormMain).GetField("selRow", Any).SetValue(f, 'A');
+                typeof(FormMain).GetField("curTray", Any).SetValue(f, (short)1);
+                g.CurrentCell = g[2, 1];
+                Clipboard.SetText("P-2\nP-3\n");
+                typeof(FormMain).GetMethod("_dataGridView_KeyDown", Any).Invoke(f, new object[] { g, new KeyEventArgs(Keys.Control | Keys.V) });
+            }
+            Assert.Equal("P-2", info.GetSample(0, 2, 'A').sampID);
+            Assert.Equal("P-3", info.GetSample(0, 3, 'A').sampID);
         }
 
         [Fact]

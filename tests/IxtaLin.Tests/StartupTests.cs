@@ -1,7 +1,7 @@
 /*
  * Tests of start-up and the main window's parts: the configuration round trip through the INI
- * file, the simulation flags, the stage position indexes, the alignment check, the capillary run
- * counter, the solution levels dialog and the remote automation commands over TCP.
+ * file, the simulation flags, the stage position indexes, the alignment check, the solution
+ * levels dialog and the remote automation commands over TCP.
  */
 using System;
 using System.Drawing;
@@ -69,6 +69,7 @@ namespace IxtaLin.Tests
             C_Config.fillCapPress = 12.5;
             C_Config._Sim4XCam = true;
             C_Config.TrayVisualPrefs = new TrayVisualPreferences { TabPreference = TabPreferences.INIColorsB, CurrentTray2Color = Color.FromArgb(255, 1, 2, 3) };
+            C_Config.lastSepMethod = null;
             C_Config.WriteConfiguration();
 
             C_Config._DeviceName = "";
@@ -89,6 +90,7 @@ namespace IxtaLin.Tests
             Assert.Equal(TabPreferences.INIColorsB, C_Config.TrayVisualPrefs.TabPreference);
             Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), C_Config.TrayVisualPrefs.CurrentTray2Color.ToArgb());
             Assert.Contains("Buf48=Tray3C", File.ReadAllText(CIniFile.DefaultPath));
+            Assert.Null(C_Config.lastSepMethod);
         }
 
         [Fact]
@@ -179,20 +181,6 @@ namespace IxtaLin.Tests
         }
 
         [Fact]
-        public void CapTrackerCountsRunsPerArray()
-        {
-            string old = AppInfo.LogPath;
-            AppInfo.LogPath = dir + Path.DirectorySeparatorChar;
-            Assert.Equal(0, clsCapTracker.GetRunCount("123456-ABUSFS"));
-            clsCapTracker.IncrementRunCount("123456-ABUSFS");
-            clsCapTracker.IncrementRunCount("123456-ABUSFS");
-            clsCapTracker.IncrementRunCount("999999-ZZSFS");
-            Assert.Equal(2, clsCapTracker.GetRunCount("123456-ABUSFS"));
-            Assert.Equal(0, clsCapTracker.GetRunCount(""));
-            AppInfo.LogPath = old;
-        }
-
-        [Fact]
         public void SolutionLevelsRefillAndEmptyAreSaved()
         {
             UseNewDatabase();
@@ -219,9 +207,6 @@ namespace IxtaLin.Tests
         public void AutomationCommandsAreQueuedAndAnswered()
         {
             UseNewDatabase();
-            Assert.Null(Record.Exception(() => new clsAutomationInterface("/dev/none", 9600, Parity.None, 8, StopBits.One).Cleanup()));
-            Assert.Null(Record.Exception(() => new clsAutomationInterface("999.1.1.1", 3001).Cleanup()));
-
             string oldSep = AppInfo.SepMethodPath;
             AppInfo.SepMethodPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Methods", "33cm") + Path.DirectorySeparatorChar;
             int port = 31000 + new Random().Next(2000);

@@ -58,15 +58,15 @@ namespace ClassLib_AutoDataProcessing
         public string ErrorMsg { get; private set; } = "";
 
         /// <summary>
-        /// Runs ReportApp "rawFile" [-createcal "path"] [-usecal "path"] and waits. ErrorMsg is empty
+        /// Runs ReportApp "rawFile" [-createcal ["path"]] [-usecal "path"] and waits. ErrorMsg is empty
         /// after a run that exits with 0, and otherwise says why it failed.
         /// </summary>
         public void DoReport(string rawFile)
         {
             ErrorMsg = "";
             string args = "\"" + rawFile + "\"";
-            if (CreateCalFile && !string.IsNullOrEmpty(PathCalFile))
-                args += " -createcal \"" + PathCalFile + "\"";
+            if (CreateCalFile)
+                args += string.IsNullOrEmpty(PathCalFile) ? " -createcal" : " -createcal \"" + PathCalFile + "\"";
             else if (UseCalFile && !string.IsNullOrEmpty(PathCalFile))
                 args += " -usecal \"" + PathCalFile + "\"";
             try

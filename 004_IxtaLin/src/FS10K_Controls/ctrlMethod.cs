@@ -51,14 +51,16 @@ namespace IxtaLin.FS10K_Controls
         }
 
         /// <summary>
-        /// Colours the header with the colour of the sample tray the method's row lies on.
+        /// Colours the header with the colour of the sample tray the method's row lies on, by the
+        /// selector's rule: tray n takes slot n-1 shifted by the scheme, none without coloured tabs.
         /// </summary>
         public void TraySchemeUpdate(Color t1, Color t2, Color t3)
         {
-            if (method.SelRow > FS10K_StagePositions.Park && method.SelRow < FS10K_StagePositions.Out)
+            if (method.SelRow >= FS10K_StagePositions.Tray5A && method.SelRow < FS10K_StagePositions.Out)
             {
-                int t = ((int)method.SelRow - 1) / 8 % 3;
-                SetMethodColor(t == 0 ? t1 : t == 1 ? t2 : t3);
+                TabPreferences pref = C_Config.TrayVisualPrefs.TabPreference;
+                int t = (((int)method.SelRow - (int)FS10K_StagePositions.Tray5A) / 8 + (int)pref - 1) % 3;
+                SetMethodColor(pref == TabPreferences.NoTabsNoColor ? SystemColors.Control : t == 0 ? t1 : t == 1 ? t2 : t3);
             }
         }
 

@@ -1284,13 +1284,13 @@ namespace IxtaLin.FS10K_Controls
 
 			List<string> emailList = new List<string>();
 
-			try
-			{
 			// Selects every user with flag bit 4 or bit 2 set; the loop below narrows this list.
 			List<User> result = (from User in CurrentUser.dbDatabase.Users
 						 where (User.Flags.Value & 4) > 0 || (User.Flags.Value & 2) > 0
 						 select User).ToList();
 
+			try
+			{
 				if (result != null && result.Count > 0)
 				{
 					for (int i = 0; i < result.Count; i++)

@@ -17,10 +17,12 @@ namespace IxtaLin.MethodClasses
         private double fillCapPress = 100;
         private double pressure = 0;
 
+        private int solution = 3;
+
         /// <summary>
-        /// Valve port of the solution: 2 Conditioning, 3 Gel1, 4 Gel2.
+        /// Valve port of the solution: 2 Conditioning, 3 Gel1, 4 Gel2; setting it renames the task.
         /// </summary>
-        public int Solution { get; set; } = 3;
+        public int Solution { get { return solution; } set { solution = value; Estimate(); } }
         public bool SkipEmpty { get; set; }
         public int FillCapTime { get; set; } = 1;
 
@@ -133,7 +135,7 @@ namespace IxtaLin.MethodClasses
         protected override void Exchange(Func<string, string, string> x)
         {
             base.Exchange(x);
-            Solution = int.Parse(x("Solution", Solution.ToString()));
+            solution = int.Parse(x("Solution", solution.ToString()));
             SkipEmpty = bool.Parse(x("SkipEmpty", SkipEmpty.ToString()));
             FillCapTime = int.Parse(x("FillCapTime", FillCapTime.ToString()));
             emptyResRate = int.Parse(x("EmptyResRate", emptyResRate.ToString()));
