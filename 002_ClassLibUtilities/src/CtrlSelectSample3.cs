@@ -154,7 +154,15 @@ namespace ClassLib_Utilities
         {
             if (tabPref == TabPreferences.NoTabsNoColor || visualPrefs == null)
                 return SystemColors.Control;
-            return Slot((tray - 1 + (int)tabPref - 1) % 3);
+            return Slot(TraySlot(tray, tabPref));
+        }
+
+        /// <summary>
+        /// The colour slot (0..2) of tray t under a coloured scheme.
+        /// </summary>
+        public static int TraySlot(int tray, TabPreferences pref)
+        {
+            return (tray - 1 + (int)pref - 1) % 3;
         }
 
         private Color Slot(int i)
@@ -215,7 +223,7 @@ namespace ClassLib_Utilities
         private void PickTrayColor()
         {
             if (visualPrefs == null || tabPref == TabPreferences.NoTabsNoColor) return;
-            int slot = (selTray - 1 + (int)tabPref - 1) % 3;
+            int slot = TraySlot(selTray, tabPref);
             using (ColorDialog dlg = new ColorDialog { Color = Slot(slot) })
             {
                 if (dlg.ShowDialog(this) != DialogResult.OK) return;

@@ -33,12 +33,7 @@ namespace System.Data.SqlServerCe
 
         internal static string PathOf(string conn)
         {
-            DbConnectionStringBuilder b = new DbConnectionStringBuilder();
-            b.ConnectionString = conn ?? "";
-            object v;
-            if (!b.TryGetValue("Data Source", out v) && !b.TryGetValue("DataSource", out v))
-                return "";
-            return v.ToString().Replace("|DataDirectory|", "").Trim();
+            return (Value(conn, "Data Source") ?? Value(conn, "DataSource") ?? "").Replace("|DataDirectory|", "").Trim();
         }
 
         /// <summary>
@@ -46,11 +41,16 @@ namespace System.Data.SqlServerCe
         /// </summary>
         internal static void NoPassword(string conn)
         {
+            if ((Value(conn, "Password") ?? "").Trim().Length > 0)
+                throw new NotSupportedException("Database passwords are not supported by the compact database stand-in.");
+        }
+
+        private static string Value(string conn, string key)
+        {
             DbConnectionStringBuilder b = new DbConnectionStringBuilder();
             b.ConnectionString = conn ?? "";
             object v;
-            if (b.TryGetValue("Password", out v) && v.ToString().Trim().Length > 0)
-                throw new NotSupportedException("Database passwords are not supported by the compact database stand-in.");
+            return b.TryGetValue(key, out v) ? v.ToString() : null;
         }
 
         public override void Open()

@@ -59,7 +59,7 @@ namespace IxtaLin.FS10K_Controls
             if (method.SelRow >= FS10K_StagePositions.Tray5A && method.SelRow < FS10K_StagePositions.Out)
             {
                 TabPreferences pref = C_Config.TrayVisualPrefs.TabPreference;
-                int t = (((int)method.SelRow - (int)FS10K_StagePositions.Tray5A) / 8 + (int)pref - 1) % 3;
+                int t = CtrlSelectSample3.TraySlot(((int)method.SelRow - (int)FS10K_StagePositions.Tray5A) / 8 + 1, pref);
                 SetMethodColor(pref == TabPreferences.NoTabsNoColor ? SystemColors.Control : t == 0 ? t1 : t == 1 ? t2 : t3);
             }
         }
