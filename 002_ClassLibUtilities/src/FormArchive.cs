@@ -298,10 +298,6 @@ namespace ClassLib_Utilities
 			bool result = false;
 			System.Windows.Forms.ProgressBar thisProgressBar = this.toolStripProgressBar1.ProgressBar;
 
-			// Max Database Size and Max Buffer Size are SQL Server Compact connection settings, in
-			// megabytes and kilobytes, applied to the new archive file.
-			clsSQLWrite writer = new clsSQLWrite("Data Source=" + sPath + "; Max Database Size=4000; Max Buffer Size=1024");
-
 			// First get the current database
 			System.Data.Common.DbConnectionStringBuilder connstr = new System.Data.Common.DbConnectionStringBuilder();
 			connstr.ConnectionString = CurrentUser.dbDatabase.Connection.ConnectionString;
@@ -338,6 +334,9 @@ namespace ClassLib_Utilities
 				else
 				{
 					// The existing database is a SQL database so write (backup) as a SQLCE .sdf database.
+					// Max Database Size and Max Buffer Size are SQL Server Compact connection settings, in
+					// megabytes and kilobytes, applied to the new archive file.
+					clsSQLWrite writer = new clsSQLWrite("Data Source=" + sPath + "; Max Database Size=4000; Max Buffer Size=1024");
 					if (writer.CreateDb())
 					{
 						trans = clsLanguage.GetText("Copying Sample Types");

@@ -257,12 +257,14 @@ namespace ClassLib_Utilities
                 {
                     this.PlotIntensity(clsRawData.BaselineFilteredData);
                     capLocations = new ushort[info.initCapPoss.Length];
-                    // The relocated positions, not the initial ones, are what the dialog shows
-                    // first; btnOriginalLocations_Click switches to the initial set.
-                    capCount = info.relocatedCapPos.Length;
-                    for (int icap = 0; icap < info.relocatedCapPos.Length; icap++)
+                    // The dialog shows first the positions the file's traces come from, as ReadRaw
+                    // picks them: the user table when it covers every capillary, else the
+                    // initial set; btnOriginalLocations_Click switches to the initial set.
+                    ushort[] shown = info.relocatedCapPos.Length == info.initCapPoss.Length ? info.relocatedCapPos : info.initCapPoss;
+                    capCount = shown.Length;
+                    for (int icap = 0; icap < shown.Length; icap++)
                     {
-                        capLocations[icap] = info.relocatedCapPos[icap];
+                        capLocations[icap] = shown[icap];
                     }
                     this.ShowCapLocations(capLocations);
                 }
@@ -286,10 +288,11 @@ namespace ClassLib_Utilities
                 {
                     this.PlotIntensity(clsRawData.BaselineFilteredData);
                     capLocations = new ushort[info.initCapPoss.Length];
-                    capCount = info.relocatedCapPos.Length;
-                    for (int icap = 0; icap < info.relocatedCapPos.Length; icap++)
+                    ushort[] shown = info.relocatedCapPos.Length == info.initCapPoss.Length ? info.relocatedCapPos : info.initCapPoss;
+                    capCount = shown.Length;
+                    for (int icap = 0; icap < shown.Length; icap++)
                     {
-                        capLocations[icap] = info.relocatedCapPos[icap];
+                        capLocations[icap] = shown[icap];
                     }
                     this.ShowCapLocations(capLocations);
                 }

@@ -81,6 +81,7 @@ namespace ClassLib_Utilities
         public static bool runPeaksReport(string fname, string paramsFile, bool invertAbsorbanceData = false)
         {
             peakRecords = null;
+            reportName = null;
 
             InvertAbsorbanceData = invertAbsorbanceData;
 
@@ -120,6 +121,8 @@ namespace ClassLib_Utilities
         private static bool RunReport()
         {
             bool ret = false;
+            if (reportName == null)
+                return ret;
 
             // ECData is indexed [channel, point]: dimension 0 counts channels and dimension 1
             // counts points per channel.

@@ -1999,21 +1999,34 @@ namespace IxtaLin
         }
 
         /// <summary>
-        /// Ctrl+V outside a cell edit pastes the clipboard from the current cell on; each row whose
-        /// Sample ID it changed (marked Tomato) is then stored as an edit of that cell would be.
+        /// Ctrl+V outside a cell edit, or in a Sample ID edit with more than one line on the
+        /// clipboard, pastes the clipboard from the current cell on; the edit ends unchanged first.
+        /// Each row whose Sample ID it changed (marked Tomato) is then stored as an edit of that
+        /// cell would be. A single line pastes into the edited cell.
         /// </summary>
         private void _dataGridView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.KeyCode == Keys.V && !dataGridSamples.IsCurrentCellInEditMode && dataGridSamples.CurrentCell != null)
+            if (e.Control && e.KeyCode == Keys.V && dataGridSamples.CurrentCell != null &&
+                (!dataGridSamples.IsCurrentCellInEditMode || Clipboard.GetText().Trim().Contains("\n")))
             {
+                dataGridSamples.EndEdit();
                 PasteClipboard();
                 editRow = selRow;
                 editTray = curTray;
                 for (int r = 0; r < dataGridSamples.RowCount; r++)
                     if (dataGridSamples[2, r].Style.BackColor == Color.Tomato)
                         _dataGridView_CellEndEdit(sender, new DataGridViewCellEventArgs(2, r));
-                e.Handled = true;
+                e.SuppressKeyPress = true;
             }
+        }
+
+        /// <summary>
+        /// The edit box of a Sample ID cell hands its keys to _dataGridView_KeyDown as well.
+        /// </summary>
+        private void _dataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            e.Control.KeyDown -= _dataGridView_KeyDown;
+            e.Control.KeyDown += _dataGridView_KeyDown;
         }
 
         /// <summary>
@@ -4606,6 +4619,7 @@ namespace IxtaLin
             this.dataGridSamples.CellEndEdit += new DataGridViewCellEventHandler(this._dataGridView_CellEndEdit);
             this.dataGridSamples.CellMouseDown += new DataGridViewCellMouseEventHandler(this._dataGridView_CellMouseDown);
             this.dataGridSamples.KeyDown += new KeyEventHandler(this._dataGridView_KeyDown);
+            this.dataGridSamples.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this._dataGridView_EditingControlShowing);
             // 
             // _colCapillary
             // 

@@ -88,6 +88,7 @@ namespace IxtaLin.Tests
             string[] lines = File.ReadAllLines(csv);
             Assert.Equal(8, lines.Count(l => l.StartsWith("* Capillary #")));
             Assert.Equal(new[] { 100, 200, 300 }, clsPeaksReport.PeakRecords[0].Select(p => p.pos));
+            Assert.False(clsPeaksReport.runPeaksReport(Path.Combine(dir, "none.raw"), Path.Combine(dir, "none.ini")));
         }
 
         [Fact]
@@ -117,6 +118,7 @@ namespace IxtaLin.Tests
             string raw = MakeRaw("caps.raw");
             using (FormReadCapPositions frm = new FormReadCapPositions(raw))
             {
+                Assert.Equal(Enumerable.Range(0, 8).Select(i => (ushort)(4 + 8 * i)), frm.CapLocations);
                 Call(frm, "btnNewLocation_Click", null, EventArgs.Empty);
                 Assert.Equal(Enumerable.Range(0, 8).Select(i => (ushort)(3 + 8 * i)), frm.CapLocations);
                 frm.CapLocations[0] = 5;

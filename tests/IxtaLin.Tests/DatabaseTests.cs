@@ -196,8 +196,12 @@ namespace IxtaLin.Tests
             {
                 frm.Show();
                 BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
-                ((TextBox)typeof(FormArchive).GetField("txtPath", bf).GetValue(frm)).Text = backup;
+                TextBox path = (TextBox)typeof(FormArchive).GetField("txtPath", bf).GetValue(frm);
                 Button ok = (Button)typeof(FormArchive).GetField("btnOK", bf).GetValue(frm);
+                path.Text = "";
+                Closing(() => { ok.PerformClick(); return 0; });
+                Assert.Equal(2, CurrentUser.dbDatabase.Samples.Count());
+                path.Text = backup;
                 Closing(() => { ok.PerformClick(); return 0; });
             }
             Assert.Equal("new", CurrentUser.dbDatabase.Samples.Single().sampleid.Trim());

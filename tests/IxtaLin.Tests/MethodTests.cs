@@ -257,7 +257,11 @@ namespace IxtaLin.Tests
             m.RunPath = Path.Combine(dir, "run");
             m.CopyPath = Path.Combine(dir, "copy");
             m.CopyData = true;
-            Assert.Equal(TRunStatus.Pending, RunToEnd(new ctrlRunMethod(), m));
+            m.TrayName = "T";
+            m.SetSelectedRow(FS10K_StagePositions.Tray5A);
+            ctrlRunMethod r = new ctrlRunMethod();
+            Assert.Equal(TRunStatus.Pending, RunToEnd(r, m));
+            Assert.Equal("T, Sample tray1, A", ((ToolStripLabel)typeof(ctrlRunMethod).GetField("labSampleInfo", Any).GetValue(r)).Text);
             string copy = RunInfo.Datapath.Replace(m.RunPath, m.CopyPath);
             Assert.True(File.Exists(Path.Combine(copy, "method.mthd")));
             Assert.True(File.Exists(RunInfo.DataName.Replace(m.RunPath, m.CopyPath) + "raw"));
@@ -377,9 +381,12 @@ namespace IxtaLin.Tests
                 typeof(FormMain).GetField("sampInfo", Any).SetValue(f, info);
                 typeof(FormMain).GetField("selRow", Any).SetValue(f, 'A');
                 typeof(FormMain).GetField("curTray", Any).SetValue(f, (short)1);
+                g.EditingControlShowing += (DataGridViewEditingControlShowingEventHandler)Delegate.CreateDelegate(typeof(DataGridViewEditingControlShowingEventHandler), f, "_dataGridView_EditingControlShowing");
                 g.CurrentCell = g[2, 1];
+                g.BeginEdit(true);
                 Clipboard.SetText("P-2\nP-3\n");
-                typeof(FormMain).GetMethod("_dataGridView_KeyDown", Any).Invoke(f, new object[] { g, new KeyEventArgs(Keys.Control | Keys.V) });
+                typeof(Control).GetMethod("OnKeyDown", Any).Invoke(g.EditingControl, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+                Assert.Equal("P-2", g[2, 1].Value);
             }
             Assert.Equal("P-2", info.GetSample(0, 2, 'A').sampID);
             Assert.Equal("P-3", info.GetSample(0, 3, 'A').sampID);

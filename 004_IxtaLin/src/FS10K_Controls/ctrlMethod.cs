@@ -48,6 +48,8 @@ namespace IxtaLin.FS10K_Controls
         public void SetMethodColor(Color c)
         {
             HeaderBackColor = c;
+            // Mono's ToolStrip does not repaint on a BackColor change by itself.
+            _toolStrip.Invalidate();
         }
 
         /// <summary>

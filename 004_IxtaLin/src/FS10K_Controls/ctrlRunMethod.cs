@@ -276,7 +276,7 @@ namespace IxtaLin.FS10K_Controls
 							RunInfo.SelPos = mthd.SelRow;
 
 							// The sample label takes the character just after "TrayN". For
-							// example, text containing "Tray5X" gives "<tray name>, Sample tray2,
+							// example, text containing "Tray5X" gives "<tray name>, Sample tray1,
 							// X". Text without Tray1 to Tray6 shows only the tray name.
 							string s1 = mthd.TrayName + ", ";
 							string selPos = mthd.SelRow.ToString();
@@ -288,9 +288,9 @@ namespace IxtaLin.FS10K_Controls
 							else if (selPos.Contains("Tray3"))
 								s1 += "Marker1, " + selPos.Substring(idx + 5, 1);
 							else if (selPos.Contains("Tray4"))
-								s1 += "Sample tray1, " + selPos.Substring(idx + 5, 1);
+								s1 += "Storage, " + selPos.Substring(idx + 5, 1);
 							else if (selPos.Contains("Tray5"))
-								s1 += "Sample tray2, " + selPos.Substring(idx + 5, 1);
+								s1 += "Sample tray1, " + selPos.Substring(idx + 5, 1);
 							else if (selPos.Contains("Tray6"))
 								s1 += "Sample tray3, " + selPos.Substring(idx + 5, 1);
 
