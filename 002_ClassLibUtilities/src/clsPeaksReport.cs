@@ -75,8 +75,8 @@ namespace ClassLib_Utilities
         }
 
         /// <summary>
-        /// PeakRecords is cleared first, then the settings are loaded, the file opened and the
-        /// report name set before RunReport produces the result.
+        /// PeakRecords and the report name are cleared first, then the settings are loaded, the
+        /// file opened and the report name set before RunReport produces the result.
         /// </summary>
         public static bool runPeaksReport(string fname, string paramsFile, bool invertAbsorbanceData = false)
         {
