@@ -257,10 +257,9 @@ namespace ClassLib_Utilities
                 {
                     this.PlotIntensity(clsRawData.BaselineFilteredData);
                     capLocations = new ushort[info.initCapPoss.Length];
-                    // The dialog shows first the positions the file's traces come from, as ReadRaw
-                    // picks them: the user table when it covers every capillary, else the
-                    // initial set; btnOriginalLocations_Click switches to the initial set.
-                    ushort[] shown = info.relocatedCapPos.Length == info.initCapPoss.Length ? info.relocatedCapPos : info.initCapPoss;
+                    // The dialog shows first the positions the file's traces come from;
+                    // btnOriginalLocations_Click switches to the initial set.
+                    ushort[] shown = info.CapPosInUse;
                     capCount = shown.Length;
                     for (int icap = 0; icap < shown.Length; icap++)
                     {
@@ -288,7 +287,7 @@ namespace ClassLib_Utilities
                 {
                     this.PlotIntensity(clsRawData.BaselineFilteredData);
                     capLocations = new ushort[info.initCapPoss.Length];
-                    ushort[] shown = info.relocatedCapPos.Length == info.initCapPoss.Length ? info.relocatedCapPos : info.initCapPoss;
+                    ushort[] shown = info.CapPosInUse;
                     capCount = shown.Length;
                     for (int icap = 0; icap < shown.Length; icap++)
                     {

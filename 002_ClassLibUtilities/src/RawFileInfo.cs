@@ -83,5 +83,14 @@ namespace ClassLib_Utilities
         // Each channel's data has 10 scans averaged together. This appears fairly consistent across all devices.
         public ushort[,] ECData; // Electropherogram data (pre-processed, without background calculation or related work - may be numbers followed by zeros at the end, or data with negative values - aka data that is garbage)
         public ushort[,] RawData; // Raw data as it came off of the device
+
+        /// <summary>
+        /// The positions the traces are read at: the user table when it covers every capillary,
+        /// else the instrument's.
+        /// </summary>
+        public ushort[] CapPosInUse
+        {
+            get { return relocatedCapPos.Length == initCapPoss.Length ? relocatedCapPos : initCapPoss; }
+        }
     }
 }

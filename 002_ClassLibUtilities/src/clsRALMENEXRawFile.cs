@@ -234,18 +234,10 @@ namespace ClassLib_Utilities
 
 
                        
-                        ushort[] Cap;
                         // Relocations from offset 1500 are used only when they cover every
                         // capillary; a partial table falls back to the instrument positions at
                         // 1000.
-                        if (rawInfo.relocatedCapPos.Length == TotalCaps)
-                        {
-                            Cap = rawInfo.relocatedCapPos.ToArray();
-                        }
-                        else
-                        {
-                            Cap = rawInfo.initCapPoss.ToArray();
-                        }
+                        ushort[] Cap = rawInfo.CapPosInUse.ToArray();
                         
                         for (int k = 0; k < TotalFrames; k++)
                         {
@@ -356,16 +348,8 @@ namespace ClassLib_Utilities
                     ReadColumnIntensities(rawInfo.RawData, TotalFrames, HalfRowPixels);
 
 
-                    ushort[] Cap;
                     // Relocated positions are used only when there is one per capillary.
-                    if (rawInfo.relocatedCapPos.Length == TotalCaps)
-                    {
-                        Cap = rawInfo.relocatedCapPos.ToArray();
-                    }
-                    else
-                    {
-                        Cap = rawInfo.initCapPoss.ToArray();
-                    }
+                    ushort[] Cap = rawInfo.CapPosInUse.ToArray();
 
                     for (int k = 0; k < TotalFrames; k++)
                     {
