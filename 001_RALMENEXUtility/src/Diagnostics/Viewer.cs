@@ -46,7 +46,7 @@ namespace RALMENEX.Utility.Diagnostics
 		private int							_numDataFields;
 		/// <summary>
 		/// Row count, taken from the first column only; other columns can hold fewer values when
-		/// some of their fields fail to parse.
+		/// some rows have fewer fields than the header.
 		/// </summary>
 		private int							_numDataLength;
 		
@@ -120,6 +120,8 @@ namespace RALMENEX.Utility.Diagnostics
                 }
             }
 
+            tViewerForm.Dispose();
+
             return rBool;
         }
 		#region FormLoadingMethods
@@ -137,7 +139,7 @@ namespace RALMENEX.Utility.Diagnostics
             // below are shown in a message box and also return false.
             if (File.Exists(FilePath))
             {
-                using (FileStream tFileStream = new FileStream(FilePath, FileMode.Open))
+                using (FileStream tFileStream = new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     using (StreamReader tStreamReader = new StreamReader(tFileStream))
                     {
@@ -165,7 +167,7 @@ namespace RALMENEX.Utility.Diagnostics
                                 // Read line of Data Values
                                 string[] tDataValues = tStreamReader.ReadLine().Split('\t');
                                 // Field i goes to column i. A field that does not parse is
-                                // dropped, so that column gets one fewer value, and a blank line
+                                // stored as NaN so later values keep their row, and a blank line
                                 // gives one empty field that adds nothing. A row with more fields
                                 // than the header throws and ends the read with false.
                                 for (int i = 0; i < tDataValues.Length; i++)
@@ -177,6 +179,10 @@ namespace RALMENEX.Utility.Diagnostics
                                     {
                                         // Add parsed value to Data collection
                                         _Data[i].Add(tDouble);
+                                    }
+                                    else if (tDataValues.Length > 1 || tDataValues[i] != "")
+                                    {
+                                        _Data[i].Add(double.NaN);
                                     }
                                 }
                             }
@@ -317,8 +323,8 @@ namespace RALMENEX.Utility.Diagnostics
 				nudMax.DecimalPlaces = 2;
 				nudMin.DecimalPlaces = 2;
 				
-                // Both boxes accept the Int32 range; a column max or min outside it makes the
-                // Value assignment below throw.
+                // Both boxes accept the Int32 range; a column max or min outside it is clamped to
+                // that range by ToNudValue.
                 nudMax.Maximum = Int32.MaxValue;
                 nudMin.Maximum = Int32.MaxValue;
 				
@@ -344,11 +350,22 @@ namespace RALMENEX.Utility.Diagnostics
                 // These assignments run after the handlers are attached, so they immediately set
                 // each axis range to the column's data max and min. Max is set first and paired
                 // with the axis' autoscaled minimum; Min is then paired with the new maximum.
-                nudMax.Value = Convert.ToDecimal(_Data[i].Max());
-                nudMin.Value = Convert.ToDecimal(_Data[i].Min());
+                nudMax.Value = ToNudValue(nudMax, _Data[i].Max());
+                nudMin.Value = ToNudValue(nudMin, _Data[i].Min());
 				
 				#endregion
 			}
+		}
+		
+		private static decimal ToNudValue(NumericUpDown nud, double value)
+		{
+			if (double.IsNaN(value))
+				return nud.Value;
+			if (value >= (double)nud.Maximum)
+				return nud.Maximum;
+			if (value <= (double)nud.Minimum)
+				return nud.Minimum;
+			return Convert.ToDecimal(value);
 		}
 		
 		/// <summary>
