@@ -8,6 +8,7 @@
  * first with the same variable.
  */
 using System;
+using System.Globalization;
 
 namespace ClassLib_Utilities.AutoDataProcessing
 {
@@ -103,7 +104,7 @@ namespace ClassLib_Utilities.AutoDataProcessing
             // Always writes all ten fields, so fromString takes its two-criteria branch. Numbers
             // use #####0.0##, so 1500 becomes 1500.0 and 12.34567 becomes 12.346. A comma inside
             // tag adds a field, and fromString then rejects the string.
-            return (tag + "," + Value1.ToString("#####0.0##") + "," + UnitsIdx1 + "," + OperatorIdx1 + "," + Range1.ToString("#####0.0##") + "," + ConnectOpIdx + "," + Value2.ToString("#####0.0##") + "," + UnitsIdx2 + "," + OperatorIdx2 + "," + Range2.ToString("#####0.0##"));
+            return (tag + "," + Value1.ToString("#####0.0##", CultureInfo.InvariantCulture) + "," + UnitsIdx1 + "," + OperatorIdx1 + "," + Range1.ToString("#####0.0##", CultureInfo.InvariantCulture) + "," + ConnectOpIdx + "," + Value2.ToString("#####0.0##", CultureInfo.InvariantCulture) + "," + UnitsIdx2 + "," + OperatorIdx2 + "," + Range2.ToString("#####0.0##", CultureInfo.InvariantCulture));
         }
 
         public string GetCriteriaString()
@@ -140,18 +141,18 @@ namespace ClassLib_Utilities.AutoDataProcessing
                 if ((sp.Length == 6) || (sp.Length == 10))
                 {
                     tag             = sp[0];
-                    Value1          = double.Parse(sp[1]);
+                    Value1          = double.Parse(sp[1], CultureInfo.InvariantCulture);
                     UnitsIdx1       = int.Parse(sp[2]);
                     OperatorIdx1    = int.Parse(sp[3]);
-                    Range1          = double.Parse(sp[4]);
+                    Range1          = double.Parse(sp[4], CultureInfo.InvariantCulture);
                     
                     ConnectOpIdx    = int.Parse(sp[5]);
                     if (sp.Length > 6) // There are two conditionals to this flag test
                     {
-                        Value2          = double.Parse(sp[6]);
+                        Value2          = double.Parse(sp[6], CultureInfo.InvariantCulture);
                         UnitsIdx2       = int.Parse(sp[7]);
                         OperatorIdx2    = int.Parse(sp[8]);
-                        Range2          = double.Parse(sp[9]);
+                        Range2          = double.Parse(sp[9], CultureInfo.InvariantCulture);
                     }
 
                     ok = true;
