@@ -28,6 +28,7 @@ namespace ClassLib_Utilities.AutoDataProcessing
         public bool GetPeakConc(TPeakRecs[] peaks, TPeakRecs[] Markers, clsLadder ladderInfo, clsParams mParams)
         {
             bool ret = false;
+            errorMsg = "";
             double conc = mParams.mQualification.Conc;
             double dilution = mParams.mQualification.DilutionFactor;
             int whichMarker = mParams.mQualification.WhichMarker;
@@ -44,10 +45,16 @@ namespace ClassLib_Utilities.AutoDataProcessing
                 double ladderLMA, ladderIA, ladderUMA;
 
                 // Both helpers must run before the loop because their out values are the divisors.
-                // Their bool results are not checked, so a helper that finds nothing leaves its
-                // areas at 0 and the loop still runs.
-                getLadderAreas(ladderInfo, out ladderLMA, out ladderUMA, out ladderIA, mParams);
-                getSampAreas(peaks, Markers, out SampLMA, out SampUMA, out SampIA, mParams);
+                // A helper that finds nothing leaves its areas at 0 and sets errorMsg, and the
+                // loop still runs.
+                if (!getLadderAreas(ladderInfo, out ladderLMA, out ladderUMA, out ladderIA, mParams) && whichMarker == 2)
+                {
+                    errorMsg = "Ladder areas not found";
+                }
+                if (!getSampAreas(peaks, Markers, out SampLMA, out SampUMA, out SampIA, mParams))
+                {
+                    errorMsg = "Sample marker areas not found";
+                }
                 for (int i = 0; i < peaks.Length; i++)
                 {
                     // Marker peaks are taken as undiluted, so only sample peaks get the configured
