@@ -64,9 +64,11 @@ namespace ClassLib_Utilities.AutoDataProcessing
 
                 }
                 XmlSerializer serializer = new XmlSerializer(typeof(clsLadderData));
-                StreamWriter objStreamWriter = new StreamWriter(fname);
-                serializer.Serialize(objStreamWriter, ladderData);
-                objStreamWriter.Close();
+                using (StreamWriter objStreamWriter = new StreamWriter(fname))
+                {
+                    serializer.Serialize(objStreamWriter, ladderData);
+                    objStreamWriter.Close();
+                }
                 ret = true;
             }
             catch (Exception ex)
