@@ -349,6 +349,7 @@ namespace ClassLib_Utilities.AutoDataProcessing
                     }
                 }
             }
+            sr.Close();
             return (res);
         }
 
@@ -525,8 +526,8 @@ namespace ClassLib_Utilities.AutoDataProcessing
             }
             else if (peakcnt > 1)
             {
-                // Starts from the first and last peaks. A nonzero LMkr or UMkr replaces that pair
-                // with one marker, and when both are set the upper marker is returned.
+                // Starts from the first and last peaks. A nonzero LMkr or UMkr replaces the
+                // matching end of that pair, so two markers are always returned.
                 int upperIdx = peakcnt - 1;
 
                 // Default -- use first and last peaks
@@ -538,14 +539,12 @@ namespace ClassLib_Utilities.AutoDataProcessing
                 // Lower Marker
                 if (mparams.mMarkerData.LMkr < 6 && mparams.mMarkerData.LMkr < peakcnt && mparams.mMarkerData.LMkr > 0)
                 {
-                    markers = new TPeakRecs[1];
                     markers[0] = peaks[mparams.mMarkerData.LMkr];
                 }
                 // Upper marker
                 if (mparams.mMarkerData.UMkr < 6 && mparams.mMarkerData.UMkr < upperIdx && mparams.mMarkerData.UMkr > 0)
                 {
-                    markers = new TPeakRecs[1];
-                    markers[0] = peaks[upperIdx - mparams.mMarkerData.UMkr];
+                    markers[1] = peaks[upperIdx - mparams.mMarkerData.UMkr];
                 }
             }
 
