@@ -130,6 +130,7 @@ namespace ClassLib_Utilities.AutoDataProcessing
             catch (Exception ex)
             {
                 this.errorMsg = "GetPeakSizes:, " + ex.Message;
+                this.NormalizeOk = false;
             }
             return (this.NormalizeOk);
         }
