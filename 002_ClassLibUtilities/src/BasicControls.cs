@@ -251,14 +251,18 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				// Setting the current state does nothing; a change clicks the resize button so the
-				// same handler, including any override, does the work.
+				// Setting the current state does nothing; a change clicks the resize button, or calls
+				// its handler directly when the button is hidden or disabled, so the same handler,
+				// including any override, does the work.
 				if(value != this._Minimized)
 				{
 					// MinimizeMe instead calls OnButtonResizeClick directly with null event args,
 					// while this route raises the button's Click event, so an override must accept
 					// either.
-					this._ButtonResize.PerformClick();
+					if(this._ButtonResize.Available && this._ButtonResize.Enabled)
+						this._ButtonResize.PerformClick();
+					else
+						this.OnButtonResizeClick((object) this._ButtonResize, EventArgs.Empty);
 				}
 			}
 		}
