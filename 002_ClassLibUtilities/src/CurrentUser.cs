@@ -94,14 +94,14 @@ namespace ClassLib_Utilities
 		}
 
 
-		public static void ConfigureAll(String id)
+		public static bool ConfigureAll(String id)
 		{
+			bool ok = false;
 			try
 			{
 				CheckTables();
-				UserID = id;
 				var user = (from User in dbDatabase.Users
-							where User.UserID == UserID
+							where User.UserID == id
 							select new
 							{
 								User.UserName,
@@ -116,6 +116,7 @@ namespace ClassLib_Utilities
 								User.Email,
 								User.DefaultProject
 							}).First();
+				UserID = id;
 				if (user.UserName == null)
 				{
 					UserName = "";
@@ -241,11 +242,13 @@ namespace ClassLib_Utilities
 				{
 					Active = Convert.ToBoolean(user.Active);
 				}
+				ok = true;
 			}
 			catch (Exception eCU)
 			{
 				MessageBox.Show("Error Updating Current User\n" + eCU.Message, "Database Error, " + eCU.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
+			return ok;
 		}
 
 
@@ -365,8 +368,8 @@ namespace ClassLib_Utilities
 			}
 			try
 			{
-				//test to see if ProjectName exists
-				var TEST = dbDatabase.Samples.Select(Sample => Sample.ProjectName).Count();
+				//test to see if DefaultProject exists in Users
+				var TEST = dbDatabase.Users.Select(User => User.DefaultProject).FirstOrDefault();
 			}
 			catch (Exception x)
 			{
@@ -384,7 +387,7 @@ namespace ClassLib_Utilities
 			try
 			{
 				//test to see if PeakData exists in Samples
-				var TEST = dbDatabase.Samples.Select(Sample => Sample.PeakData).Count();
+				var TEST = dbDatabase.Samples.Select(Sample => Sample.PeakData).FirstOrDefault();
 			}
 			catch (Exception x)
 			{
@@ -402,7 +405,7 @@ namespace ClassLib_Utilities
 			try
 			{
 				//test to see if PeakData exists in DNALib
-				var TEST = dbDatabase.DNALibs.Select(DNALib => DNALib.PeakData).Count();
+				var TEST = dbDatabase.DNALibs.Select(DNALib => DNALib.PeakData).FirstOrDefault();
 			}
 			catch (Exception x)
 			{

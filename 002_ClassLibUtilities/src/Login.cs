@@ -156,7 +156,8 @@ namespace ClassLib_Utilities
 				return msg;
 			}
 			int months = (int)ConfigTable.GetParam("ChangePWTime", 0, 'L');
-			CurrentUser.ConfigureAll(user.UserID.Trim());
+			if (!CurrentUser.ConfigureAll(user.UserID.Trim()))
+				return "User " + id + " could not be loaded";
 			if (months > 0 && CurrentUser.PasswordDate.AddMonths(months) < DateTime.Now)
 			{
 				MessageBox.Show("Your password has expired and must be changed.", Text);
