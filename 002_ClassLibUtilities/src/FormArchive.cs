@@ -839,7 +839,8 @@ namespace ClassLib_Utilities
 			System.Data.Common.DbConnectionStringBuilder connstr = new System.Data.Common.DbConnectionStringBuilder();
 			connstr.ConnectionString = dc.Connection.ConnectionString;
 			string ServerName = (string)connstr["Data Source"];
-			string Database = (string)connstr["Initial Catalog"];
+			object catalog;
+			string Database = connstr.TryGetValue("Initial Catalog", out catalog) ? (string)catalog : null;
 			if (ServerName.Trim().Length > 0)
 			{
 				if (ServerName.ToUpper().Contains(".SDF"))
@@ -867,10 +868,12 @@ namespace ClassLib_Utilities
 					// Compact needs the file free of open connections, so the shared connection is
 					// closed first and reopened afterwards for the rest of the program.
 					myDb.Connection.Close();
-					System.Data.SqlServerCe.SqlCeEngine Engine = new System.Data.SqlServerCe.SqlCeEngine(strDb);
-					// A null argument compacts into the same file, using the source connection
-					// string.
-					Engine.Compact(null);
+					using (System.Data.SqlServerCe.SqlCeEngine Engine = new System.Data.SqlServerCe.SqlCeEngine(strDb))
+					{
+						// A null argument compacts into the same file, using the source connection
+						// string.
+						Engine.Compact(null);
+					}
 					myDb.Connection.Open();
 				}
 			}
