@@ -113,6 +113,7 @@ namespace ClassLib_Utilities.Forms
         /// </summary>
         Rectangle tRect;
         bool drawWindow;
+        Point dragStart;
         int thresholdVal;
         /// <summary>
         /// Slope and intercept per capillary index, filled by ComputeDeltaT and read by TimeShift.
@@ -530,7 +531,10 @@ namespace ClassLib_Utilities.Forms
                 Marshal.Copy(rgbValues, 0, ptr, bytes);
                 //unlock the bitmap 
                 img.UnlockBits(bmpData);
+                Image oldImg = pictureBox1.Image;
                 pictureBox1.Image = img;
+                if (oldImg != null)
+                    oldImg.Dispose();
             }
         }
 
@@ -563,6 +567,7 @@ namespace ClassLib_Utilities.Forms
                 tRect.Y = (int)(e.Y * stretchY);
                 tRect.Width = 0;
                 tRect.Height = 0;
+                dragStart = new Point(tRect.X, tRect.Y);
                 if (selWindows.Count < MaxWindows)
                     drawWindow = true;
             }
@@ -580,6 +585,8 @@ namespace ClassLib_Utilities.Forms
             statusLabel1.Text = "M_X = " + e.X.ToString() + "M_Y = " + e.Y.ToString() + "I_X = " + indX.ToString() + "I_Y = " + indY.ToString();
             if (drawWindow && e.Button == MouseButtons.Left)
             {
+                tRect.X = dragStart.X;
+                tRect.Y = dragStart.Y;
                 if (Math.Abs(indY - tRect.Y) > 0 || Math.Abs(indX - tRect.X) > 0)
                 {
                     if (indY < tRect.Y)
@@ -613,6 +620,8 @@ namespace ClassLib_Utilities.Forms
             indY = (int)(e.Y * stretchY + 0.5);
             if (drawWindow && e.Button == MouseButtons.Left)
             {
+                tRect.X = dragStart.X;
+                tRect.Y = dragStart.Y;
                 if (Math.Abs(indY - tRect.Y) > 0 && Math.Abs(indX - tRect.X) > CapsPerWindow)
                 {
                     if (indY < tRect.Y)
@@ -696,6 +705,7 @@ namespace ClassLib_Utilities.Forms
                     tPen.Color = Color.Blue;
                 g.DrawRectangle(tPen, tmp);
             }
+            tPen.Dispose();
         }
 
         /// <summary>
@@ -1046,6 +1056,7 @@ namespace ClassLib_Utilities.Forms
             FileName = "";
             Form2DAlign frm = new Form2DAlign(name2D);
             frm.ShowDialog();
+            frm.Dispose();
             return FileName;
         }
         /// <summary>
@@ -1069,6 +1080,8 @@ namespace ClassLib_Utilities.Forms
             for (int i = 0; i < CapsPerWindow; i++)
             {
                 sw = new StreamWriter(Path.GetDirectoryName(FileRaw2D) + Path.DirectorySeparatorChar + "Cap-" + (i + 1).ToString() + ".csv");
+                win.Y = 0;
+                win.Height = pictureBox1.Image.Height;
                 // Collect tot image intensity at each time distance across the capillary
                 data1 = GetTrace(windowCapIdx[i], win);
                 clsMultiPtConv.Filter(data1, out filt);
@@ -1143,6 +1156,8 @@ namespace ClassLib_Utilities.Forms
                     //compute slope and intercept
                     slope[i] = GetSlope(list2, list3, delta, avgWidth, out intercept[i]);
                 }
+                else
+                    sw.Close();
             }
         }
         /// <summary>
@@ -1242,7 +1257,7 @@ namespace ClassLib_Utilities.Forms
                     medY += points[i].Y;
                 }
                 medY /= cnt;
-                if (STxy * STxx != 0)
+                if (STxx != 0)
                 {
                     m = STxy / STxx;
                     b = (ySum - xSum * m) / cnt;
