@@ -135,9 +135,14 @@ namespace ClassLib_Utilities
             }
             // The flag is set before the event is raised. A form built after this point fills its
             // combo in the constructor, and a form built earlier is reached through the event.
-            _SrcLoaded = true;
-            if(SrcLoaded != null)
-                SrcLoaded(new object(), null);
+            EventHandler handler;
+            lock (_SrcLock)
+            {
+                _SrcLoaded = true;
+                handler = SrcLoaded;
+            }
+            if(handler != null)
+                handler(new object(), null);
         
         }
         #endregion
@@ -379,9 +384,9 @@ namespace ClassLib_Utilities
                 comboSource.Text = _Source;
                 textCatalog.Text = _Catalog;
                 textUserID.Text = _UserID;
-                textUserID.Enabled = false;
-                textUserID.Visible = false;
-                label4.Visible = false;
+                textUserID.Enabled = true;
+                textUserID.Visible = true;
+                label4.Visible = true;
                 textPassword.Text = _Password;
             }
             else
@@ -603,6 +608,7 @@ namespace ClassLib_Utilities
         /// Marked volatile because the background thread writes it and the UI thread reads it.
         /// </summary>
         static volatile private bool _SrcLoaded = false;
+        static private readonly object _SrcLock = new object();
         static private List<string> _SQLDataSources;
         /// <summary>
         /// Created in the static initializer and started once by the static constructor, so
@@ -617,13 +623,19 @@ namespace ClassLib_Utilities
         {
             InitializeComponent();
             TranslateText();
-            // When enumeration has already finished, the combo is filled now. The subscription
-            // below is still made either way.
-            if (_SrcLoaded)
+            // When enumeration has already finished, the combo is filled now. Otherwise the form
+            // subscribes and is filled when the event is raised.
+            bool loaded;
+            lock (_SrcLock)
+            {
+                loaded = _SrcLoaded;
+                if (!loaded)
+                    SrcLoaded += new EventHandler(SelectDatabase_SrcLoaded);
+            }
+            if (loaded)
             {
                 LoadComboBox();
             }
-            SrcLoaded += new EventHandler(SelectDatabase_SrcLoaded);
         }
         /// <summary>
         /// Runs before the first instance or static call, so the network enumeration starts as soon
@@ -665,6 +677,10 @@ namespace ClassLib_Utilities
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                SrcLoaded -= new EventHandler(SelectDatabase_SrcLoaded);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
