@@ -152,10 +152,11 @@ namespace ClassLib_Utilities
                     usedVolume = results[0].UsedML;
                 }
             }
-            catch (Exception)
+            catch (Exception qe)
             {
                 // Any query failure is taken to mean the table is missing, so CREATE TABLE is
-                // attempted; if the table does exist that command fails and is only logged.
+                // attempted; if the table does exist that command fails, is logged, and the
+                // query error is rethrown.
                 clsLog.EventLog("Gel Barcode Database", "Barcode table not found.  Creating new barcode table.");
                 // Columns are declared in the order the positional VALUES list of
                 // CreateSQLString_InsertNewBarcode relies on: KitType, LotNumber, Serial, UsedML,
@@ -171,6 +172,7 @@ namespace ClassLib_Utilities
                 catch (Exception e)
                 {
                     clsLog.ErrorLog("Gel Barcode Database", "Couldn't create table: " + e.ToString());
+                    throw qe;
                 }
             }
             return usedVolume;
@@ -223,8 +225,8 @@ namespace ClassLib_Utilities
             }
             if (success)
             {
-                // The merged dictionary is saved to the file named by GetKitReferenceFileName.
-                cls_RALMENEX_KRF.WriteFile(cls_RALMENEX_KRF.GetKitReferenceFileName(), krf);
+                // The merged dictionary is saved back to the file it was read from.
+                cls_RALMENEX_KRF.WriteFile(fileName, krf);
             } 
             return success;
         }
