@@ -37,7 +37,7 @@ namespace ClassLib_Utilities
         public bool connect (string fname )
         {
             // connects to exist database or creates new one
-            string strSQLConn = "Data Source=|DataDirectory|" + fname;
+            string strSQLConn = "Data Source=" + fname;
             // bExist doubles as the result: it is true if the file was already there or was just
             // created with all its tables.
             bool bExist = File.Exists(fname);
@@ -88,6 +88,7 @@ namespace ClassLib_Utilities
                 // CreateDatabase only makes an empty file. The tables are added next through a
                 // separate temporary connection that uses the same connection string.
                 engine.CreateDatabase();
+                engine.Dispose();
             }
             else
             {
@@ -800,7 +801,7 @@ namespace ClassLib_Utilities
             // Opens a LINQ to SQL context on the same connection string; rows go through its
             // tables instead of through dbSDF.
             dbSQLServer db = new dbSQLServer(strConn);
-            db.CreateDatabase();
+            if (!db.DatabaseExists()) db.CreateDatabase();
             if (pb != null)
             {
                 pb.Minimum = 0;
