@@ -28,11 +28,15 @@ namespace ClassLib_Utilities
                     db.Connection.Close();
                     // The context's connection is closed just before this because Compact needs
                     // the file free, and it is reopened right after.
-                    SqlCeEngine dbTemp = new SqlCeEngine(strConn);
-                    string dbFullPassword = string.Format("Data Source=; Password ={0};", pw);
-                    dbTemp.Compact(dbFullPassword);
+                    using (SqlCeEngine dbTemp = new SqlCeEngine(strConn))
+                    {
+                        string dbFullPassword = string.Format("Data Source=; Password ={0};", pw);
+                        dbTemp.Compact(dbFullPassword);
+                    }
 
+                    db.Connection.ConnectionString = string.Format("{0};Password ={1};", strConn.TrimEnd(';'), pw);
                     db.Connection.Open();
+                    rt = true;
                 }
             }
             catch (System.Exception ex)
