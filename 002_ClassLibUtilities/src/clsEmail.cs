@@ -164,11 +164,13 @@ namespace ClassLib_Utilities
             bool ok = false;
             if (Host.Length > 0)
             {
+                MailMessage mail = null;
+                SmtpClient SmtpServer = null;
                 try
                 {
-                    MailMessage mail = new MailMessage();
+                    mail = new MailMessage();
                     // Read the email server settings
-                    SmtpClient SmtpServer = new SmtpClient(mHost, mPort);
+                    SmtpServer = new SmtpClient(mHost, mPort);
                     // Credentials are always attached, even when user and password are empty.
                     SmtpServer.Credentials = new System.Net.NetworkCredential(mUser, mPassword);
                     SmtpServer.EnableSsl = mSSL;
@@ -194,6 +196,17 @@ namespace ClassLib_Utilities
                 catch (Exception eX)
                 {
                     clsLog.ErrorLog("Email", "Error sending email, " + eX.Message);
+                }
+                finally
+                {
+                    if (SmtpServer != null)
+                    {
+                        SmtpServer.Dispose();
+                    }
+                    if (mail != null)
+                    {
+                        mail.Dispose();
+                    }
                 }
             }
             return ok;
@@ -249,8 +262,9 @@ namespace ClassLib_Utilities
         }
 
         /// <summary>
-        /// Polls every 100 ms until data is waiting or 30 seconds pass. It then reads the waiting
-        /// bytes and parses the first three characters as an integer. For example, a reply
+        /// Polls every 100 ms until data is waiting or 30 seconds pass. It then reads until the
+        /// last line of the reply arrives or the time limit passes, and parses the first three
+        /// characters as an integer. For example, a reply
         /// beginning "250 " matches an expectedCode of 250. A timeout gives false. A non-numeric
         /// start throws FormatException, which TestConnection turns into false.
         /// </summary>
@@ -275,14 +289,37 @@ namespace ClassLib_Utilities
             {
                 // Check response
                 byte[] responseBytes = new byte[1024];
-                // Takes only the bytes already available at this moment.
-                socket.Receive(responseBytes, 0, socket.Available, SocketFlags.None);
-                if (Convert.ToInt32(Encoding.ASCII.GetString(responseBytes).Substring(0, 3)) == expectedCode)
+                StringBuilder response = new StringBuilder();
+                // Keeps reading until the last complete line is the final line of the reply.
+                while (!IsFinalReply(response.ToString()) && timeoutLimit >= DateTime.Now)
+                {
+                    if (socket.Available > 0)
+                    {
+                        int read = socket.Receive(responseBytes, 0, Math.Min(socket.Available, responseBytes.Length), SocketFlags.None);
+                        response.Append(Encoding.ASCII.GetString(responseBytes, 0, read));
+                    }
+                    else
+                    {
+                        Thread.Sleep(100);
+                    }
+                }
+                if (Convert.ToInt32(response.ToString().Substring(0, 3)) == expectedCode)
                 {
                     responseOk = true;
                 }
             }
             return responseOk;
         } // CheckResponse
+
+        private static bool IsFinalReply(string text)
+        {
+            if (!text.EndsWith("\n"))
+            {
+                return false;
+            }
+            string[] lines = text.TrimEnd('\r', '\n').Split('\n');
+            string last = lines[lines.Length - 1].TrimEnd('\r');
+            return last.Length < 4 || last[3] != '-';
+        }
     }
 }
