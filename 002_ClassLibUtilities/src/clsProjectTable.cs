@@ -351,7 +351,7 @@ namespace ClassLib_Utilities
                 // This query returns every distinct run date in the database
                 DateTime?[] RunDates = (from Sample in db.Samples
                                         orderby Sample.rundate
-                                        select Sample.rundate).Distinct().ToArray();
+                                        select Sample.rundate).Distinct().OrderBy(d => d).ToArray();
                 if (RunDates.Length > 0)
                 {
                     // The last entry of RunDates is taken as the latest run date; if that entry is
@@ -388,7 +388,7 @@ namespace ClassLib_Utilities
                 // This query returns every distinct run date in the database
                 DateTime?[] RunDates = (from Sample in db.Samples
                                         orderby Sample.rundate
-                                        select Sample.rundate).Distinct().ToArray();
+                                        select Sample.rundate).Distinct().OrderBy(d => d).ToArray();
                 if (RunDates.Length > 0)
                 {
                     DateTime? LastRunDate = RunDates[RunDates.Length - 1];
@@ -856,7 +856,7 @@ namespace ClassLib_Utilities
                     // This query returns every distinct run date in the database, in ascending order
                     DateTime?[] RunDates = (from Sample in db.Samples
                                             orderby Sample.rundate
-                                            select Sample.rundate).Distinct().ToArray();
+                                            select Sample.rundate).Distinct().OrderBy(d => d).ToArray();
                     // A null latest date means no sample counts as part of the last run.
                     if ((RunDates.Length > 0) && (RunDates[RunDates.Length - 1] != null))
                     {
