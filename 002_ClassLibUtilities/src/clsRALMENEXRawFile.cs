@@ -172,9 +172,9 @@ namespace ClassLib_Utilities
                 {
                     // Kept as the fallback creation time in case the header's date text does not
                     // parse.
-                    defDate = File.GetCreationTimeUtc(path);
+                    defDate = File.GetCreationTime(path);
 
-                    using (FileStream fs = File.Open(path, FileMode.Open))
+                    using (FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         byte[] Buf;
                         int HalfRowPixels, BufPoints, TempData;
@@ -969,7 +969,7 @@ namespace ClassLib_Utilities
             {
                 if (File.Exists(path))
                 {
-                    defDate = File.GetCreationTimeUtc(path);
+                    defDate = File.GetCreationTime(path);
                     using (FileStream fs = File.Open(path, FileMode.Open))
                     {
                         clsLog.EventLog("Raw Datafile","User selection capillary positions applied to: " + path);
@@ -1112,7 +1112,7 @@ namespace ClassLib_Utilities
                         W.Write(Data.Byte0);
 
                         //Save AD Max
-                        Data.Int320 = (int)rawInfo.ADHigh;
+                        Data.Single0 = (float)rawInfo.ADHigh;
                         W.Seek(ADHigh, SeekOrigin.Begin);
                         W.Write(Data.Byte3);
                         W.Write(Data.Byte2);
@@ -1120,7 +1120,7 @@ namespace ClassLib_Utilities
                         W.Write(Data.Byte0);
 
                         //Save AD Min
-                        Data.Int320 = (int)rawInfo.ADLow;
+                        Data.Single0 = (float)rawInfo.ADLow;
                         W.Seek(ADLow, SeekOrigin.Begin);
                         W.Write(Data.Byte3);
                         W.Write(Data.Byte2);
@@ -1136,7 +1136,7 @@ namespace ClassLib_Utilities
                         W.Write(Data.Byte0);
 
                         //Save Initial Voltage
-                        Data.Int320 = (int)rawInfo.InitialV;
+                        Data.Single0 = (float)rawInfo.InitialV;
                         W.Seek(InitialV, SeekOrigin.Begin);
                         W.Write(Data.Byte3);
                         W.Write(Data.Byte2);
@@ -1164,7 +1164,7 @@ namespace ClassLib_Utilities
                         W.Write(Data.Byte0);
 
                         //Save Vacuum Level
-                        Data.Int320 = (int)rawInfo.VacLevel;
+                        Data.Single0 = (float)rawInfo.VacLevel;
                         W.Seek(VacuumLevel, SeekOrigin.Begin);
                         W.Write(Data.Byte3);
                         W.Write(Data.Byte2);
