@@ -45,8 +45,8 @@ namespace ClassLib_Utilities
         }
 
         /// <summary>
-        /// Returns true on success, and false with ErrorMsg set on failure. An SqlCeException from
-        /// any step also returns true and leaves ErrorMsg empty. targetPath names the merged raw
+        /// Returns true on success, and false with ErrorMsg set on failure, including an
+        /// SqlCeException from any step. targetPath names the merged raw
         /// file, and the .txt, .sdf and method file are placed beside it.
         /// </summary>
         public bool mergeRawFiles(string[] rawFilePaths, string targetPath)
@@ -95,6 +95,7 @@ namespace ClassLib_Utilities
                     }
                     else
                     {
+                        is21CFRPart11 = false;
                         rawFile = new clsRALMENEXRawFile(rawFilePaths[0]);
                     }
 
@@ -150,7 +151,8 @@ namespace ClassLib_Utilities
                 }
                 else
                 {
-                    ret = true;
+                    errorMsg = ex.Message;
+                    ret = false;
                 }
             }
             return ret;
@@ -394,12 +396,15 @@ namespace ClassLib_Utilities
         private void MergeSampDataFiles(string[] rawFilePaths, string targetPath)
         {
             StringBuilder text = new StringBuilder();
-            StreamReader sr;
+            StreamReader sr = null;
 
             StreamWriter sw = new StreamWriter(Path.ChangeExtension(targetPath, "txt"));
 
             string str = "";
             int capCount = 1;
+
+            try
+            {
 
             for (int i = 0; i < rawFilePaths.Length; i++)
             {
@@ -488,7 +493,16 @@ namespace ClassLib_Utilities
             }
 
             sw.Flush();
-            sw.Close();
+            }
+            finally
+            {
+                if (sr != null)
+                {
+                    sr.Close();
+                }
+
+                sw.Close();
+            }
         }
     }
 }
