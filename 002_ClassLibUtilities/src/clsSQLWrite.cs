@@ -721,7 +721,7 @@ namespace ClassLib_Utilities
                             else
                             {
                                 pb.Minimum = 0;
-                                pb.Maximum = Records.Length;
+                                pb.Maximum = temp.Count;
                                 pb.Value = 0;
                                 foreach (ParamsConfig r in temp)
                                 {
