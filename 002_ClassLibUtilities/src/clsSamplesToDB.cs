@@ -97,12 +97,12 @@ namespace ClassLib_Utilities
                     // The export's creation time is the fallback run date, used when the raw file
                     // cannot be read.
                     sRec.daterun = File.GetCreationTime(sName);
-                    // One array serves every block in the file. Each RAW FILE line refills the
-                    // lists, and gotRaw is never cleared, so later blocks use whichever lists were
-                    // filled last.
+                    // One array serves every block in the file. Each RAW FILE line clears gotRaw
+                    // and the lists before refilling them, so later blocks use only the lists of
+                    // the latest raw file.
                     List<double>[] lists = new List<double>[MaxCaps];
                     gotRaw = false;
-                    StreamReader sr = File.OpenText(sName);
+                    using (StreamReader sr = File.OpenText(sName))
                     while (sr.EndOfStream == false)
                     {
                         txtLine = sr.ReadLine();
@@ -114,6 +114,8 @@ namespace ClassLib_Utilities
                             // Only the file name is kept and joined to the export's folder, so the
                             // raw file must sit next to the text export.
                             sRec.rawfile = Path.GetDirectoryName(sName) + "\\" + s;
+                            gotRaw = false;
+                            Array.Clear(lists, 0, lists.Length);
                             if (ReadRaw(lists, sRec.rawfile))
                             {
                                 gotRaw = true;
@@ -268,10 +270,11 @@ namespace ClassLib_Utilities
             {
                 if (chartData != null)
                 {
+                    Sample s = null;
                     try
                     {
                         // Capillary is already limited to 1..96, so the byte cast keeps its value.
-                        Sample s = new Sample()
+                        s = new Sample()
                         {
                             sampleid = rec.sampleid
                             ,
@@ -319,6 +322,10 @@ namespace ClassLib_Utilities
                         catch (Exception x2)
                         {
                             clsLog.ErrorLog("Import", "DB Write Failed " + x2.Message);
+                            if (s != null && CurrentUser.dbDatabase.GetChangeSet().Inserts.Contains(s))
+                            {
+                                CurrentUser.dbDatabase.Samples.DeleteOnSubmit(s);
+                            }
                         }
                     }
                     // Lets the form repaint between records during a long import.
@@ -350,7 +357,7 @@ namespace ClassLib_Utilities
             {
                 if (File.Exists(fname))
                 {
-                    using (FileStream fs = File.Open(fname, FileMode.Open))
+                    using (FileStream fs = File.Open(fname, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         byte[] bytes;
                         ushort[] spectrum;
@@ -391,13 +398,13 @@ namespace ClassLib_Utilities
                         timeStr = timeStr.Replace("\0", "");
                         try
                         {
-                            // If the date and time text does not parse, the file's UTC creation
+                            // If the date and time text does not parse, the file's local creation
                             // time is used instead.
                             rawDate = DateTime.Parse(dateStr + " " + timeStr);
                         }
                         catch
                         {
-                            rawDate = File.GetCreationTimeUtc(fname);
+                            rawDate = File.GetCreationTime(fname);
                         }
                         // 96 big-endian start columns at offset 1000. Bytes 0x01 0xF4, for
                         // example, give 1 × 256 + 244 = 500.
