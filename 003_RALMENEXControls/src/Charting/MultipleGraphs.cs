@@ -367,6 +367,8 @@ namespace RALMENEX.Controls.Charting
                     if (value <= _CurPgIdx)
                     {
                         SetCurrentPage(value - 1);
+                        ShowPage(_CurPgIdx);
+                        ShowSingle(GetItem(_CurPgIdx, _CurGrIdx));
                     }
                     SetPages(value);
                 }
@@ -402,7 +404,10 @@ namespace RALMENEX.Controls.Charting
                 // Reorders _Graphs; SetOrientation then reapplies the current page's colours and
                 // captions to the new order.
                 _OrientateLR = value;
+                (_Graphs[_CurGrIdx].XAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = SystemColors.ControlText;
+                (_Graphs[_CurGrIdx].YAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = SystemColors.ControlText;
                 SetOrientation(value);
+                ShowPage(_CurPgIdx);
             }
         }
 
@@ -795,7 +800,7 @@ namespace RALMENEX.Controls.Charting
             SetCurrentPage(Page);
             SetCurrentGraph(Graph);
 
-            ShowPage(Page);
+            ShowPage(_CurPgIdx);
             ShowSingle(GetItem(_CurPgIdx, _CurGrIdx));
         }
 
