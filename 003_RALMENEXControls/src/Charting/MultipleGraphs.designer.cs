@@ -105,10 +105,11 @@ namespace RALMENEX.Controls.Charting
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
                 Cleanup();
-                components.Dispose();
+                if (components != null)
+                    components.Dispose();
             }
             if (InvokeRequired)
             {
