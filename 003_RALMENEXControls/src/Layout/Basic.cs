@@ -83,7 +83,7 @@ namespace RALMENEX.Controls.Layout
         {
             // Starts a modal drag with this control itself as the data, so the target can fetch it
             // by type Basic; the call returns when the drop ends.
-            _panelBasic.DoDragDrop(this, DragDropEffects.Move);
+            _panelBasic.DoDragDrop(this, DragDropEffects.Move | DragDropEffects.Copy);
         }
 
         /// <summary>
@@ -93,9 +93,11 @@ namespace RALMENEX.Controls.Layout
         /// <param name="e">Arguments</param>
         protected virtual void OnDragEnterAction(object sender, DragEventArgs e)
         {
-            // Only MOVE sets an effect; for any other action Effect is left as it arrived.
+            // MOVE and COPY set their effect; for any other action Effect is left as it arrived.
             if (_DropAct == DropAction.MOVE)
                 e.Effect = DragDropEffects.Move;
+            else if (_DropAct == DropAction.COPY)
+                e.Effect = DragDropEffects.Copy;
         }
 
         /// <summary>
