@@ -138,9 +138,9 @@ namespace RALMENEX.Controls.Layout
         public bool Minimized
         {
             get { return _Minimized; }
-            // Setting a different value clicks the resize button in code, so size, icon and
+            // Setting a different value runs the resize handler directly, so size, icon and
             // tooltip change exactly as for a user click; setting the current value does nothing.
-            set { if (value != _Minimized) _ButtonResize.PerformClick(); }
+            set { if (value != _Minimized) OnButtonResizeClick(_ButtonResize, EventArgs.Empty); }
         }
 
         #endregion
