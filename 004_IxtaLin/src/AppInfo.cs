@@ -378,9 +378,8 @@ namespace IxtaLin
                     txt = "Connecting to Pump Board";
                 frm.SetMessage(txt);
                 // The pump board carries the syringe pump, both valves, the LED and optionally the
-                // pressure sensor, so it is opened if any of pump, vent valve or waste valve is
-                // real.
-                if (!SimPump || !SimVlvResVent || !SimVlvWst)
+                // pressure sensor, so it is opened if any of these devices is real.
+                if (!SimPump || !SimVlvResVent || !SimVlvWst || !SimLED || (!SimPress && C_Config.simPressPumpbd))
                     boardPump = new clsFTDI(BdNamePump);
                 if (frm != null && frm.progressBar1.Value < frm.progressBar1.Maximum)
                 {
