@@ -183,6 +183,7 @@ namespace IxtaLin.FS10K_Controls
 
 					task = null;
 					methodPath = string.Empty;
+					copyPath = string.Empty;
 					// The copy is chosen by exact runtime type, so any other subclass is copied as
 					// a plain clsMethod.
 					if (mthd.GetType() == typeof(IxtaLin.MethodClasses.clsMethodSep))
@@ -1284,13 +1285,13 @@ namespace IxtaLin.FS10K_Controls
 
 			List<string> emailList = new List<string>();
 
-			// Selects every user with flag bit 4 or bit 2 set; the loop below narrows this list.
-			List<User> result = (from User in CurrentUser.dbDatabase.Users
-						 where (User.Flags.Value & 4) > 0 || (User.Flags.Value & 2) > 0
-						 select User).ToList();
-
 			try
 			{
+				// Selects every user with flag bit 4 or bit 2 set; the loop below narrows this list.
+				List<User> result = (from User in CurrentUser.dbDatabase.Users
+							 where (User.Flags.Value & 4) > 0 || (User.Flags.Value & 2) > 0
+							 select User).ToList();
+
 				if (result != null && result.Count > 0)
 				{
 					for (int i = 0; i < result.Count; i++)
