@@ -279,6 +279,7 @@ namespace IxtaLin
                 // updated to allow updating method name without full file path getting into combo!
                 //   Read method from combo and when done, combo has full path!
                 string tmp = comboCondMethodFiles.Text;
+                defName = currMeth;
 
                 // Refilling picks up a newly saved file and reselects defName's entry, which
                 // reloads mthd through SelectedIndexChanged before the combo text is set to the
@@ -286,6 +287,7 @@ namespace IxtaLin
                 GetMethodList();
 
                 comboCondMethodFiles.Text = fe.CondMethod.Name;
+                fe.Dispose();
             }
             else
             {
@@ -327,6 +329,7 @@ namespace IxtaLin
                 // instance itself; stays null on Cancel or close.
                 ret = new clsMethodCond(mthd);
             }
+            tmpFc.Dispose();
 
             return ret;
         }
