@@ -194,9 +194,10 @@ namespace IxtaLin
             C_Config.EnableAutomateTCP = radioTCPAutomation.Checked;
 
             if (comboIPAddress.SelectedIndex >= 0) C_Config.AutomateIPAddress = comboIPAddress.Text;
-            // Unlike the address, the port is always copied, and its text must convert to an
-            // Int32.
-            C_Config.AutomatePortNumber = Convert.ToInt32(textPortNumber.Text);
+            // The port is copied only when its text converts to an Int32, so blank or non-numeric
+            // text leaves the stored value as it was.
+            int port;
+            if (int.TryParse(textPortNumber.Text, out port)) C_Config.AutomatePortNumber = port;
         }
 
 
