@@ -130,6 +130,7 @@ namespace IxtaLin
             }
 
             // True only when OK closed the dialog; Cancel, Esc and the close box all give false.
+            tmpFc.Dispose();
             return ret;
         }
         #endregion
