@@ -122,6 +122,8 @@ namespace IxtaLin
                 selSolution = -1;
             }
 
+            tmpSL.Dispose();
+
             // Either -1 or the enum value stored by btnOK_Click.
             return selSolution;
         }
