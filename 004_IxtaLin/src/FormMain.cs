@@ -556,7 +556,7 @@ namespace IxtaLin
                 tmps = clsLanguage.GetText("Store"); if (tmps != String.Empty) btnStow.Text = tmps;
                 tmps = clsLanguage.GetText("Store tip"); if (tmps != String.Empty) btnStow.ToolTipText = tmps;
                 tmps = clsLanguage.GetText("Drawer Out"); if (tmps != String.Empty) btnDrawerOut.Text = tmps;
-                tmps = clsLanguage.GetText("Drawer Out tip"); if (tmps != String.Empty) btnDrawerOut.ToolTipText = "Push the drawer out";
+                tmps = clsLanguage.GetText("Drawer Out tip"); if (tmps != String.Empty) btnDrawerOut.ToolTipText = tmps;
                 tmps = clsLanguage.GetText("Run Status"); if (tmps != String.Empty) tabPage2.Text = tmps;
 
                 // Grid headers
@@ -916,6 +916,7 @@ namespace IxtaLin
                     done = true;
                 }
             }
+            frmSolutions.Dispose();
             return rv;
         }
 
@@ -997,7 +998,7 @@ namespace IxtaLin
                         }
                         if (((ctrlTaskSyringePump)task).FillCapTime > 4)
                         {
-                            v += capfill * (((ctrlTaskSyringePump)task).FillCapTime % 4 - 1);
+                            v += capfill * (((ctrlTaskSyringePump)task).FillCapTime / 4 - 1);
                         }
                     }
                     if (v > 0)
@@ -1500,6 +1501,7 @@ namespace IxtaLin
             {
                 frmSepEdit = new FormEditSep(fmeth);
                 frmSepEdit.ShowDialog();
+                frmSepEdit.Dispose();
             }
             else
             {
@@ -1529,6 +1531,7 @@ namespace IxtaLin
                 if (frm.ShowDialog() == DialogResult.OK)
                     if (frm.CondMethod != null)
                         defCondMethod = new clsMethodCond(frm.CondMethod);
+                frm.Dispose();
             }
             else
             {
@@ -2519,8 +2522,10 @@ namespace IxtaLin
                     FormConfig frmConfig = new FormConfig();
                     frmConfig.tabPump.SelectedTab = frmConfig.tabPump.TabPages["tabDeviceSettings"];
                     frmConfig.ShowDialog();
+                    frmConfig.Dispose();
                 }
             }
+            frmCapSN.Dispose();
 
             if (C_Config.CapSN != "")
             {
@@ -3077,6 +3082,7 @@ namespace IxtaLin
             {
                 initializeManualItems();
             }
+            frmAdvConfig.Dispose();
 
             if (C_Config.EnableShowDemo)
                 btnShowDemo.Visible = true;
@@ -3141,6 +3147,7 @@ namespace IxtaLin
         {
             FormChangePassword frm = new FormChangePassword();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
@@ -3158,6 +3165,7 @@ namespace IxtaLin
                 frm = new FormUserConfig();
             }
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void resultsReportSetupToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -3166,6 +3174,7 @@ namespace IxtaLin
             frm.DefaultDataPath = C_Config.dataPath;
 
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
@@ -3177,12 +3186,14 @@ namespace IxtaLin
             FormUsers frm = new FormUsers();
             frm.EnableEmail = true;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void archivePurgeDatabaseToolStripMenuItem_Click(object sender, EventArgs e)
         {
             FormArchive frm = new FormArchive();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
@@ -3280,6 +3291,7 @@ namespace IxtaLin
                 {
                     FormCapillaryAlignment frmCapAlign = new FormCapillaryAlignment();
                     frmCapAlign.ShowDialog();
+                    frmCapAlign.Dispose();
                 }
                 catch
                 {
@@ -3303,6 +3315,7 @@ namespace IxtaLin
                 }
                 FormHardwareTest frmTest = new FormHardwareTest();
                 frmTest.ShowDialog();
+                frmTest.Dispose();
                 AppInfo.HvSupply.TurnOff();
                 timerUpdate.Start();
             }
@@ -3324,6 +3337,7 @@ namespace IxtaLin
                 FormMain_Resize(sender, null);          // Will resize the control to fit
                 c.MinimizeMe();
             }
+            frm.Dispose();
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
@@ -3431,6 +3445,7 @@ namespace IxtaLin
         {
             FormSolutionVol frm = new FormSolutionVol();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
