@@ -165,6 +165,7 @@ namespace IxtaLin
                   mthd = fes.Method;
                   setGelCombo();
                }
+               fes.Dispose();
                string  selectedItem = comboSepMethodFiles.SelectedItem.ToString();
             }
             else
@@ -379,7 +380,10 @@ namespace IxtaLin
          }
          frs.defName = C_Config.lastSepMethod;
 
+         // Start each call without the method returned by an earlier call, so it is never reloaded.
+         mthd = null;
          DialogResult d = frs.ShowDialog();
+         frs.Dispose();
 
          if( d == DialogResult.OK )
          {
