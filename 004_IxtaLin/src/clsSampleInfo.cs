@@ -116,7 +116,7 @@ namespace IxtaLin
 
         public bool WriteSampleFile(string fname, int trayIdx, char row)
         {
-            bool b = false;
+            bool b = true;
             string str;
             SampRec rec;
             int r = row - 'A';
@@ -155,7 +155,7 @@ namespace IxtaLin
 
         public bool WriteSampleFile(string fname, int trayIdx)
         {
-            bool b = false;
+            bool b = true;
 
             try
             {
@@ -190,7 +190,7 @@ namespace IxtaLin
 
         public bool WriteSampleNames(string fname, int trayIdx, char row)
         {
-            bool b = false;
+            bool b = true;
             string str;
             int r = row - 'A';
 
@@ -219,7 +219,7 @@ namespace IxtaLin
 
         public bool WriteSampleNames(string fname, int trayIdx)
         {
-            bool b = false;
+            bool b = true;
 
             try
             {
@@ -248,7 +248,7 @@ namespace IxtaLin
 
         public bool ReadSampleFile(string fname, int trayIdx, char row)
         {
-            bool b = false;
+            bool b = true;
             SampRec rec;
             int r = row - 'A';
 
@@ -262,6 +262,8 @@ namespace IxtaLin
                         // ParseCSV returns 0 for a bad line, which becomes -1 here and is skipped
                         // by the range check.
                         int c = ParseCSV(lines[i], out rec) - 1;   //read 1 based, convert to 0 based
+                        if (AppInfo.CapCount > colCount)
+                            c -= r * colCount;   //caps count across the whole plate
                         if (c >= 0 && c < colCount)
                             SampTable[trayIdx, r, c].sampID = rec.sampID;
                     }
@@ -270,7 +272,7 @@ namespace IxtaLin
                 {
                     // Reads the file again from the start through the whole-tray reader, which
                     // refills lines.
-                    ReadSampleFile(fname, trayIdx);   //use the full 8x12 file
+                    b = ReadSampleFile(fname, trayIdx);   //use the full 8x12 file
                 }
             }
             catch (Exception e)
@@ -285,7 +287,7 @@ namespace IxtaLin
 
         public bool ReadSampleFile(string fname, int trayIdx)
         {
-            bool b = false;
+            bool b = true;
 
             try
             {
@@ -295,7 +297,7 @@ namespace IxtaLin
                 for(int i=0; i < lines.Count; i++)
                 {
                     // In this layout the well label, not the cap number, places the name; a line
-                    // whose label is missing or outside the plate keeps r and c at 0.
+                    // whose label is missing or outside the plate keeps r and c at -1 and is skipped.
                     ParseCSV(lines[i], out SampRec rec);   //0 based
                     c = rec.c;
                     r = rec.r;
@@ -316,7 +318,7 @@ namespace IxtaLin
 
         public bool ReadSampNames(string fname, int trayIdx, char row)
         {
-            bool b = false;
+            bool b = true;
             int c, r = row - 'A';
 
             try
@@ -333,7 +335,7 @@ namespace IxtaLin
                 }
                 else
                 {
-                    ReadSampNames(fname, trayIdx);   //use the full tray file
+                    b = ReadSampNames(fname, trayIdx);   //use the full tray file
                 }
             }
             catch (Exception e)
@@ -348,7 +350,7 @@ namespace IxtaLin
 
         public bool ReadSampNames(string fname, int trayIdx)
         {
-            bool b = false;
+            bool b = true;
 
             try
             {
@@ -383,6 +385,8 @@ namespace IxtaLin
         {
             int i = 0;
             rec = new SampRec();
+            rec.r = -1;  //no well found yet
+            rec.c = -1;
 
             // Each comma-separated field is trimmed of surrounding spaces, so "3 ,  B3 , x" yields
             // 3, B3 and x.
@@ -406,8 +410,8 @@ namespace IxtaLin
                         // The first character gives the row and the rest gives the 1-based column,
                         // so "b3" gives r 1 and c 2, and a one-character label is skipped. With no
                         // second field Well is null, the length test throws, and the method
-                        // returns 0 with r and c left at 0; a label outside the plate also leaves
-                        // them at 0.
+                        // returns 0 with r and c left at -1; a label outside the plate also leaves
+                        // them at -1.
                         short r = (short)(rec.Well.ToUpper()[0] - 'A');
                         short c = short.Parse(rec.Well.Substring(1)); c--;
                         if (r >= 0 && r < rowCount && c >= 0 && c < colCount)
