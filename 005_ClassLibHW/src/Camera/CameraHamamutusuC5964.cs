@@ -103,9 +103,10 @@ namespace ClassLib_HW.Camera
             {
                 try
                 {
-                    _Image2DArr = new ushort[_Window.Width][];
+                    ushort[][] arr = new ushort[_Window.Width][];
                     for (int i = 0; i < _Window.Width; i++)
-                        _Image2DArr[i] = new ushort[_Window.Height];
+                        arr[i] = new ushort[_Window.Height];
+                    _Image2DArr = arr;
                     // Flat buffer sized to the window; OnReadImage later replaces it with the raw
                     // waveform array.
                     _Image1DArr = new double[_Window.Width * _Window.Height];
@@ -121,6 +122,13 @@ namespace ClassLib_HW.Camera
         {
             try
             {
+                if (myCounterTask != null)
+                    myCounterTask.Dispose();
+                if (myAnalogTask != null)
+                    myAnalogTask.Dispose();
+                myAnalogTask = null;
+                reader = null;
+
                 // Create Task for PDA(MLP1L2-2M CMOS)'s COClock, StartScan and MapyClock
                 myCounterTask = new Task();
                 COPulseIdleState mInitialState = COPulseIdleState.Low;
@@ -161,7 +169,13 @@ namespace ClassLib_HW.Camera
                 msg = msg.Replace("\n", ", ");
                 clsLog.ErrorLog("PDA DAQ Connect Error", msg);
 
-                myAnalogTask.Dispose();
+                if (myAnalogTask != null)
+                    myAnalogTask.Dispose();
+                myAnalogTask = null;
+                if (myCounterTask != null)
+                    myCounterTask.Dispose();
+                myCounterTask = null;
+                reader = null;
             }
         }
 
@@ -175,8 +189,9 @@ namespace ClassLib_HW.Camera
             try
             {
                 // The DAQ tasks already exist from the constructor, so connecting only sets the
-                // flag checked by StartExposure, OnReadImage, PDACallback and the frame setters.
-                _Connected = true;
+                // flag, when they were built, checked by StartExposure, OnReadImage, PDACallback
+                // and the frame setters.
+                _Connected = reader != null;
 
             }
             catch (NationalInstruments.DAQmx.DaqException ex)
@@ -200,14 +215,21 @@ namespace ClassLib_HW.Camera
                 if (IsConnected)
                 {
                     // Clearing the flag first stops PDACallback from restarting the read loop.
-                    // Exceptions from stopping the tasks are discarded.
+                    // Exceptions from stopping the tasks are logged.
                     _Connected = false;
-                    myAnalogTask.Stop();
-                    myCounterTask.Stop();
+                    try
+                    {
+                        myAnalogTask.Stop();
+                    }
+                    finally
+                    {
+                        myCounterTask.Stop();
+                    }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                clsLog.ErrorLog(cName, "Disconnect Error: " + ex.Message);
             }
         }
 
@@ -266,7 +288,7 @@ namespace ClassLib_HW.Camera
                         wfdata = reader.EndReadWaveform(_asyncRes);
                         _Image1DArr = wfdata[0].GetRawData();
 
-                        ushort[] _array = new ushort[Window.Width];
+                        ushort[] _array = new ushort[_Image1DArr.Length];
                         for (int i = 0; i < _Image1DArr.Length; i++)
                         {
                             // Negative voltages become 0, and other samples are multiplied by
@@ -277,7 +299,7 @@ namespace ClassLib_HW.Camera
                             }
                             else
                             {
-                                _array[i] = Convert.ToUInt16((_Image1DArr[i]) * 6553.6);
+                                _array[i] = Convert.ToUInt16(Math.Min((_Image1DArr[i]) * 6553.6, ushort.MaxValue));
 
                             }
 
@@ -356,6 +378,8 @@ namespace ClassLib_HW.Camera
         }
         private void SetFPS()
         {
+            if (reader == null)
+                return;
             // Frequency and duty cycle are written together so the duty stays at _FPS × 0.001.
             myCounterTask.COChannels["counter0-startscan"].PulseFrequency = Convert.ToDouble(_FPS);
             myCounterTask.COChannels["counter0-startscan"].PulseDutyCycle = Convert.ToDouble(Convert.ToDouble(_FPS) * 0.001);
