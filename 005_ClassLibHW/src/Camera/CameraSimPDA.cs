@@ -125,9 +125,10 @@ namespace ClassLib_HW.Camera
             {
                 try
                 {
-                    _Image2DArr = new ushort[_Window.Width][];
+                    ushort[][] arr = new ushort[_Window.Width][];
                     for (int i = 0; i < _Window.Width; i++)
-                        _Image2DArr[i] = new ushort[_Window.Height];
+                        arr[i] = new ushort[_Window.Height];
+                    _Image2DArr = arr;
                 }
                 catch (Exception ex)
                 {
@@ -156,6 +157,8 @@ namespace ClassLib_HW.Camera
             {
                 // Each call starts a new thread, and the exposure waits there while the caller
                 // polls IsImageReady.
+                StopExposure();
+                _IsImageReady = false;
                 _ExpRtn = new Thread(this.Exposure);
                 _ExpRtn.Start();
                 success = true;
@@ -199,13 +202,13 @@ namespace ClassLib_HW.Camera
                 {
                     if (IsConnected)
                     {
-                        // Copies the file's full pixel count, starting at _Window.X, into row 0.
+                        // Copies the buffer's width of pixels, starting at _Window.X, into row 0.
                         // The frame index wraps to 0 after the last frame, so with 3 frames the
                         // order is 0, 1, 2, 0. An index already past the end is reset to 0 and the
                         // call reports an error.
                         if (_FrameIdx < rawFile.RawInfo.RawData.GetLength(0))
                         {
-                            int bWidth = rawFile.RawInfo.RawData.GetLength(1);
+                            int bWidth = _Image2DArr.Length;
                             for (int i = 0, idx = _Window.X; i < bWidth; i++, idx++)
                                 _Image2DArr[i][0] = rawFile.RawInfo.RawData[_FrameIdx, idx];
                             _FrameIdx++;
