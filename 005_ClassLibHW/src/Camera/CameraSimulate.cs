@@ -139,9 +139,10 @@ namespace ClassLib_HW.Camera
             {
                 try
                 {
-                    _Image2DArr = new ushort[_Window.Width][];
+                    ushort[][] arr = new ushort[_Window.Width][];
                     for (int i = 0; i < _Window.Width; i++)
-                        _Image2DArr[i] = new ushort[_Window.Height];
+                        arr[i] = new ushort[_Window.Height];
+                    _Image2DArr = arr;
                 }
                 catch (Exception ex)
                 {
@@ -170,6 +171,8 @@ namespace ClassLib_HW.Camera
             {
                 // Each call starts a new waiting thread; the caller polls IsImageReady before
                 // calling ReadImage.
+                StopExposure();
+                _IsImageReady = false;
                 _ExpRtn = new Thread(this.Exposure);
                 _ExpRtn.Start();
                 success = true;
