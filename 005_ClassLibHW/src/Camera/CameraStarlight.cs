@@ -128,6 +128,10 @@ namespace ClassLib_HW.Camera
             try
             {
                 done = true;
+                if (Cnct != null && Cnct.IsAlive)
+                    Cnct.Join();
+                if (IsConnected)
+                    sxUSBcam.sxClose(sxHandle);
                 sxHandle = IntPtr.Zero;
 
                 // Exceptions in this block are only logged, so the thread below still starts.
@@ -156,6 +160,7 @@ namespace ClassLib_HW.Camera
             }
 
             Cnct = new Thread(threadFunc);
+            Cnct.IsBackground = true;
             Cnct.Priority = System.Threading.ThreadPriority.Highest;
             // running starts false so the thread waits for StartExposure; done is cleared only now
             // so the new loop keeps going.
@@ -176,10 +181,13 @@ namespace ClassLib_HW.Camera
             {
                 running = false;
                 done = true;
-                if (IsConnected)
+                lock (lockCamera)
                 {
-                    sxUSBcam.sxClose(sxHandle);
-                    sxHandle = IntPtr.Zero;
+                    if (IsConnected)
+                    {
+                        sxUSBcam.sxClose(sxHandle);
+                        sxHandle = IntPtr.Zero;
+                    }
                 }
                 return;
             }
@@ -208,11 +216,12 @@ namespace ClassLib_HW.Camera
                 try
                 {
                     //Initialize _ImageArr
-                    _Image2DArr = new ushort[_Window.Width][];
+                    ushort[][] arr = new ushort[_Window.Width][];
                     for (int x = 0; x < _Window.Width; x++)
                     {
-                        _Image2DArr[x] = new ushort[_Window.Height];
+                        arr[x] = new ushort[_Window.Height];
                     }
+                    _Image2DArr = arr;
                 }
                 catch (Exception E)
                 {
@@ -475,8 +484,11 @@ namespace ClassLib_HW.Camera
                                     // Resetting start before the latch times the exposure that
                                     // this latch begins.
                                     start = DateTime.Now;
-                                    sxUSBcam.sxLatchPixels(sxHandle, (int)SX_READ_FLAGS.SXCCD_EXP_FLAGS_FIELD_BOTH, 0, wX, wY, wdt, wht, _binX, _binY);
-                                    rval = (long)sxUSBcam.sxReadPixels(sxHandle, pixels[nextImage], arraySize);
+                                    if ((ulong)pixels[nextImage].Length == arraySize)
+                                    {
+                                        sxUSBcam.sxLatchPixels(sxHandle, (int)SX_READ_FLAGS.SXCCD_EXP_FLAGS_FIELD_BOTH, 0, wX, wY, wdt, wht, _binX, _binY);
+                                        rval = (long)sxUSBcam.sxReadPixels(sxHandle, pixels[nextImage], arraySize);
+                                    }
                                     newLine = "rval=" + rval + ", len = " + arraySize;
                                 }
                                 catch(Exception E)
@@ -492,13 +504,19 @@ namespace ClassLib_HW.Camera
                             {
                                 newLine = "Error rval=" + System.Convert.ToString(rval, 16);
                                 if (retries >= 4)
-                                    sxHandle = IntPtr.Zero;
+                                {
+                                    lock (lockCamera)
+                                    {
+                                        if (IsConnected)
+                                            sxUSBcam.sxClose(sxHandle);
+                                        sxHandle = IntPtr.Zero;
+                                    }
+                                }
                                 else
                                     retries++;
                             }
                             else
                                 retries = 0;
-                            newLine = "Error rval=" + System.Convert.ToString(rval, 16);
 
                             // comments collects each round's elapsed time for the log line.
                             comments = comments + ", " + timeDiff.ToString();
