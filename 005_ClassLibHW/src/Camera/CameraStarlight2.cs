@@ -108,8 +108,17 @@ namespace ClassLib_HW.Camera
         {
             int RetVal = 0;
 
+            if (Cnct != null && Cnct.IsAlive)
+            {
+                running = false;
+                done = true;
+                Cnct.Join();
+            }
+            done = false;
             try
             {
+                if (IsConnected)
+                    sxUSBcam.sxClose(sxHandle);
                 sxHandle = IntPtr.Zero;
 
                 RetVal = sxUSBcam.sxOpen(ref sxHandle);
@@ -146,6 +155,7 @@ namespace ClassLib_HW.Camera
             }
 
             Cnct = new System.Threading.Thread(threadFunc);
+            Cnct.IsBackground = true;
             Cnct.Priority = System.Threading.ThreadPriority.Highest;
             running = false;
             start = System.DateTime.Now;
@@ -162,7 +172,9 @@ namespace ClassLib_HW.Camera
             try
             {
                 running = false;
-                done = false;
+                done = true;
+                if (Cnct != null)
+                    Cnct.Join();
                 if (IsConnected)
                 {
                     sxUSBcam.sxClose(sxHandle);
@@ -189,11 +201,12 @@ namespace ClassLib_HW.Camera
                 try
                 {
                     //Initialize _ImageArr
-                    _Image2DArr = new ushort[_Window.Width][];
+                    ushort[][] arr = new ushort[_Window.Width][];
                     for (int x = 0; x < _Window.Width; x++)
                     {
-                        _Image2DArr[x] = new ushort[_Window.Height];
+                        arr[x] = new ushort[_Window.Height];
                     }
+                    _Image2DArr = arr;
                 }
                 catch (Exception E)
                 {
@@ -236,7 +249,7 @@ namespace ClassLib_HW.Camera
                             sxUSBcam.sxClearPixels(sxHandle, (int)SX_READ_FLAGS.SXCCD_EXP_FLAGS_FIELD_BOTH , 0);
                         start = System.DateTime.Now;
                         running = true;
-                        
+                        RetVal = true;
                     }
                 }
                 catch (Exception E)
@@ -281,6 +294,7 @@ namespace ClassLib_HW.Camera
                             currImage ^= 1;
                     }
 
+                    lock (myLock)
                     if (gotOne[currImage])
                     {
                         int width = _Window.Width;
@@ -410,9 +424,12 @@ namespace ClassLib_HW.Camera
                                 GetCCDWindow(out wht, out wdt, out wX, out wY);
                                 la = "2";
                                 arraySize = (ulong)(_Window.Height * _Window.Width);
-                                sxUSBcam.sxLatchPixels(sxHandle, (int)SX_READ_FLAGS.SXCCD_EXP_FLAGS_FIELD_BOTH, 0, wX, wY, wdt, wht, _binX, _binY);
-                                start = System.DateTime.Now;
-                                rval = (long)sxUSBcam.sxReadPixels(sxHandle, pixels[nextImage], arraySize);
+                                if ((ulong)pixels[nextImage].Length == arraySize)
+                                {
+                                    sxUSBcam.sxLatchPixels(sxHandle, (int)SX_READ_FLAGS.SXCCD_EXP_FLAGS_FIELD_BOTH, 0, wX, wY, wdt, wht, _binX, _binY);
+                                    start = System.DateTime.Now;
+                                    rval = (long)sxUSBcam.sxReadPixels(sxHandle, pixels[nextImage], arraySize);
+                                }
                             }
                             catch (Exception E)
                             {
@@ -462,11 +479,17 @@ namespace ClassLib_HW.Camera
 
                                 try
                                 {
-                                    sxUSBcam.sxLatchPixels(sxHandle, (int)SX_READ_FLAGS.SXCCD_EXP_FLAGS_FIELD_BOTH, 0, wX, wY, wdt, wht, _binX, _binY);
-                                    // start is set right after the latch, so the next wait is
-                                    // timed from this latch.
-                                    start = System.DateTime.Now;
-                                    rval = (long)sxUSBcam.sxReadPixels(sxHandle, pixels[nextImage], arraySize);
+                                    lock (lockCamera)
+                                    {
+                                        if ((ulong)pixels[nextImage].Length == arraySize)
+                                        {
+                                            sxUSBcam.sxLatchPixels(sxHandle, (int)SX_READ_FLAGS.SXCCD_EXP_FLAGS_FIELD_BOTH, 0, wX, wY, wdt, wht, _binX, _binY);
+                                            // start is set right after the latch, so the next wait is
+                                            // timed from this latch.
+                                            start = System.DateTime.Now;
+                                            rval = (long)sxUSBcam.sxReadPixels(sxHandle, pixels[nextImage], arraySize);
+                                        }
+                                    }
                                 }
                                 catch (Exception E)
                                 {
@@ -488,7 +511,10 @@ namespace ClassLib_HW.Camera
                                 if ((byte)(rval & 0x00FF) == 0)
                                 {
                                     if (retries >= 4)
+                                    {
+                                        sxUSBcam.sxClose(sxHandle);
                                         sxHandle = IntPtr.Zero;
+                                    }
                                     else
                                         retries++;
                                 }
@@ -546,9 +572,12 @@ namespace ClassLib_HW.Camera
                             // Publishes the frame and switches buffers. The inner loop overwrites
                             // the next buffer whether or not its frame was read, and clearing its
                             // flag keeps OnReadImage from taking it while it fills.
-                            gotOne[nextImage] = true;
-                            nextImage ^= 1;
-                            gotOne[nextImage] = false;
+                            lock (myLock)
+                            {
+                                gotOne[nextImage] = true;
+                                nextImage ^= 1;
+                                gotOne[nextImage] = false;
+                            }
                             la = "11";
                             Thread.Sleep(1);
                         }
