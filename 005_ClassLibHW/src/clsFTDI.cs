@@ -234,14 +234,17 @@ namespace ClassLib_HW
     ////
     void BufferIoMessage(string txt)
     {
-      if (ioList != null)
+      lock (mLock)
       {
-        // Each entry is timestamped when it is buffered, not when it is written. The list acts as
-        // a ring of the newest 40 entries: adding a 41st drops the oldest.
-        ioList.Add("[" + DateTime.Now.ToString("G") + "] " + txt);
-        //do not let it become too long
-        if (ioList.Count > 40)
-          ioList.RemoveAt(0);
+        if (ioList != null)
+        {
+          // Each entry is timestamped when it is buffered, not when it is written. The list acts as
+          // a ring of the newest 40 entries: adding a 41st drops the oldest.
+          ioList.Add("[" + DateTime.Now.ToString("G") + "] " + txt);
+          //do not let it become too long
+          if (ioList.Count > 40)
+            ioList.RemoveAt(0);
+        }
       }
     }
     ////
@@ -252,14 +255,17 @@ namespace ClassLib_HW
       // Dumps the buffered history oldest first, so the log shows the traffic that led up to a
       // failure. The buffer is then cleared even when no log file is set, so the next failure logs
       // only newer entries.
-      if (ioErrorLog != null && ioList != null && ioList.Count > 0)
+      lock (mLock)
       {
-        for (int i = 0; i < ioList.Count; i++)
-          ioErrorLog.Log(ioList[i]);
-      }
+        if (ioErrorLog != null && ioList != null && ioList.Count > 0)
+        {
+          for (int i = 0; i < ioList.Count; i++)
+            ioErrorLog.Log(ioList[i]);
+        }
 
-      if (ioList != null && ioList.Count > 0)
-        ioList.Clear();
+        if (ioList != null && ioList.Count > 0)
+          ioList.Clear();
+      }
     }
     #region Connection
     /////////////////////////////////////////////////////////////////////
@@ -280,6 +286,7 @@ namespace ClassLib_HW
 
           throw new Exception("Lost communication with " + comName + ": Ftdi error #" + status.ToString() + " closing connection.");
         }
+        result = true;
       }
       catch (Exception ex)
       {
@@ -355,6 +362,7 @@ namespace ClassLib_HW
             // Purging the receive side discards stale bytes, so the next CheckAck sees only
             // replies to this command.
             usbDevice.Purge(FTDI.FT_PURGE.FT_PURGE_RX);
+            nextAck = string.Empty;
 
             status = usbDevice.Write(str, str.Length, ref byteWrote);
             if (status != FTDI.FT_STATUS.FT_OK)
@@ -414,6 +422,7 @@ namespace ClassLib_HW
           if (connected)
           {
             usbDevice.Purge(FTDI.FT_PURGE.FT_PURGE_RX);
+            nextAck = string.Empty;
             status = usbDevice.Write(str, str.Length, ref byteWrote);
             if (status != FTDI.FT_STATUS.FT_OK)
             {
@@ -482,10 +491,13 @@ namespace ClassLib_HW
       if (debugLogFlag)
         debugLog.Log(txtLog);
 
-      BufferIoMessage(txtLog);
-      ////
-      if (!result)
-        WriteIoMessages();
+      lock (mLock)
+      {
+        BufferIoMessage(txtLog);
+        ////
+        if (!result)
+          WriteIoMessages();
+      }
 
       return result;
     }
@@ -542,7 +554,7 @@ namespace ClassLib_HW
         if (SendCommand(command, command))
         {
           tempText = rcvAck.Replace(ackChar, "");
-          tempText = tempText.Replace(command, "");
+          tempText = tempText.Replace(command.ToUpper(), "");
           tempText = tempText.Replace("=", "");
           theValue = double.Parse(tempText.Trim());
         }
