@@ -209,6 +209,10 @@ namespace ClassLib_HW
             {
                 //Log the error, pass the issue to the caller
                 clsLog.ErrorLog(cName, "PowerSupplyDAQmxInterface(params...): " + ex.Message);
+                if (_TskPS != null) _TskPS.Dispose();
+                if (_TskPSSetV != null) _TskPSSetV.Dispose();
+                if (_TskPSReadV != null) _TskPSReadV.Dispose();
+                if (_TskPSReadI != null) _TskPSReadI.Dispose();
                 // The original DAQmx exception is kept as the inner exception so the caller can
                 // see the underlying cause.
                 throw new Exception("PowerSupplyDAQmx Initialization Failed", ex);
