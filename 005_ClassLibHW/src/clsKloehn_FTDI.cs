@@ -205,7 +205,7 @@ namespace ClassLib_HW
                             consecErrors = 0;
                             attempts = 0;
                         }
-                        else if (attempts <= 0)
+                        else if (attempts <= 1)
                         {
                             ++consecErrors;
                             if (consecErrors >= MaxConsecErrors)
@@ -719,10 +719,10 @@ namespace ClassLib_HW
                 // targetPos unchanged.
                 if (PumpReady())
                 {
-                    // The cast applies to vPos before the multiplication, so fractions of a
-                    // microlitre are dropped. 12.7 uL with maxSteps 3000 and syringeVol 250 gives
-                    // 12 * 3000 / 250 = 144 steps.
-                    int pos = (int)vPos * maxSteps / syringeVol;
+                    // The cast applies after the scaling, so only a fraction of a step is
+                    // dropped. 12.7 uL with maxSteps 3000 and syringeVol 250 gives
+                    // 12.7 * 3000 / 250 = 152 steps.
+                    int pos = (int)(vPos * maxSteps / syringeVol);
                     string cmd = cmdSetPlungerPos.Replace("#", pos.ToString());
                     int attempts = 2;
                     do
@@ -738,7 +738,7 @@ namespace ClassLib_HW
                         {
                             status = str.Substring(indx + 2, 1);
                             // A status of "'" or "@" counts as accepted. "A" or "a" reinitialises
-                            // the pump with InitPump(0) and uses up one try.
+                            // the pump with InitPump(0) and uses up one try. Any other code uses up one try.
                             if (status == "'" || status == "@")
                             {
                                 res = true;
@@ -748,6 +748,10 @@ namespace ClassLib_HW
                             {
                                 --attempts;
                                 InitPump(0);
+                            }
+                            else
+                            {
+                                --attempts;
                             }
                         }
                         else
