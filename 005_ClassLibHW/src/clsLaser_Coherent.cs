@@ -10,6 +10,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -155,6 +156,7 @@ namespace ClassLib_HW
                 }
 
                 StringBuilder command = new StringBuilder("PCMD=0");
+                DLLstatus = CohrHOPS_SendCommand(laserHandle, command, new StringBuilder());
                 if (DLLstatus != 0)
                 {
                     LaserStatus = TLaserStat.LASER_FAIL;
@@ -174,6 +176,7 @@ namespace ClassLib_HW
 
                 // Runs only when every step before it succeeded, leaving the laser off and
                 // LaserStatus OFF.
+                LaserStatus = TLaserStat.LASER_FAIL;
                 TurnOff();  //It's always good to leave devices in a safe state after using them
             }
             catch (InvalidOperationException ex)
@@ -292,9 +295,13 @@ namespace ClassLib_HW
                     throw new InvalidOperationException("Swiching on Cohr laser failed: " + getCohrLaserErrorDescription(DLLstatus));
                 }
                 // For example, a reply of "523.7" becomes 523. A reply that does not parse throws
-                // FormatException, which these catch blocks do not handle, so it reaches the
-                // caller.
-                levelMilliwatts = (int)double.Parse(commandResponse.ToString());
+                // InvalidOperationException, which the catch block below handles.
+                double parsedMilliwatts;
+                if (!double.TryParse(commandResponse.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out parsedMilliwatts))
+                {
+                    throw new InvalidOperationException("Reading Cohr laser power failed: unreadable reply");
+                }
+                levelMilliwatts = (int)parsedMilliwatts;
 
                 // For example, 100.0 × 523 / 1000 = 52.3, which rounds to 52. Math.Round rounds
                 // halves to even, so 52.5 would also give 52.
