@@ -42,6 +42,10 @@ namespace ClassLib_HW
         /// Maximum time that can elapse before a move is considered failed.
         /// </summary>
         protected int timeoutSecs = 60;
+        /// <summary>
+        /// Guards the handover between one move's status thread and the next.
+        /// </summary>
+        private readonly object moveLock = new object();
         #endregion
         #region Class Variable Accessors
         /// <summary>
@@ -160,9 +164,12 @@ namespace ClassLib_HW
                 lastPos = PosIndex;
                 // Must be Moving before the thread starts, because threadFunc keeps looping only
                 // while status is Moving.
-                status = TStageStatus.Moving;
-                thrStatChk = new Thread(threadFunc);
-                thrStatChk.Start();
+                lock (moveLock)
+                {
+                    status = TStageStatus.Moving;
+                    thrStatChk = new Thread(threadFunc);
+                    thrStatChk.Start();
+                }
                 res = true;
             }
             return res;
@@ -431,12 +438,23 @@ namespace ClassLib_HW
             DateTime endTime = DateTime.Now.AddSeconds(simTime);
             do
             {
-                // If the deadline has passed, status is set to Complete, which ends the loop.
+                // If the deadline has passed, status is set to Complete, which ends the loop,
+                // unless a newer move has started its own thread, in which case this one leaves.
                 // Otherwise the thread sleeps 500 ms and checks again, so a Complete from SimDone
                 // is noticed within that interval.
+                if (thrStatChk != Thread.CurrentThread)
+                {
+                    break;
+                }
                 if (endTime < DateTime.Now)
                 {
-                    status = TStageStatus.Complete;
+                    lock (moveLock)
+                    {
+                        if (thrStatChk == Thread.CurrentThread)
+                        {
+                            status = TStageStatus.Complete;
+                        }
+                    }
                 }
                 else
                 { Thread.Sleep(500); }
