@@ -41,6 +41,8 @@ namespace ClassLib_HW
 
         public void SetLog(string path) 
         {
+            if (sw != null)
+                sw.Dispose();
             sw = new StreamWriter(path);
             // AutoFlush writes each log line immediately instead of holding it in the writer's
             // buffer.
