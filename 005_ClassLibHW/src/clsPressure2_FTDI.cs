@@ -67,9 +67,11 @@ namespace ClassLib_HW
                 return;
             }
 
-            // With no connected link, the method returns without stopping the reading thread.
+            // With no connected link, the method clears running so the reading thread ends, then returns.
             if (!this.FTDXX_Usb.Connected)
             {
+                this.threadDone = true;
+                this.running = false;
                 return;
             }
 
@@ -202,6 +204,7 @@ namespace ClassLib_HW
                                     pressure_mPSI = curPres;
                                 }
                                 posted = true;
+                                ErrorReported = false;
                                 loopCnt = 4;
                             }
 
@@ -219,9 +222,9 @@ namespace ClassLib_HW
                         }
                         else
                         {
-                            // Nothing in this class clears ErrorReported, so only the first lost
-                            // connection gets a reconnect attempt; the next pass that finds the
-                            // link down stops the thread.
+                            // A good reading clears ErrorReported, so each lost connection gets
+                            // one reconnect attempt; the next pass that still finds the link down
+                            // stops the thread.
                             if (!ErrorReported)
                             {
                                 FTDXX_Usb.Reconnect();
