@@ -52,6 +52,7 @@ namespace ClassLib_HW
                     {
                         this.pressure_mPSI = tempPres;
                         posted = true;
+                        ErrorReported = false;
                     }
                     tryCount--;
                 }
@@ -63,8 +64,8 @@ namespace ClassLib_HW
             }
             else
             {
-                // Nothing in this class clears ErrorReported, so only the first read after the
-                // link drops tries to reconnect. In that case pres reflects the last stored
+                // ErrorReported is cleared only by a good reading, so only the first
+                // read after each drop tries to reconnect. In that case pres reflects the last stored
                 // reading and false is returned.
                 if (!ErrorReported)
                 {
@@ -116,6 +117,7 @@ namespace ClassLib_HW
                         {
                             this.presLow_mPSI = tempPres;
                             posted = true;
+                            ErrorReported = false;
                         }
                         tryCount--;
                     }
