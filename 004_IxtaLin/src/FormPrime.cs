@@ -22,8 +22,8 @@ namespace IxtaLin
         /// </summary>
         public static List<ctrlTaskPrime> GetPurgeTask()
         {
-            FormPrime frm = new FormPrime();
-            return frm.ShowDialog() == DialogResult.OK ? frm.Tasks() : null;
+            using (FormPrime frm = new FormPrime())
+                return frm.ShowDialog() == DialogResult.OK ? frm.Tasks() : null;
         }
 
         private List<ctrlTaskPrime> Tasks()
