@@ -255,7 +255,7 @@ namespace ClassLib_HW
             // The deadline is fixed once, when polling starts, from the base class's timeoutSecs.
             DateTime timeoutTime = DateTime.Now.AddSeconds(this.timeoutSecs);
 
-            while (status == TStageStatus.Moving)
+            while (status == TStageStatus.Moving && thrStatChk == Thread.CurrentThread)
             {
                 // Check response.
                 if (FTDXX_Usb.Connected)
