@@ -80,6 +80,14 @@ namespace IxtaLin.Tests
             Assert.True(WaitFor(() => stage.Status == TStageStatus.Complete, 3000));
             Assert.False(stage.SetPosition(stage.PosNames.Length));
             Assert.Equal(2, stage.LastPos);
+            // A move started while another runs keeps its own deadline.
+            Assert.True(stage.SetPosition(2));
+            Thread.Sleep(300);
+            stage.SimTime = 5;
+            Assert.True(stage.SetPosition(3));
+            Thread.Sleep(1800);
+            Assert.Equal(TStageStatus.Moving, stage.Status);
+            stage.SimDone();
         }
 
         [Fact]

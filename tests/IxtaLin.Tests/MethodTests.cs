@@ -153,6 +153,11 @@ namespace IxtaLin.Tests
             vols.Invoke(f, a);
             Assert.Equal(6000 + 2000 + 2 * C_Config.srngVolume, (int)a[2]);
             C_Config.dumpToWaste = false;
+            // Each further 4 minutes of capillary fill pushes one more fill.
+            pump.FillCapTime = 8;
+            vols.Invoke(f, a);
+            Assert.Equal(2 * 6000 + 2 * C_Config.srngVolume, (int)a[2]);
+            pump.FillCapTime = 1;
 
             int use = 6000 + 2 * C_Config.srngVolume;
             C_Config.gel2Vol = C_Config.minGel2Vol + 2 * use;
@@ -265,6 +270,13 @@ namespace IxtaLin.Tests
             string copy = RunInfo.Datapath.Replace(m.RunPath, m.CopyPath);
             Assert.True(File.Exists(Path.Combine(copy, "method.mthd")));
             Assert.True(File.Exists(RunInfo.DataName.Replace(m.RunPath, m.CopyPath) + "raw"));
+            // A later run without a copy path copies nothing.
+            int copied = Directory.GetFiles(m.CopyPath, "*", SearchOption.AllDirectories).Length;
+            string copyPath = m.CopyPath;
+            m.CopyPath = "";
+            m.RunFolder = "second";
+            Assert.Equal(TRunStatus.Pending, RunToEnd(r, m));
+            Assert.Equal(copied, Directory.GetFiles(copyPath, "*", SearchOption.AllDirectories).Length);
         }
 
         [Fact]
@@ -390,6 +402,26 @@ namespace IxtaLin.Tests
             }
             Assert.Equal("P-2", info.GetSample(0, 2, 'A').sampID);
             Assert.Equal("P-3", info.GetSample(0, 3, 'A').sampID);
+        }
+
+        [Fact]
+        public void SampleSheet_SavedRowAndTrayReadBackIntoTheirWells()
+        {
+            Set("capCount", 96);
+            clsSampleInfo info = new clsSampleInfo();
+            string f = Path.Combine(dir, "rowB.txt");
+            SampRec rec = info.GetSample(0, 2, 'B');
+            rec.sampID = "N-B2";
+            info.SetSample(0, 2, 'B', rec);
+            Assert.True(info.WriteSampleFile(f, 0, 'B'));
+            info.ResetRow(0, 1);
+            Assert.True(info.ReadSampleFile(f, 0, 'B'));
+            Assert.Equal("N-B2", info.GetSample(0, 2, 'B').sampID);
+            // A line that names no well, such as a heading, changes no well.
+            File.WriteAllText(f, "Cap, Well, Sample\n2, A2, N-A2\n");
+            Assert.True(info.ReadSampleFile(f, 0));
+            Assert.Equal("SampA1", info.GetSample(0, 1, 'A').sampID);
+            Assert.Equal("N-A2", info.GetSample(0, 2, 'A').sampID);
         }
 
         [Fact]
