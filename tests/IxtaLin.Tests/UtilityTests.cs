@@ -190,8 +190,10 @@ namespace IxtaLin.Tests
         public void Viewer_ShowHistoryPlotsAndTablesColumns()
         {
             string path = Temp(".txt");
-            File.WriteAllLines(path, new[] { "Volts\tAmps\tTemp", "1\t2\t3", "4\t5\t6" });
+            // A field that does not parse keeps its row, and a count past Int32 still shows.
+            File.WriteAllLines(path, new[] { "Volts\tAmps\tTemp", "1\tx\t3", "3000000000\t5\t6" });
             int plots = 0, rows = 0;
+            List<double> amps = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -201,13 +203,18 @@ namespace IxtaLin.Tests
                     timer.Stop();
                     plots = Field<RALMENEX.Controls.Charting.Graph>(v, "_graph").Plots.Count;
                     rows = Field<DataGridView>(v, "_dataGridView").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+                    amps = Field<List<List<double>>>(v, "_Data")[1];
                     v.Close();
                 }
+                else
+                    foreach (Form w in Application.OpenForms.Cast<Form>().Where(w => w.Modal).ToList())
+                        w.Close();
             };
             timer.Start();
             Assert.True(Viewer.ShowHistory(path));
             Assert.Equal(3, plots);
             Assert.Equal(2, rows);
+            Assert.Equal(new[] { double.NaN, 5 }, amps);
         }
 
         [Fact]
