@@ -181,6 +181,12 @@ namespace IxtaLin.Tests
             Assert.Equal("A8", info.HeaderInfo.WellNames[7]);
             Assert.Equal("S7", info.HeaderInfo.SampleNames[7]);
             Assert.Equal(3, info.PeakResults[0].Length);
+            // A lower marker set by number still gives both markers for sizing.
+            p.mMarkerData.Use1or2 = 0;
+            p.mMarkerData.LMkr = 1;
+            info = new clsReportInfo();
+            Assert.True(info.GetReportInfo(raw, p), info.errorMessage);
+            Assert.Equal(new[] { 200, 300 }, info.MarkerPeaks[0].Select(m => m.pos));
         }
 
         [Fact]
