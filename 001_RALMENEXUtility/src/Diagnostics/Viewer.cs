@@ -254,7 +254,7 @@ namespace RALMENEX.Utility.Diagnostics
                     _graph.Plots.Add(tScatterPlot);
 
                     // Associate first scatterplot with the chart's cursor
-                    _xyCursor.Plot = (XYPlot)_graph.Plots[0];
+                    _xyCursor.Plot = _graph.Plots[0];
 
                     // Plot the data values against their index
                     tScatterPlot.PlotXY(xData, _Data[i].ToArray());

@@ -226,14 +226,14 @@ namespace RALMENEX.Utility.Files
                         for (int y = 0; y < img_width; y++)
                         {
 							//	Calculate red for new row
-							red			= (ushort)(System.Math.Floor((double)y/(double)blocksize) * 0x1999);
+							red			= (ushort)(System.Math.Floor((double)y/blocksize) * 0x1999);
 
 							// Each band's value is its block index times the fixed step: positions
 							// 0 to 39 get 0, 40 to 79 get one step, and so on up to block 9.
 							for (int x = 0; x < img_height; x++)
 							{
 								//	Calculate blue for this pixel
-								blue	= (ushort)(System.Math.Floor((double)x/(double)blocksize) * 0x1999);
+								blue	= (ushort)(System.Math.Floor((double)x/blocksize) * 0x1999);
 
 								#region Set the pixel in the image
 									// The phase bounds use BlocksInImageW while the shift phases
@@ -260,7 +260,7 @@ namespace RALMENEX.Utility.Files
 											green	= green - img_height;
 										}
 										
-										blue		= (ushort)(System.Math.Floor((double)green/(double)blocksize) * 0x1999);
+										blue		= (ushort)(System.Math.Floor((double)green/blocksize) * 0x1999);
 
 										img_image[y][x] = blue;
 									}
@@ -276,7 +276,7 @@ namespace RALMENEX.Utility.Files
 											row = row - img_width;
 										}
 
-                                        red = (ushort)(System.Math.Floor((double)row / (double)blocksize) * 0x1999);
+                                        red = (ushort)(System.Math.Floor((double)row / blocksize) * 0x1999);
                                         
 										img_image[y][x] = red;
 									}

@@ -404,8 +404,8 @@ namespace RALMENEX.Controls.Charting
                 // Reorders _Graphs; SetOrientation then reapplies the current page's colours and
                 // captions to the new order.
                 _OrientateLR = value;
-                (_Graphs[_CurGrIdx].XAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = SystemColors.ControlText;
-                (_Graphs[_CurGrIdx].YAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = SystemColors.ControlText;
+                _Graphs[_CurGrIdx].XAxes[0].MajorDivisions.LabelForeColor = SystemColors.ControlText;
+                _Graphs[_CurGrIdx].YAxes[0].MajorDivisions.LabelForeColor = SystemColors.ControlText;
                 SetOrientation(value);
                 ShowPage(_CurPgIdx);
             }
@@ -609,11 +609,11 @@ namespace RALMENEX.Controls.Charting
                 gr.XAxes[i].Mode = AxisMode.Fixed;
                 gr.XAxes[i].AutoSpacing = false;                
                 gr.XAxes[i].MajorDivisions.GridColor = Color.Red;                
-                (gr.XAxes[i].MajorDivisions as ScaleLabeledDivisions).LabelFormat = new FormatString(FormatStringMode.DateTime, "H'h':mm'm'");                
+                gr.XAxes[i].MajorDivisions.LabelFormat = new FormatString(FormatStringMode.DateTime, "H'h':mm'm'");                
                 gr.XAxes[i].Range = _DefaultRange;                
                 // 600-second divisions give seven labelled gridlines across the default 0 to 3600
                 // range.
-                gr.XAxes[i].MajorDivisions.Interval = (double)TimeSpan.FromMinutes(10).TotalSeconds;
+                gr.XAxes[i].MajorDivisions.Interval = TimeSpan.FromMinutes(10).TotalSeconds;
                 gr.XAxes[i].MajorDivisions.GridLineStyle = LineStyle.Dot;
                 gr.XAxes[i].MajorDivisions.GridVisible = true;
             }
@@ -648,8 +648,8 @@ namespace RALMENEX.Controls.Charting
             // labels with the current page's colour, which marks the selection in the grid.
             _graphSingle.SelectionColor = SelClr;
 
-            (_Graphs[_CurGrIdx].XAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = _SelColorPage[_CurPgIdx];
-            (_Graphs[_CurGrIdx].YAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = _SelColorPage[_CurPgIdx];
+            _Graphs[_CurGrIdx].XAxes[0].MajorDivisions.LabelForeColor = _SelColorPage[_CurPgIdx];
+            _Graphs[_CurGrIdx].YAxes[0].MajorDivisions.LabelForeColor = _SelColorPage[_CurPgIdx];
         }
 
         /// <summary>
@@ -844,8 +844,8 @@ namespace RALMENEX.Controls.Charting
             // page colour moves with the selection.
             if (GrIdx >= 0 && GrIdx < _GraphsPerPage)
             {
-                (_Graphs[_CurGrIdx].XAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = SystemColors.ControlText;
-                (_Graphs[_CurGrIdx].YAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = SystemColors.ControlText;
+                _Graphs[_CurGrIdx].XAxes[0].MajorDivisions.LabelForeColor = SystemColors.ControlText;
+                _Graphs[_CurGrIdx].YAxes[0].MajorDivisions.LabelForeColor = SystemColors.ControlText;
                 _GraphBtns[_CurGrIdx].Font = new Font(_GraphBtns[_CurGrIdx].Font, FontStyle.Regular);
                 _GraphBtns[_CurGrIdx].ForeColor = _HeaderForeColor;
 
@@ -853,8 +853,8 @@ namespace RALMENEX.Controls.Charting
 
                 _GraphBtns[_CurGrIdx].Font = new Font(_GraphBtns[_CurGrIdx].Font, FontStyle.Bold | FontStyle.Underline);
                 _GraphBtns[_CurGrIdx].ForeColor = _HeaderSelectionColor;
-                (_Graphs[_CurGrIdx].XAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = _SelColorPage[_CurPgIdx];
-                (_Graphs[_CurGrIdx].YAxes[0].MajorDivisions as ScaleLabeledDivisions).LabelForeColor = _SelColorPage[_CurPgIdx];
+                _Graphs[_CurGrIdx].XAxes[0].MajorDivisions.LabelForeColor = _SelColorPage[_CurPgIdx];
+                _Graphs[_CurGrIdx].YAxes[0].MajorDivisions.LabelForeColor = _SelColorPage[_CurPgIdx];
                 _ButtonPreviousGraph.Enabled = _ButtonFirstGraph.Enabled = _CurGrIdx != 0;
                 // 11 is the last slot (_GraphsPerPage - 1).
                 _ButtonNextGraph.Enabled = _ButtonLastGraph.Enabled = _CurGrIdx != 11;
@@ -962,8 +962,7 @@ namespace RALMENEX.Controls.Charting
                 // page 2, slot 2.
                 if (IsItemLoaded(Idx))
                 {
-                    int grIdx = GetItemGraph(Idx);
-                    ShowItem(grIdx, Idx);
+                    ShowItem(GetItemGraph(Idx), Idx);
                 }
                 if (Idx == GetItem(_CurPgIdx, _CurGrIdx))
                 {
@@ -989,8 +988,7 @@ namespace RALMENEX.Controls.Charting
                 _ItemsY[Idx].Add(YValue);
                 if (IsItemLoaded(Idx))
                 {
-                    int grIdx = GetItemGraph(Idx);
-                    ShowItem(grIdx, Idx);
+                    ShowItem(GetItemGraph(Idx), Idx);
                 }
                 if (Idx == GetItem(_CurPgIdx, _CurGrIdx))
                 {
@@ -1104,7 +1102,7 @@ namespace RALMENEX.Controls.Charting
         {
             // For non-negative indices this equals integer division: index 95 gives page 7 and
             // index 12 gives page 1.
-            return Convert.ToInt32(Math.Floor((double)ItmIdx / (double)_GraphsPerPage));
+            return Convert.ToInt32(Math.Floor((double)ItmIdx / _GraphsPerPage));
         }
 
         /// <summary>
