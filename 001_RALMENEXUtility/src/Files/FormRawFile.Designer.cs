@@ -355,7 +355,7 @@ namespace RALMENEX.Utility.Files
             this._numericUpDownFrameNumber.Name = "_numericUpDownFrameNumber";
             this._numericUpDownFrameNumber.Size = new System.Drawing.Size(56, 20);
             this._numericUpDownFrameNumber.TabIndex = 2;
-            this._numericUpDownFrameNumber.ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
+            this._numericUpDownFrameNumber.ValueChanged += new System.EventHandler(this._numericUpDownFrameNumber_ValueChanged);
             // 
             // _tabControl
             // 

@@ -233,7 +233,7 @@ namespace RALMENEX.Utility.Files
                             // NumericUpDown raises ValueChanged only when the value actually
                             // changes, and it may already be 0, so the frame handler is called
                             // directly to draw frame 0.
-                            numericUpDown1_ValueChanged(_numericUpDownFrameNumber, new EventArgs());
+                            _numericUpDownFrameNumber_ValueChanged(_numericUpDownFrameNumber, new EventArgs());
                         }
                     }
                     else
@@ -545,8 +545,8 @@ namespace RALMENEX.Utility.Files
         /// </summary>
         private void SetGraphsPlots()
         {
-            int containertype = 0;
-            int pageidx = 0;
+            int capIdx = 0;
+            int capLoc = 0;
             try
             {
                 if (_PlotData != null)
@@ -561,15 +561,15 @@ namespace RALMENEX.Utility.Files
 
                     _Graphs.DefaultRange = new Range(xaxis.Min(), xaxis.Max());
 
-                    for (containertype = 0; containertype < _NUDCapLocsModified.Length; containertype++)
+                    for (capIdx = 0; capIdx < _NUDCapLocsModified.Length; capIdx++)
                     {
                         // The location is a 1-based plot index, matching the x = i + 1 used for
                         // the summary curve, hence the - 1 below.
-                        pageidx = Convert.ToInt32(_NUDCapLocsModified[containertype].Value);
+                        capLoc = Convert.ToInt32(_NUDCapLocsModified[capIdx].Value);
 
-                        if (pageidx > 0)
+                        if (capLoc > 0)
                         {
-                            _Graphs.PlotItem(containertype + 1, xaxis, _PlotData[pageidx - 1]);
+                            _Graphs.PlotItem(capIdx + 1, xaxis, _PlotData[capLoc - 1]);
                         }
                     }
                     SetCaptions();
@@ -579,7 +579,7 @@ namespace RALMENEX.Utility.Files
             {
                 // The message reports which capillary index was being drawn when the exception
                 // occurred.
-                MessageBox.Show("pl = " + containertype + "\n_NUDCapLocsModified len =" + _NUDCapLocsModified.Length.ToString() + "\n" + ex.ToString(), "SetGraphsPlots Exception");
+                MessageBox.Show("pl = " + capIdx + "\n_NUDCapLocsModified len =" + _NUDCapLocsModified.Length.ToString() + "\n" + ex.ToString(), "SetGraphsPlots Exception");
             }
         }
 
@@ -679,7 +679,7 @@ namespace RALMENEX.Utility.Files
         /// starting at 1. It then marks each stored capillary location with a point whose height is
         /// the frame sample at that index.
         /// </summary>
-        private void numericUpDown1_ValueChanged(object sender, EventArgs e)
+        private void _numericUpDownFrameNumber_ValueChanged(object sender, EventArgs e)
         {
             if (_RawDataFile != null)
             {
