@@ -41,7 +41,7 @@ namespace ClassLib_HW
     bool aboutCmd = false;
     FTDI.FT_STATUS status;
 
-    uint myIndex = 99999;                         //Our device index
+    uint myIndex = InvalidIdx;                    //Our device index
     string myDescription = "";                    //Our device description
 
     /// <summary>

@@ -222,7 +222,7 @@ namespace ClassLib_HW
                                 clsLog.ErrorLog("Pump Board", "Error initializing, resetting the pump.");
                                 if (FTDXX_Usb.Connected)
                                 {
-                                    if (InitPump(0))
+                                    if (InitPump(InitValveDefault))
                                     { attempts = 2; }
                                     else { attempts = 0; consecErrors = MaxConsecErrors; }
                                 }
@@ -302,7 +302,7 @@ namespace ClassLib_HW
                                     // reinit repeats this check inside it before this loop retries
                                     // with two fresh tries. A failed reinit forces the counter to
                                     // the limit and ends the loop.
-                                    if (InitPump(0)) { attempts = 2; }
+                                    if (InitPump(InitValveDefault)) { attempts = 2; }
                                     else { attempts = 0; consecErrors = MaxConsecErrors; }
                                 }
                             }
@@ -432,7 +432,7 @@ namespace ClassLib_HW
                         FTDXX_Usb.Reconnect();
                         if (FTDXX_Usb.Connected)
                         {
-                            InitPump(0);
+                            InitPump(InitValveDefault);
                         }
                     }
                 }
@@ -674,7 +674,7 @@ namespace ClassLib_HW
                             --attempts;
                             if (FTDXX_Usb.Connected)
                             {
-                                InitPump(0);
+                                InitPump(InitValveDefault);
                             }
                             else
                             {
@@ -697,7 +697,7 @@ namespace ClassLib_HW
                     clsLog.ErrorLog("Pump Board", "Connection Error");
                     if (FTDXX_Usb.Connected)
                     {
-                        InitPump(0);
+                        InitPump(InitValveDefault);
                     }
                 }
             }
@@ -747,7 +747,7 @@ namespace ClassLib_HW
                             else if (status == "A" || status == "a")
                             {
                                 --attempts;
-                                InitPump(0);
+                                InitPump(InitValveDefault);
                             }
                             else
                             {
@@ -768,7 +768,7 @@ namespace ClassLib_HW
                                 --attempts;
                                 if (FTDXX_Usb.Connected)
                                 {
-                                    InitPump(0);
+                                    InitPump(InitValveDefault);
                                 }
                                 else
                                 {

@@ -76,7 +76,7 @@ namespace ClassLib_HW
                 this.voltsOffset = -vPos;
             // Shapes below index 4 (every shape except Steady) center the wave, using integer
             // division: vPos 1000 and vNeg -200 give offset -(1200 / 2 - 200) = -400.
-            if ((int)ws < 4)
+            if (ws < WaveShapes.Steady)
                 this.voltsOffset = -((vPos - vNeg) / 2 + vNeg);
             
             this.cps = freq;

@@ -119,7 +119,7 @@ namespace ClassLib_HW
         {
             bool posted = false;
             // Steady (index 4) sends no waveform command and returns false.
-            if ((int)ws < 4)
+            if (ws < WaveShapes.Steady)
             {
                 string cmdStr = this.cmdWaveForm + " " + ((int)this.waveShape).ToString() + this.endCmdStr;
                 posted = SendCommand(cmdStr);
