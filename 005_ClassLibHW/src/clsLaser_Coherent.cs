@@ -252,7 +252,7 @@ namespace ClassLib_HW
                 {
                     // Multiplying before dividing keeps small percentages from truncating to zero:
                     // 1% gives 1 × 1000 / 100 = 10, and 37% gives 370.
-                    int power = (percent * (int)MAX_POWER) / 100;
+                    int power = (percent * MAX_POWER) / 100;
                     StringBuilder command = new StringBuilder("PCMD=" + power); //PCMD = P(ower)CoherentCoMmanD
                     StringBuilder commandResponse = new StringBuilder();
                     int DLLstatus = CohrHOPS_SendCommand(laserHandle, command, commandResponse);
@@ -305,7 +305,7 @@ namespace ClassLib_HW
 
                 // For example, 100.0 × 523 / 1000 = 52.3, which rounds to 52. Math.Round rounds
                 // halves to even, so 52.5 would also give 52.
-                actualPower = (int)(Math.Round(100.0 * levelMilliwatts / (int)MAX_POWER));
+                actualPower = (int)(Math.Round(100.0 * levelMilliwatts / MAX_POWER));
                 LastReadPower = actualPower;
 
                 return true;

@@ -178,7 +178,7 @@ namespace ClassLib_HW
         /// Returns the last known tray the robot is holding
         /// </summary>
         /// <returns>Last known tray the robot is holding</returns>
-        public virtual int GetHoldingTray() { return (int)lastPos; }
+        public virtual int GetHoldingTray() { return lastPos; }
         /// <summary>
         /// Sets the tray that the robot is holding
         /// </summary>

@@ -41,7 +41,7 @@ namespace ClassLib_HW
             {
                 // The offset is added in PSI before the multiplier is applied: 12345 with offset
                 // 0.5 and multiplier 2 gives (12.345 + 0.5) × 2 = 25.69.
-                return (((double)this.pressure_mPSI / 1000.0) + this.pressure_Offset) * this.pressure_Mult;
+                return ((this.pressure_mPSI / 1000.0) + this.pressure_Offset) * this.pressure_Mult;
             }
         }
 
@@ -50,7 +50,7 @@ namespace ClassLib_HW
             get
             {
                 // The low reading gets its own offset and no multiplier.
-                return ((double)this.presLow_mPSI / 1000.0) + this.lowPress_Offset;
+                return (this.presLow_mPSI / 1000.0) + this.lowPress_Offset;
             }
         }
 
@@ -58,7 +58,7 @@ namespace ClassLib_HW
         {
             get
             {
-                return (double)this.pressure_mPSI / 1000.0;
+                return this.pressure_mPSI / 1000.0;
             }
         }
 
@@ -66,7 +66,7 @@ namespace ClassLib_HW
         {
             get
             {
-                return (double)this.maxPres_mPSI / 1000.0;
+                return this.maxPres_mPSI / 1000.0;
             }
 
             set
@@ -81,7 +81,7 @@ namespace ClassLib_HW
         {
             get
             {
-                return (double)this.minPres_mPSI / 1000.0;
+                return this.minPres_mPSI / 1000.0;
             }
 
             set

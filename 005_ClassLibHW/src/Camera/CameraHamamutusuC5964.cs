@@ -137,11 +137,11 @@ namespace ClassLib_HW.Camera
                 // in step.
                 myCounterTask.COChannels.CreatePulseChannelFrequency("Dev1/ctr0", "counter1-masterclock",
                 COPulseFrequencyUnits.Hertz, mInitialState,
-                0.0, Convert.ToDouble(375000), Convert.ToDouble((0.5)));
+                0.0, 375000, 0.5);
 
                 myCounterTask.COChannels.CreatePulseChannelFrequency("Dev1/ctr1", "counter0-startscan",
                     COPulseFrequencyUnits.Hertz, mInitialState,
-                    0.0, Convert.ToDouble(_FPS), Convert.ToDouble(Convert.ToDouble(_FPS) * 0.001));
+                    0.0, _FPS, _FPS * 0.001);
 
                 // Continuous generation: the pulses run until Disconnect stops the task.
                 myCounterTask.Timing.ConfigureImplicit(SampleQuantityMode.ContinuousSamples, 10240);
@@ -151,7 +151,7 @@ namespace ClassLib_HW.Camera
                 myAnalogTask.AIChannels.CreateVoltageChannel("Dev1/ai0", "", AITerminalConfiguration.Differential,
                     PDAVoltageMin, PDAVoltageMax, AIVoltageUnits.Volts);
                 // Finite acquisition of 1024 samples per read, clocked by rising edges on PFI7.
-                myAnalogTask.Timing.ConfigureSampleClock("/Dev1/PFI7", 60000, SampleClockActiveEdge.Rising, SampleQuantityMode.FiniteSamples, Convert.ToInt32(1024));
+                myAnalogTask.Timing.ConfigureSampleClock("/Dev1/PFI7", 60000, SampleClockActiveEdge.Rising, SampleQuantityMode.FiniteSamples, ArraySize);
 
                 // Verify makes DAQmx check the configuration now, so errors surface inside this
                 // catch rather than at the first read.
@@ -244,7 +244,7 @@ namespace ClassLib_HW.Camera
                     myCounterTask.Start();
                     // Starts the first asynchronous read; PDACallback restarts it each time, so
                     // one call keeps frames coming.
-                    reader.BeginReadWaveform(Convert.ToInt32(-1), new AsyncCallback(PDACallback), null);
+                    reader.BeginReadWaveform(-1, new AsyncCallback(PDACallback), null);
                     _LastTime = DateTime.Now;
                     succ = true;
                 }
@@ -367,7 +367,7 @@ namespace ClassLib_HW.Camera
 
                     ReadImage();
                     _imgReady = true;
-                    reader.BeginReadWaveform(Convert.ToInt32(-1), new AsyncCallback(PDACallback), null);
+                    reader.BeginReadWaveform(-1, new AsyncCallback(PDACallback), null);
                     _LastTime = DateTime.Now;
                 }
             }
@@ -381,8 +381,8 @@ namespace ClassLib_HW.Camera
             if (reader == null)
                 return;
             // Frequency and duty cycle are written together so the duty stays at _FPS × 0.001.
-            myCounterTask.COChannels["counter0-startscan"].PulseFrequency = Convert.ToDouble(_FPS);
-            myCounterTask.COChannels["counter0-startscan"].PulseDutyCycle = Convert.ToDouble(Convert.ToDouble(_FPS) * 0.001);
+            myCounterTask.COChannels["counter0-startscan"].PulseFrequency = _FPS;
+            myCounterTask.COChannels["counter0-startscan"].PulseDutyCycle = _FPS * 0.001;
         }
     }
 }

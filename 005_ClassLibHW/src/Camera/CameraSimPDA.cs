@@ -99,7 +99,7 @@ namespace ClassLib_HW.Camera
                     // disconnected. This call sizes the buffer to the whole row.
                     if (_IsConnected)
                     {
-                        SetWindowMax(new Rectangle(0, 0, (int)rawFile.RawInfo.PixelsPerFrame, 1));
+                        SetWindowMax(new Rectangle(0, 0, rawFile.RawInfo.PixelsPerFrame, 1));
                         OnSetFrame(this.WindowMax);
                     }
                 }

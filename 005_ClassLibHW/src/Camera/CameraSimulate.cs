@@ -112,7 +112,7 @@ namespace ClassLib_HW.Camera
                 _IsConnected = RALMENEX.Utility.Files.Data2D.From(FileName, out _File);
                 if (_IsConnected)
                 {
-                    SetWindowMax(new Rectangle(0, 0, (int)_File.Width, (int)_File.Height));
+                    SetWindowMax(new Rectangle(0, 0, _File.Width, _File.Height));
                     // Runs after the flag is set, because OnSetFrame ignores frames while
                     // disconnected; the initial window is the whole file frame.
                     OnSetFrame(this.WindowMax);

@@ -464,7 +464,7 @@ namespace ClassLib_HW.Camera
                                 
                             // A window change reallocates the buffer, so a length mismatch means
                             // the CCD coordinates must be recomputed for the next latch.
-                            if ((ulong)arraySize != (ulong)pixels[nextImage].Length)
+                            if (arraySize != (ulong)pixels[nextImage].Length)
                             {
                                 wht = (ushort)(_Window.Height * rbinY);
                                 wdt = (ushort)(_Window.Width * rbinX);

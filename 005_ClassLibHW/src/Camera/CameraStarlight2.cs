@@ -499,7 +499,7 @@ namespace ClassLib_HW.Camera
                                 la = "6";
                                 // A reallocated buffer means the window changed, so the CCD
                                 // coordinates and read length are recomputed.
-                                if ((ulong)arraySize != (ulong)pixels[nextImage].Length)
+                                if (arraySize != (ulong)pixels[nextImage].Length)
                                 {
                                     GetCCDWindow(out wht, out wdt, out wX, out wY);
                                     arraySize = (ulong)(_Window.Height * _Window.Width);
@@ -560,7 +560,7 @@ namespace ClassLib_HW.Camera
                                 try
                                 {
                                     for (int i = 0; i < pixels[nextImage].Length && i < longPixels.Length; i++)
-                                        pixels[nextImage][i] = (ushort)((ulong)longPixels[i] / (ulong)expCount);
+                                        pixels[nextImage][i] = (ushort)(longPixels[i] / (ulong)expCount);
                                     la = "10";
                                 }
                                 catch { }
