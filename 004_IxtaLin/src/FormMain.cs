@@ -150,16 +150,15 @@ namespace IxtaLin
 
         /// <summary>
         /// Length of each trend ring buffer, one slot per timerUpdate tick, which is 1000 ms, so
-        /// about five minutes of history. The name hides System.TimeSpan inside this class, which
-        /// is why elapsed time in timerUpdate_Tick is declared as System.TimeSpan.
+        /// about five minutes of history.
         /// </summary>
-        private const int TimeSpan = 301;
+        private const int TrendLength = 301;
         /// <summary>
         /// Next slot to write in the three trend arrays. It talvevios after each plot and wraps to 0
         /// at _TrendMax, e.g. after slot 300 it returns to 0.
         /// </summary>
         private int _TrendCurIdx = 0;
-        private int _TrendMax = TimeSpan;
+        private int _TrendMax = TrendLength;
         /// <summary>
         /// Pop-up trend windows exist only while the pointer is on their status label after a left
         /// click; null means closed.
@@ -460,16 +459,16 @@ namespace IxtaLin
         }
 
         /// <summary>
-        /// Allocates the three trend arrays of TimeSpan slots and rewinds the write index; the
+        /// Allocates the three trend arrays of TrendLength slots and rewinds the write index; the
         /// arrays are never resized afterwards.
         /// </summary>
         private void InitTrendParams()
         {
-            _VoltageYValues = new double[(int)TimeSpan];
-            _CurrentYValues = new double[(int)TimeSpan];
-            _PressureYValues = new double[(int)TimeSpan];
+            _VoltageYValues = new double[TrendLength];
+            _CurrentYValues = new double[TrendLength];
+            _PressureYValues = new double[TrendLength];
             _TrendCurIdx = 0;
-            _TrendMax = (int)TimeSpan;
+            _TrendMax = TrendLength;
         }
 
         /// <summary>
@@ -634,7 +633,7 @@ namespace IxtaLin
                     dataGridSamples.Rows[r].Cells[2].Value = samp.sampID;
                 }
             }
-            i = (int)selCol - 1;
+            i = selCol - 1;
             if (i >= 0 && i < dataGridSamples.Rows.Count)
             {
                 dataGridSamples.Rows[i].Cells[0].Selected = true;
@@ -649,7 +648,7 @@ namespace IxtaLin
         private void SetScrollBar()
         {
             ignoreScrollAction = true;
-            int p = ((int)selRow - 65) * 12 + (int)selCol;
+            int p = ((int)selRow - 65) * 12 + selCol;
             vScrollBar1.Value = p;
             ignoreScrollAction = false;
         }
@@ -1079,7 +1078,7 @@ namespace IxtaLin
         private int GetStartRowIdx(int row)
         {
             int n = GetRowsPerGroup();
-            int g = ((int)row - 1) / n;
+            int g = (row - 1) / n;
             return n * g;
         }
 
@@ -1931,7 +1930,7 @@ namespace IxtaLin
         {
             int c = e.ColumnIndex;
             int r = e.RowIndex;
-            int p = (int)r + 1;
+            int p = r + 1;
             string s = string.Empty;
             if (editRow >= 'A' && editTray > 0 && editTray <= AppInfo.NumSampTrays)
             {
@@ -1963,7 +1962,7 @@ namespace IxtaLin
         {
             if (selRow >= 'A')
             {
-                selCol = (int)e.RowIndex + 1;
+                selCol = e.RowIndex + 1;
                 ctrlSelectSample1.SelectCol((short)selCol);
             }
             SetScrollBar();
@@ -1978,7 +1977,7 @@ namespace IxtaLin
         {
             if (!ignoreScrollAction)
             {
-                int i = (int)e.NewValue;
+                int i = e.NewValue;
                 if (i < 1) i = 1;
                 if (i > 96) i = 96;
                 i -= 1;
@@ -2352,7 +2351,7 @@ namespace IxtaLin
             ValveStatus();
 
             // update the capillary array run count
-            System.TimeSpan tsTimeAlive = DateTime.Now - ProgramStartTime;
+            TimeSpan tsTimeAlive = DateTime.Now - ProgramStartTime;
 
             // Refreshes the run count for the installed array's serial number from clsCapTracker
             // on ticks that pass the polling test.
@@ -2890,7 +2889,7 @@ namespace IxtaLin
         {
             if ((e.Button == MouseButtons.Left) && _frmVoltageTrend == null)
             {
-                _frmVoltageTrend = new FormStatusTrend(TimeSpan);
+                _frmVoltageTrend = new FormStatusTrend(TrendLength);
                 int x = this.Location.X + statusStrip1.Location.X;
                 int i;
                 for (i = 0; i < statusStrip1.Items.IndexOf(_statusLabelVoltage); i++)
@@ -2928,7 +2927,7 @@ namespace IxtaLin
         {
             if ((e.Button == MouseButtons.Left) && _frmCurrentTrend == null)
             {
-                _frmCurrentTrend = new FormStatusTrend(TimeSpan);
+                _frmCurrentTrend = new FormStatusTrend(TrendLength);
                 int x = this.Location.X + statusStrip1.Location.X;
                 int i;
                 for (i = 0; i < statusStrip1.Items.IndexOf(_statusLabelCurrent); i++)
@@ -2962,7 +2961,7 @@ namespace IxtaLin
         {
             if ((e.Button == MouseButtons.Left) && _frmPressureTrend == null)
             {
-                _frmPressureTrend = new FormStatusTrend(TimeSpan);
+                _frmPressureTrend = new FormStatusTrend(TrendLength);
                 int x = this.Location.X + statusStrip1.Location.X;
                 int i;
                 for (i = 0; i < statusStrip1.Items.IndexOf(_statusLabelPressure); i++)
