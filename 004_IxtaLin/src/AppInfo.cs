@@ -903,8 +903,8 @@ namespace IxtaLin
             else
             {
                 valveResVent = new clsValve_FTDI(boardPump);
-                ((clsValveBase)valveResVent).CmdClose = "CAPVENTCLOSE";
-                ((clsValveBase)valveResVent).CmdOpen = "CAPVENTOPEN";
+                valveResVent.CmdClose = "CAPVENTCLOSE";
+                valveResVent.CmdOpen = "CAPVENTOPEN";
             }
             if (valveResVent != null)
             {
@@ -933,8 +933,8 @@ namespace IxtaLin
             else
             {
                 valveWaste = new clsValve_FTDI(boardPump);
-                ((clsValveBase)valveWaste).CmdClose = "MAINVENTCLOSE";
-                ((clsValveBase)valveWaste).CmdOpen = "MAINVENTOPEN";
+                valveWaste.CmdClose = "MAINVENTCLOSE";
+                valveWaste.CmdOpen = "MAINVENTOPEN";
             }
 
             if(valveWaste != null)
@@ -1091,7 +1091,7 @@ namespace IxtaLin
             FS10K_StagePositions abs = FS10K_StagePositions.Last;
 
             if (0 <= rowIdx && rowIdx < 8 && 0 <= trayIdx && trayIdx < 6)
-                abs = (FS10K_StagePositions)((int)FS10K_StagePositions.Tray1A + (int)(trayIdx * 8 + rowIdx));
+                abs = (FS10K_StagePositions)((int)FS10K_StagePositions.Tray1A + trayIdx * 8 + rowIdx);
 
             return abs;
         }
@@ -1144,7 +1144,7 @@ namespace IxtaLin
 
             if (s.Length > 5 && s[5] - 'A' >= 0)
             {
-                for (int i = 0; i < (int)cb.Items.Count; i++)
+                for (int i = 0; i < cb.Items.Count; i++)
                 {
                     string item = cb.Items[i].ToString().Trim();
                     if (item.Length > 0 && item[0] == s[5])

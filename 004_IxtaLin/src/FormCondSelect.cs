@@ -278,7 +278,6 @@ namespace IxtaLin
                 }
                 // updated to allow updating method name without full file path getting into combo!
                 //   Read method from combo and when done, combo has full path!
-                string tmp = comboCondMethodFiles.Text;
                 defName = currMeth;
 
                 // Refilling picks up a newly saved file and reselects defName's entry, which
