@@ -69,7 +69,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._labelHeader.Text = (string) value;
+				this._labelHeader.Text = value;
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._ButtonResize.Visible = (bool) value;
+				this._ButtonResize.Visible = value;
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._ButtonCancel.Visible = (bool) value;
+				this._ButtonCancel.Visible = value;
 			}
 		}
 	
@@ -130,7 +130,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._ButtonStop.Visible = (bool) value;
+				this._ButtonStop.Visible = value;
 			}
 		}
 
@@ -150,7 +150,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._ButtonStart.Visible = (bool) value;
+				this._ButtonStart.Visible = value;
 			}
 		}
 
@@ -172,7 +172,7 @@ namespace ClassLib_Utilities
 			{
 				// The image is stretched across the header because of the BackgroundImageLayout
 				// set in InitializeComponent.
-				this._toolStrip.BackgroundImage = (Image) value;
+				this._toolStrip.BackgroundImage = value;
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._toolStrip.BackColor = (Color) value;
+				this._toolStrip.BackColor = value;
 			}
 		}
 
@@ -212,7 +212,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._labelHeader.ForeColor = (Color) value;
+				this._labelHeader.ForeColor = value;
 			}
 		}
 
@@ -231,7 +231,7 @@ namespace ClassLib_Utilities
 			}
 			set
 			{
-				this._labelHeader.Font = (Font) value;
+				this._labelHeader.Font = value;
 			}
 		}
 
@@ -262,7 +262,7 @@ namespace ClassLib_Utilities
 					if(this._ButtonResize.Available && this._ButtonResize.Enabled)
 						this._ButtonResize.PerformClick();
 					else
-						this.OnButtonResizeClick((object) this._ButtonResize, EventArgs.Empty);
+						this.OnButtonResizeClick(this._ButtonResize, EventArgs.Empty);
 				}
 			}
 		}
@@ -295,7 +295,7 @@ namespace ClassLib_Utilities
 			if(this._Minimized == false)
 			{
 				// Collapse the control
-				this.OnButtonResizeClick((object) this,null);
+				this.OnButtonResizeClick(this,null);
 			}
 		}
 		

@@ -18,7 +18,7 @@ namespace ClassLib_Utilities
 				{
 					return System.IO.Path.GetFileName(Dname);
 				}
-				return (string)(Dname + ": " + dbDatabase.Connection.Database);
+				return Dname + ": " + dbDatabase.Connection.Database;
 			}
 		}
 
@@ -192,7 +192,6 @@ namespace ClassLib_Utilities
 					catch (Exception eUSP)
 					{
 						clsLog.ErrorLog("Login Set Password Date Error", eUSP.Message);
-						string sMessg = "Error Occured While attempting to set Password Date: \n" + eUSP.Message;
 					}
 					finally
 					{
@@ -217,7 +216,7 @@ namespace ClassLib_Utilities
 
 				if (id.Trim().ToUpper() == defUserRALMENEX)
 				{
-					if ((int?)user.AccessLevel != 4)
+					if (user.AccessLevel != 4)
 					{
 						AccessLevel = 4;
 						_AccessLevel = AxsLvl.RALMENEX;

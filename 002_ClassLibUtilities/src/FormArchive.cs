@@ -417,13 +417,10 @@ namespace ClassLib_Utilities
 						System.Windows.Forms.Application.DoEvents();
 
 						index = 0;
-						DateTime startTime = DateTime.Now;
 
 						// Get the records in a single operation.
 						writer.Write(CurrentUser.dbDatabase.ErrorLogs.OrderBy(p => p.AutoKey), ref thisProgressBar, CurrentUser.dbDatabase);
 
-						TimeSpan timeDiff = DateTime.Now - startTime;
-						double secs = timeDiff.TotalSeconds;
 						System.Windows.Forms.Application.DoEvents();
 
 						trans = clsLanguage.GetText("Copying EventLog");
@@ -794,11 +791,10 @@ namespace ClassLib_Utilities
 					this.Refresh();
 					System.Windows.Forms.Application.DoEvents();
 
-					string myTrans;
 					// The summary box falls back to English text whenever either translation is
 					// missing.
-					trans = myTrans = clsLanguage.GetText("Archive Complete");
-					if (myTrans != string.Empty)
+					trans = clsLanguage.GetText("Archive Complete");
+					if (trans != string.Empty)
 					{
                         trans2 = clsLanguage.GetText("Archive Summary");
 						if (trans2 != string.Empty)

@@ -230,7 +230,7 @@ namespace ClassLib_Utilities
                 // fills the missing frames with the last pixel of its last frame. Frames beyond
                 // numFrames are dropped. With numFrames 1000 and a 998-frame source, frames 998
                 // and 999 repeat that value.
-                ushort point = (ushort)0;
+                ushort point = 0;
 
                 for (int j = 0; j < numFrames; j++)
                 {
@@ -349,8 +349,7 @@ namespace ClassLib_Utilities
                         cmd.Parameters.AddWithValue("@FileName", sourcePath);
                         cmd.Connection.Open();
 
-                        object temp = cmd.ExecuteScalar();
-                        methodCopy = (byte[])temp;
+                        methodCopy = (byte[])cmd.ExecuteScalar();
                         
                         cmd.Connection.Close();
                     }
@@ -457,8 +456,7 @@ namespace ClassLib_Utilities
                         }
                         else
                         {
-                            string temp = "Raw file: " + targetPath;
-                            text.AppendLine(temp);
+                            text.AppendLine("Raw file: " + targetPath);
                             ifFirst = true;
                         }
 

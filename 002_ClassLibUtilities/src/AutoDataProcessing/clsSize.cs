@@ -121,7 +121,7 @@ namespace ClassLib_Utilities.AutoDataProcessing
                 for (int n = 0; n < peaks.Length; n++)
                 {
                     peaks[n].size =  GetSize(peaks[n].pos, ladderInfo, mParams);
-                    peaks[n].avgSize =  GetSize((double)peaks[n].avgPos, ladderInfo, mParams);
+                    peaks[n].avgSize =  GetSize(peaks[n].avgPos, ladderInfo, mParams);
                     peaks[n].startSize =  GetSize(peaks[n].start, ladderInfo, mParams);
                     peaks[n].endSize =  GetSize(peaks[n].end, ladderInfo, mParams);
                 }
