@@ -177,34 +177,34 @@ namespace ClassLib_Utilities
                     using (FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         byte[] Buf;
-                        int HalfRowPixels, BufPoints, TempData;
+                        int FramePixels, BufPoints, TempData;
 
                         // Fills rawInfo, including PixelsPerFrame and both capillary tables, all
                         // of which the rest of this method depends on.
                         ReadHeaderInfo(fs);
 
-                        // Despite the name, this is the whole frame width in pixels, taken from
-                        // the header or from its fallback.
-                        HalfRowPixels = rawInfo.PixelsPerFrame;
+                        // The whole frame width in pixels, taken from the header or from its
+                        // fallback.
+                        FramePixels = rawInfo.PixelsPerFrame;
 
                         // Taken from the instrument table, so only non-empty slots count.
                         TotalCaps = rawInfo.initCapPoss.Length;
 
-                        ushort[] CurRow = new ushort[HalfRowPixels];
+                        ushort[] CurRow = new ushort[FramePixels];
                         // Frames follow the 2000-byte header at two bytes per pixel. For example,
                         // a 1024-pixel file of 2000 + 6144 bytes gives 6144 / 2 / 1024 = 3 frames,
                         // and any trailing partial frame is dropped by integer division. A file
                         // shorter than the header yields a negative count, whose array allocation
                         // throws and is logged.
-                        int TotalFrames = (int)((fs.Length - 2000) / 2 / HalfRowPixels);
-                        BufPoints = HalfRowPixels * 2;
+                        int TotalFrames = (int)((fs.Length - 2000) / 2 / FramePixels);
+                        BufPoints = FramePixels * 2;
                         Buf = new byte[BufPoints];
                         // An int intermediate lets the three-pixel sum, at most 3 × 65535, be held
                         // without wrapping before the division.
                         int[,] CapData = new int[TotalCaps, TotalFrames];
 
 
-                        rawInfo.RawData = new ushort[TotalFrames, HalfRowPixels];
+                        rawInfo.RawData = new ushort[TotalFrames, FramePixels];
 
                         // ReadHeaderInfo leaves the position inside the header, so the stream is
                         // moved to the first frame here.
@@ -216,7 +216,7 @@ namespace ClassLib_Utilities
 
                             int p = 0;
                             int m = 0;
-                            while (p < HalfRowPixels)
+                            while (p < FramePixels)
                             {
 
                                 // Each pixel is two bytes, high byte first: bytes 0x01, 0x2C give
@@ -230,7 +230,7 @@ namespace ClassLib_Utilities
 
                         // Must run after RawData is filled, because it scans every frame for each
                         // pixel column.
-                        ReadColumnIntensities(rawInfo.RawData, TotalFrames, HalfRowPixels);
+                        ReadColumnIntensities(rawInfo.RawData, TotalFrames, FramePixels);
 
 
                        
@@ -241,7 +241,7 @@ namespace ClassLib_Utilities
                         
                         for (int k = 0; k < TotalFrames; k++)
                         {
-                            for (int j = 0; j < HalfRowPixels; j++)
+                            for (int j = 0; j < FramePixels; j++)
                             {
                                 CurRow[j] = rawInfo.RawData[k, j];
                             }
@@ -252,12 +252,12 @@ namespace ClassLib_Utilities
                                 // Averages the pixels before, at and after the capillary position.
                                 // For position 300, with pixels 299 to 301 at 90, 120 and 96, the
                                 // trace value is 306 / 3 = 102, truncated by integer division.
-                                // Pixels outside 1 to HalfRowPixels-1 are left out of the sum
+                                // Pixels outside 1 to FramePixels-1 are left out of the sum
                                 // while the divisor stays 3.
                                 int ac = Cap[cs] - 1;
                                 for (int n = ac; n < ac + 3; n++)
                                 {
-                                    if (n > 0 && n < HalfRowPixels)
+                                    if (n > 0 && n < FramePixels)
                                     {
                                         TempData += CurRow[n]; 
                                     }
@@ -306,26 +306,26 @@ namespace ClassLib_Utilities
             try
             {
                 byte[] Buf;
-                int HalfRowPixels, BufPoints, TempData;
+                int FramePixels, BufPoints, TempData;
 
                 using (MemoryStream fs = new MemoryStream(fileData))
                 {
                     ReadHeaderInfo(fs);
 
-                    HalfRowPixels = rawInfo.PixelsPerFrame;
+                    FramePixels = rawInfo.PixelsPerFrame;
 
                     TotalCaps = rawInfo.initCapPoss.Length;
 
-                    ushort[] CurRow = new ushort[HalfRowPixels];
+                    ushort[] CurRow = new ushort[FramePixels];
                     // Uses the same frame count rule as the path overload: the bytes after the
                     // 2000-byte header, two per pixel, with any partial frame dropped.
-                    int TotalFrames = (int)((fs.Length - 2000) / 2 / HalfRowPixels);
-                    BufPoints = HalfRowPixels * 2;
+                    int TotalFrames = (int)((fs.Length - 2000) / 2 / FramePixels);
+                    BufPoints = FramePixels * 2;
                     Buf = new byte[BufPoints];
                     int[,] CapData = new int[TotalCaps, TotalFrames];
 
 
-                    rawInfo.RawData = new ushort[TotalFrames, HalfRowPixels];
+                    rawInfo.RawData = new ushort[TotalFrames, FramePixels];
 
                     fs.Seek(2000, SeekOrigin.Begin);
 
@@ -335,7 +335,7 @@ namespace ClassLib_Utilities
 
                         int p = 0;
                         int m = 0;
-                        while (p < HalfRowPixels)
+                        while (p < FramePixels)
                         {
 
                             rawInfo.RawData[k, p] = (ushort)((Buf[m] << 8) + Buf[m + 1]);
@@ -345,7 +345,7 @@ namespace ClassLib_Utilities
 
                     }
 
-                    ReadColumnIntensities(rawInfo.RawData, TotalFrames, HalfRowPixels);
+                    ReadColumnIntensities(rawInfo.RawData, TotalFrames, FramePixels);
 
 
                     // Relocated positions are used only when there is one per capillary.
@@ -353,7 +353,7 @@ namespace ClassLib_Utilities
 
                     for (int k = 0; k < TotalFrames; k++)
                     {
-                        for (int j = 0; j < HalfRowPixels; j++)
+                        for (int j = 0; j < FramePixels; j++)
                         {
                             CurRow[j] = rawInfo.RawData[k, j];
                         }
@@ -366,7 +366,7 @@ namespace ClassLib_Utilities
                             int ac = Cap[cs] - 1;
                             for (int n = ac; n < ac + 3; n++)
                             {
-                                if (n > 0 && n < HalfRowPixels)
+                                if (n > 0 && n < FramePixels)
                                 {
                                     TempData += CurRow[n];
                                 }
@@ -543,7 +543,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.InjectionVoltage = (float)Data.Single0;
+                rawInfo.InjectionVoltage = Data.Single0;
 
                 fs.Seek(InjectionTime, SeekOrigin.Begin);
                 len = 2;
@@ -559,7 +559,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.SepVoltage = (float)Data.Single0;
+                rawInfo.SepVoltage = Data.Single0;
 
                 fs.Seek(RunTime, SeekOrigin.Begin);
                 len = 2;
@@ -575,7 +575,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.ADHigh = (float)Data.Single0;
+                rawInfo.ADHigh = Data.Single0;
 
                 fs.Seek(ADLow, SeekOrigin.Begin);
                 // Reuses the four-byte buffer from ADHigh, so len and Bytes need no reset.
@@ -584,7 +584,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.ADLow = (float)Data.Single0;
+                rawInfo.ADLow = Data.Single0;
 
                 fs.Seek(VoltGradient, SeekOrigin.Begin);
                 len = 2;
@@ -602,7 +602,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.InitialV = (float)Data.Single0;
+                rawInfo.InitialV = Data.Single0;
 
                 fs.Seek(PeriodOffset, SeekOrigin.Begin);
                 len = 2;
@@ -624,7 +624,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.PreRunVoltage = (float)Data.Single0;
+                rawInfo.PreRunVoltage = Data.Single0;
 
                 fs.Seek(VacuumLevel, SeekOrigin.Begin);
                 len = 4;
@@ -634,7 +634,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.VacLevel = (float)Data.Single0;
+                rawInfo.VacLevel = Data.Single0;
 
                 fs.Seek(DirectOffset, SeekOrigin.Begin);
                 s = (byte)fs.ReadByte();
@@ -720,7 +720,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.FLMarkerInjV = (float)Data.Single0;
+                rawInfo.FLMarkerInjV = Data.Single0;
 
                 fs.Seek(FL_MarkerInjVac, SeekOrigin.Begin);
                 // Reuses the four-byte buffer from the previous field.
@@ -729,7 +729,7 @@ namespace ClassLib_Utilities
                 Data.Byte2 = Bytes[1];
                 Data.Byte1 = Bytes[2];
                 Data.Byte0 = Bytes[3];
-                rawInfo.FLMarkerInjVac = (float)Data.Single0;
+                rawInfo.FLMarkerInjVac = Data.Single0;
 
                 fs.Seek(FL_MarkerInjTime, SeekOrigin.Begin);
                 len = 2;
@@ -888,7 +888,7 @@ namespace ClassLib_Utilities
             {
                 for (int i = 0; i < FrameCnt; i++)
                 {
-                    Scan[i] = (double)(RawData[i, j]);
+                    Scan[i] = RawData[i, j];
                 }
                 RMSofPixelOverTime[j] = RALMENEX.Utility.General.ReadDelta(Scan);
             };
