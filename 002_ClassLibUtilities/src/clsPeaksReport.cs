@@ -329,8 +329,8 @@ namespace ClassLib_Utilities
             double[] temp1;
             double grad, nextGrad;
 
-            int incCount = 0;
-            int decCount = 0;
+            int fallCount = 0;
+            int riseCount = 0;
             int peakIdx = 0;
             bool wasIncreasing = false;
 
@@ -338,8 +338,8 @@ namespace ClassLib_Utilities
             int endIdx = 0;
 
             // Minimum number of points between peaks
-            int minInc = peakWd;	
-            int minDec = peakWd;	
+            int minFall = peakWd;	
+            int minRise = peakWd;	
 
             int dataLenth = data.Length;
             peakLst = new List<TPeakRecs>();
@@ -399,15 +399,15 @@ namespace ClassLib_Utilities
                 if (nextGrad >= 0)
                 {
                     // If last time we were in the negative there were at least 
-                    // minDec points, now we are going up, so we check to see if
+                    // minFall points, now we are going up, so we check to see if
                     // we are at a minimum
                     if (wasIncreasing)
                     {
-                        // During a rise decCount counts the rising points, and incCount below
+                        // During a rise riseCount counts the rising points, and fallCount below
                         // counts the falling ones. The rise start is taken at its second point.
-                        decCount++;
+                        riseCount++;
 
-                        if (decCount == 2)
+                        if (riseCount == 2)
                         {
                             startIdx = j;	// record first point
                         }
@@ -417,7 +417,7 @@ namespace ClassLib_Utilities
                         // If last time we were negative for enough points then we 
                         // check and see to see if we crossed the threshold 
                         // for a 'valid' peak
-                        if (decCount >= minDec && incCount >= minInc)
+                        if (riseCount >= minRise && fallCount >= minFall)
                         {
                             // Reached on the first upward step after a long enough fall, where the
                             // finished rise-fall pair is tested and emitted. A fall still running
@@ -439,12 +439,12 @@ namespace ClassLib_Utilities
                                 peakLst.Add(peakRecord);
                             }
 
-                            incCount = 0;
-                            decCount = 0;
+                            fallCount = 0;
+                            riseCount = 0;
                         }
 
                         // Keep count of the number of points we go upward
-                        decCount = 1;
+                        riseCount = 1;
                     }
 
                     wasIncreasing = true;
@@ -452,22 +452,22 @@ namespace ClassLib_Utilities
                 else	// Derivative is below zero
                 {
                     // Keep track of the number of points we have been going down, but
-                    // makes sure there are at least 'minDec' points above the threshold, because
+                    // makes sure there are at least 'minRise' points above the threshold, because
                     // we don't want to record the noise at the base of the peaks
                     // If we are going down long enought then we can check to see if that last bit
                     // happened to be above the threshold (switched to negative)
-                    if (decCount >= minDec)
+                    if (riseCount >= minRise)
                     {
                         // If last time was also negative we want to remember this as the 'start' 
                         // of the decent downwards
                         if (!wasIncreasing)
                         {
-                            incCount++;
+                            fallCount++;
                             endIdx = j + 1;	// Last point on - descent
                         }
                         else
                         {
-                            incCount = 1;
+                            fallCount = 1;
                         }
 
                         wasIncreasing = false;
@@ -476,11 +476,11 @@ namespace ClassLib_Utilities
                     {
                         // We didn't get going in the right direction long 
                         // enough to avoid noise, so start over
-                        incCount = 0;
+                        fallCount = 0;
                         // After a rise of fewer than peakWd points, both counts restart.
                         // wasIncreasing keeps its value, so the next rising points count from zero
                         // and take a new startIdx.
-                        decCount = 0;
+                        riseCount = 0;
                     }
                 }
             }
@@ -661,9 +661,7 @@ namespace ClassLib_Utilities
             {
                 // Each term squares both the intensity and the offset, (data[i]*(i-avgPos))^2. In
                 // the example above the terms are 4, 0 and 4, so SD is 8 and SD / area is 1.
-                double tmp = data[i] * (i - pk.avgPos) * (data[i] * (i - pk.avgPos));
-
-                SD += tmp;
+                SD += data[i] * (i - pk.avgPos) * (data[i] * (i - pk.avgPos));
             }
 
             double SSD = Math.Sqrt(SD / pk.area);
