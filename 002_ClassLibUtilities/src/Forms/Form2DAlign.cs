@@ -1168,7 +1168,7 @@ namespace ClassLib_Utilities.Forms
         /// </summary>
         private double GetSlope(List<TPeakRecs> peakRow1, List<TPeakRecs> peakRow2, int deltaPix, double avgWidth, out double intercept)
         {
-            double losh = 1;
+            double fitSlope = 1;
             intercept = 0;
             List<PointD> list = new List<PointD>();
             if (debugLog != null)
@@ -1217,12 +1217,12 @@ namespace ClassLib_Utilities.Forms
                 }
             }
             //return slope of yPos vs xPos
-            losh = GetM(list.ToArray(), out intercept);
+            fitSlope = GetM(list.ToArray(), out intercept);
             if (debugLog != null)
             {
-                debugLog.Log("slope = " + losh.ToString("###0.0#####") + ", intercept = " + intercept.ToString("###0.0#####"));
+                debugLog.Log("slope = " + fitSlope.ToString("###0.0#####") + ", intercept = " + intercept.ToString("###0.0#####"));
             }
-            return losh;
+            return fitSlope;
         }
         /// <summary>
         /// Fits y = m*x + b by least squares, with m = Σ(x - x̄)y / Σ(x - x̄)² and b = (Σy -
