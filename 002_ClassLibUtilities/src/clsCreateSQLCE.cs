@@ -31,7 +31,7 @@ namespace ClassLib_Utilities
         public clsCreateSQLCE()
         {
 
-        }//new -done
+        }//new
 
         // --------------------------------------
         public bool connect (string fname )
@@ -67,7 +67,7 @@ namespace ClassLib_Utilities
             }
 
             return bExist;
-        }//connect - done
+        }//connect
 
         // --------------------------------------
         private bool CreateSDFDatabase(string fname)
@@ -244,14 +244,13 @@ namespace ClassLib_Utilities
 
             return bres;
 
-        }//CreateSDFDatabase - done
+        }//CreateSDFDatabase
 
         // --------------------------------------
         public void CopySamples(Sample[] lrecs, ref ProgressBar pb)
         {
             // copy Sample
             int i, icnt = 0;
-            SampleType smp = new SampleType();
 
             try
             {
@@ -268,7 +267,6 @@ namespace ClassLib_Utilities
                 // nothing and returns.
                 if (dbSDF != null)
                 {
-                    string strConn = dbSDF.ConnectionString;
                     // Close followed by Open leaves the connection open whether or not it was
                     // already open when the method was called.
                     dbSDF.Close();
@@ -347,7 +345,7 @@ namespace ClassLib_Utilities
             // The connection is closed on every path, success or failure, which matches the open
             // at the start of the method.
             if (dbSDF != null) dbSDF.Close();
-        }//CopySamples - done
+        }//CopySamples
 
         /// <summary>
         /// Works through the same steps as CopySamples, applied to the DNALib table. Rows are
@@ -357,7 +355,6 @@ namespace ClassLib_Utilities
         {
             // copy DNALib
             int i, icnt = 0;
-            SampleType smp = new SampleType();
 
             try
             {
@@ -370,7 +367,6 @@ namespace ClassLib_Utilities
 
                 if (dbSDF != null)
                 {
-                    string strConn = dbSDF.ConnectionString;
                     dbSDF.Close();
                     dbSDF.Open();
 
@@ -490,7 +486,7 @@ namespace ClassLib_Utilities
             }
             if (dbSDF != null) dbSDF.Close();
 
-        }//CopySampleType - done
+        }//CopySampleType
 
         // --------------------------------------
         public void CopyProject(Project[] lrecs, ref System.Windows.Forms.ProgressBar pb)
@@ -548,7 +544,7 @@ namespace ClassLib_Utilities
 
 
 
-        }//CopyProject - done
+        }//CopyProject
 
         // --------------------------------------
         public void CopyParamsConfig(ParamsConfig[] lrecs, ref System.Windows.Forms.ProgressBar pb)
@@ -605,7 +601,7 @@ namespace ClassLib_Utilities
             }
             if (dbSDF != null) dbSDF.Close();
 
-        }//CopyParamsConfig - done
+        }//CopyParamsConfig
 
         // --------------------------------------
         public void CopyErrorLog(ErrorLog[] lrecs, ref System.Windows.Forms.ProgressBar pb)
@@ -664,7 +660,7 @@ namespace ClassLib_Utilities
             }
             if (dbSDF != null) dbSDF.Close();
 
-        }//CopyErrorLog - done
+        }//CopyErrorLog
 
         // --------------------------------------
         public void CopyEventLog(EventLog[] lrecs, ref System.Windows.Forms.ProgressBar pb)
@@ -719,7 +715,7 @@ namespace ClassLib_Utilities
             }
             if (dbSDF != null) dbSDF.Close();
 
-        }//CopyEventLog - done
+        }//CopyEventLog
 
         // --------------------------------------
         public void CopyUsers(User[] lrecs, ref System.Windows.Forms.ProgressBar pb)
@@ -787,7 +783,7 @@ namespace ClassLib_Utilities
             }
             if (dbSDF != null) dbSDF.Close();
 
-        }//CopyUsers - done
+        }//CopyUsers
 
         // ------------
         public void CopySampleAndProjects(Sample[] lrecs, List<string[]> ProjectsForEachSample, ref System.Windows.Forms.ProgressBar pb)
@@ -858,5 +854,5 @@ namespace ClassLib_Utilities
             return value ?? DBNull.Value;
         }
 
-    }//clsCreateSQLCE-done
+    }//clsCreateSQLCE
 }
