@@ -166,7 +166,7 @@ namespace ClassLib_HW
         {
             // The scaled value is truncated to an integer and sent as four decimal bytes, most
             // significant first: 0x00012345 is sent as 0 1 35 69.
-            int fVal = (int)((double)freq / 0.031247735);
+            int fVal = (int)(freq / 0.031247735);
 
             byte f1, f0, f2, f3;
             f3 = (byte)(fVal & 0xFF);

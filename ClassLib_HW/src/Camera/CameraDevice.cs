@@ -371,7 +371,7 @@ namespace ClassLib_HW.Camera
             Bitmap image = null;
             // Example with Min = 50 and Max = 150: DACscl = 2.55, so a first-stage value of 100
             // becomes 127, and any value at or below 50 becomes 0.
-            double DACscl = 255.0 / (double)(Max - Min);
+            double DACscl = 255.0 / (Max - Min);
 
             // Holding the buffer's lock keeps OnReadImage in the simulated cameras, which takes
             // the same lock, from overwriting pixels during the conversion.
