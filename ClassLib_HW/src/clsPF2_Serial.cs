@@ -162,8 +162,9 @@ namespace ClassLib_HW
             return SendCommand(cmdStr);
         }
 
-        private bool SetFrequency(int freq)
+        public override void SetFrequency(int freq)
         {
+            base.SetFrequency(freq);
             // The scaled value is truncated to an integer and sent as four decimal bytes, most
             // significant first: 0x00012345 is sent as 0 1 35 69.
             int fVal = (int)(freq / 0.031247735);
@@ -179,7 +180,7 @@ namespace ClassLib_HW
 
             string cmdStr = this.cmdFrequency + " " + f2.ToString() + " " + f1.ToString() + " " + f0.ToString() + " " + f3.ToString() + this.endCmdStr;
 
-            return this.SendCommand(cmdStr);
+            this.SendCommand(cmdStr);
         }
 
 

@@ -249,12 +249,13 @@ namespace ClassLib_Utilities
                 {
                     this.Text = "Raw file: " + fname;
                 }
-                // Recorded before parsing so OK later saves to the file now shown.
-                rawFilePath = fname;
                 clsRawData = new clsRALMENEXRawFile(fname);
                 RawFileInfo info = clsRawData.RawInfo;
                 if (info.initCapPoss != null && clsRawData.BaselineFilteredData != null)
                 {
+                    // Recorded only once the file's positions are shown, so OK saves them to the
+                    // file they came from.
+                    rawFilePath = fname;
                     this.PlotIntensity(clsRawData.BaselineFilteredData);
                     capLocations = new ushort[info.initCapPoss.Length];
                     // The dialog shows first the positions the file's traces come from;
@@ -550,7 +551,7 @@ namespace ClassLib_Utilities
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (fixedCapCount > 0 && fixedCapCount != capLocations.Length)
+            if (fixedCapCount > 0 && fixedCapCount != capLocations?.Length)
             {
                 MessageBox.Show("Capillary count must = " + fixedCapCount);
                 return;

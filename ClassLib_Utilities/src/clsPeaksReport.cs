@@ -142,7 +142,7 @@ namespace ClassLib_Utilities
             {
                 if (reportName != null)
                 {
-                    StreamWriter sw = new StreamWriter(reportName);
+                    using StreamWriter sw = new StreamWriter(reportName);
                     for (int cap = 0; cap < capCount; cap++)
                     {
                         for (int offset = 0; offset < pointCount; offset++)
@@ -184,8 +184,6 @@ namespace ClassLib_Utilities
 
                         ret = true;
                     }
-
-                    sw.Close();
                 }
             }
             catch (Exception ex)
@@ -331,7 +329,7 @@ namespace ClassLib_Utilities
 
             int fallCount = 0;
             int riseCount = 0;
-            int peakIdx = 0;
+            int peakIdx = -1;
             bool wasIncreasing = false;
 
             int startIdx = 0;
@@ -421,8 +419,9 @@ namespace ClassLib_Utilities
                         {
                             // Reached on the first upward step after a long enough fall, where the
                             // finished rise-fall pair is tested and emitted. A fall still running
-                            // at the end of the window therefore never yields a record.
-                            if (data[peakIdx] >= Threshold)
+                            // at the end of the window therefore never yields a record, and nor
+                            // does a pair without a top of its own (-1).
+                            if (peakIdx >= 0 && data[peakIdx] >= Threshold)
                             {
                                 // Store the peak in an array
                                 peakRecord = new TPeakRecs();
@@ -441,6 +440,9 @@ namespace ClassLib_Utilities
 
                             fallCount = 0;
                             riseCount = 0;
+                            // The top is used up; a flat stretch counts as rising, so the next
+                            // pair may have none.
+                            peakIdx = -1;
                         }
 
                         // Keep count of the number of points we go upward

@@ -82,6 +82,7 @@ namespace IxtaLin.Tests
         public void PeaksReportWritesCsvBesideRawFile()
         {
             string raw = MakeRaw("run1.raw");
+            clsPeaksRptParams.MinWidth = 4;
             Assert.True(clsPeaksReport.runPeaksReport(raw, Path.Combine(dir, "none.ini")));
             string csv = Path.Combine(dir, "run1-Peaks.csv");
             Assert.Equal(csv, clsPeaksReport.ReportName);
@@ -125,6 +126,20 @@ namespace IxtaLin.Tests
                 Call(frm, "btnOK_Click", null, EventArgs.Empty);
             }
             Assert.Equal(5, new clsRALMENEXRawFile(raw).RawInfo.relocatedCapPos[0]);
+
+            // With a required count and nothing loaded, OK answers with the count.
+            using (FormReadCapPositions frm = new FormReadCapPositions(Path.Combine(dir, "none.raw"), 8))
+            using (Timer t = new Timer { Interval = 200 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form w in Application.OpenForms.Cast<Form>().Where(w => w.Modal).ToList())
+                        w.Close();
+                };
+                t.Start();
+                Call(frm, "btnOK_Click", null, EventArgs.Empty);
+                Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+            }
         }
 
         [Fact]

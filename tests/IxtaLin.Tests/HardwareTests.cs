@@ -178,6 +178,42 @@ namespace IxtaLin.Tests
         }
 
         [Fact]
+        public void CameraReaders_KeepToTheBufferAndClampBrightPixels()
+        {
+            CameraStarlight unopened = new CameraStarlight();
+            Assert.Null(unopened.GetImage(0, 255, false));
+            Assert.Null(unopened.GetData(new Rectangle(0, 0, 1, 1)));
+            Assert.Null(unopened.GetAvgOfColmns(new Rectangle(0, 0, 1, 1)));
+            string path = Path.Combine(Path.GetTempPath(), "HardwareTests_" + Guid.NewGuid() + ".icf");
+            try
+            {
+                Data2DFile file = new Data2DFile(path) { Width = 20, Height = 10, FrameRate = 1 };
+                file.WriteHeader(FileMode.Create);
+                file.Write2D(Enumerable.Range(0, 20).Select(x => Enumerable.Repeat((ushort)(x == 5 ? 40000 : 100), 10).ToArray()).ToArray());
+                CameraSimulate cam = new CameraSimulate(path);
+                Assert.True(cam.Connect());
+                cam.ExposureSec = 0.01;
+                Assert.True(cam.StartExposure());
+                Assert.True(WaitFor(() => cam.IsImageReady, 2000));
+                cam.ReadImage();
+                // GetData fixes the scaling range at 0..255, so a 16-bit pixel is at full white.
+                Assert.Equal(40000, cam.GetData()[5, 0]);
+                Assert.Equal(Color.White.ToArgb(), ((Bitmap)cam.GetImage(0, 255, false)).GetPixel(5, 0).ToArgb());
+                cam.SetFrame(new Rectangle(0, 0, 10, 10));
+                Closing(() =>
+                {
+                    Assert.Null(cam.GetData(new Rectangle(5, 0, 10, 10)));
+                    Assert.Null(cam.GetAvgOfColmns(new Rectangle(5, 0, 10, 10)));
+                });
+                cam.Disconnect();
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void Boards_NoDeviceReadNotConnected()
         {
             Closing(() =>

@@ -42,7 +42,7 @@ namespace ClassLib_HW.Camera
 
         /// <summary>
         /// Full sensor rectangle, empty until a constructor or SetWindowMax sets it. It is the
-        /// bound for GetBaseFrame and for the IsSubframe checks in GetData and GetAvgOfColmns.
+        /// bound for GetBaseFrame.
         /// </summary>
         private Rectangle _WindowMax = Rectangle.Empty;
         /// <summary>
@@ -69,7 +69,8 @@ namespace ClassLib_HW.Camera
 
         /// <summary>
         /// Current readout rectangle in sensor pixels. GetInnerFrame clips against it, and
-        /// subclasses size _Image2DArr from its Width and Height.
+        /// subclasses size _Image2DArr from its Width and Height, so its size is the bound for the
+        /// IsSubframe checks in GetData and GetAvgOfColmns.
         /// </summary>
         protected Rectangle _Window;
 
@@ -373,6 +374,7 @@ namespace ClassLib_HW.Camera
             // becomes 127, and any value at or below 50 becomes 0.
             double DACscl = 255.0 / (Max - Min);
 
+            if (_Image2DArr == null) return image;
             // Holding the buffer's lock keeps OnReadImage in the simulated cameras, which takes
             // the same lock, from overwriting pixels during the conversion.
             lock (_Image2DArr)
@@ -420,12 +422,12 @@ namespace ClassLib_HW.Camera
                             {
                                 // Clamping after each stage keeps the value in byte range before
                                 // it is cast into val.
-                                short scrValue = (short)((_Image2DArr[w][h] - minPix) * scl);
+                                int scrValue = (int)((_Image2DArr[w][h] - minPix) * scl);
                                 if (scrValue > 255)
                                     scrValue = 255;
                                 else if (scrValue < 0)
                                     scrValue = 0;
-                                scrValue = (short)(DACscl * (scrValue - Min));
+                                scrValue = (int)(DACscl * (scrValue - Min));
                                 if (scrValue > 255)
                                     scrValue = 255;
                                 else if (scrValue < 0)
@@ -525,17 +527,18 @@ namespace ClassLib_HW.Camera
         /// <summary>
         /// Copies a sub-rectangle of the buffer, given in buffer coordinates, into a new
         /// [column][row] array. Returns null when the buffer is missing or Window fails IsSubframe
-        /// against WindowMax. An index error during the copy is logged, and the array built so far
-        /// is returned with its remaining columns null.
+        /// against the buffer's size. An index error during the copy is logged, and the array
+        /// built so far is returned with its remaining columns null.
         /// </summary>
         public virtual ushort[][] GetData(Rectangle Window)
         {
             ushort[][] data = null;
+            if (_Image2DArr == null) return data;
             lock (_Image2DArr)
             {
                 try
                 {
-                    if (_Image2DArr != null && IsSubframe(_WindowMax, Window))
+                    if (_Image2DArr != null && IsSubframe(new Rectangle(Point.Empty, _Window.Size), Window))
                     {
                         int bWidth = Window.Width;
                         int bHeight = Window.Height;
@@ -568,11 +571,12 @@ namespace ClassLib_HW.Camera
             // Window.Height = 3 give 20. A zero-height region gives 0/0, which is NaN for doubles.
             // Returns null under the same conditions as GetData(Rectangle).
             double[] averages = null;
+            if (_Image2DArr == null) return averages;
             lock (_Image2DArr)
             {
                 try
                 {
-                    if (_Image2DArr != null && IsSubframe(_WindowMax, Window))
+                    if (_Image2DArr != null && IsSubframe(new Rectangle(Point.Empty, _Window.Size), Window))
                     {
                         int bWidth = Window.Width;
                         int bHeight = Window.Height;
