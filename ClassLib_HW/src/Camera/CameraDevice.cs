@@ -538,7 +538,7 @@ namespace ClassLib_HW.Camera
             {
                 try
                 {
-                    if (_Image2DArr != null && IsSubframe(new Rectangle(Point.Empty, _Window.Size), Window))
+                    if (IsSubframe(new Rectangle(Point.Empty, _Window.Size), Window))
                     {
                         int bWidth = Window.Width;
                         int bHeight = Window.Height;
@@ -576,7 +576,7 @@ namespace ClassLib_HW.Camera
             {
                 try
                 {
-                    if (_Image2DArr != null && IsSubframe(new Rectangle(Point.Empty, _Window.Size), Window))
+                    if (IsSubframe(new Rectangle(Point.Empty, _Window.Size), Window))
                     {
                         int bWidth = Window.Width;
                         int bHeight = Window.Height;
